@@ -603,7 +603,7 @@ public class FuelSystem : MonoBehaviour
 		{
 			FuelMenu.SetActive(value: false);
 		}
-		PlayManager.instance.HidePlayPanel(active: true);
+		PlayManager.instance.HidePlayPanel(Active: true);
 		PlayManager.instance.resetInput();
 	}
 

@@ -1,0 +1,20 @@
+// Stand-in for the Chartboost SDK's CBLocation: a named place in the game where an ad is shown.
+namespace ChartboostSDK
+{
+    public class CBLocation
+    {
+        public static readonly CBLocation Default = new CBLocation("Default");
+
+        readonly string name;
+
+        CBLocation(string name)
+        {
+            this.name = name;
+        }
+
+        public override string ToString()
+        {
+            return name;
+        }
+    }
+}
