@@ -2697,10 +2697,10 @@ public class PlayManager : MonoBehaviour
         {
             foreach (var child in PickPoints)
             {
-                child.SetActive(false);
                 // Every point and its minimap marker is hidden first, so only one stays visible
-                // after this branch.
+                // after this branch. The marker is found while its point is still active.
                 child.GetComponentInChildren<bl_MiniMapItem>().HideItem();
+                child.SetActive(false);
             }
             // Mission numbers 0 to 7 are folded onto four pick points, so 4 maps to 0, 5 to 1, and
             // so on. Any other value passes through unchanged and must be a valid PickPoints

@@ -78,9 +78,29 @@ namespace UnityEngine
 
         internal Component AddComponentRaw(Type componentType)
         {
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = (Component)NewComponent(componentType);
             c.gameObject = this;
             m_Components.Add(c);
+            return c;
+        }
+
+        // Unity creates a component without calling its own constructors; a script whose only
+        // constructor takes arguments still gets made, with the nearest parameterless base
+        // constructor run on it.
+        static object NewComponent(Type type)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (type.GetConstructor(any, null, Type.EmptyTypes, null) != null)
+            {
+                return Activator.CreateInstance(type, true);
+            }
+            object c = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            Type t = type.BaseType;
+            while (t.GetConstructor(any, null, Type.EmptyTypes, null) == null)
+            {
+                t = t.BaseType;
+            }
+            t.GetConstructor(any, null, Type.EmptyTypes, null).Invoke(c, null);
             return c;
         }
 

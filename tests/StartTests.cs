@@ -1,0 +1,40 @@
+// The start: each scene, built as the example builds it, starts with no exception.
+using Example;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class StartTests : GameTest
+{
+    [Fact]
+    public void MainMenuShowsTheGuestNameAndTheMoney()
+    {
+        Load(0);
+        Assert.Equal("garage", SceneManager.GetActiveScene().name);
+        Assert.Equal("Welcome Guest", PlayManager.instance.PlayerNameText.text);
+        Assert.Equal(Scenes.Data.Money.item.ToString(), PlayManager.instance.GoldText.text);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ShopShowsTheFirstVehicleAndItsPrice()
+    {
+        Load(0);
+        Run("click PlayManager.SceneTwo", "wait 2");
+        Assert.Equal("Home", SceneManager.GetActiveScene().name);
+        Assert.Equal(GameData.BusNames[0], PlayManager.instance.NameText.text);
+        Assert.Contains(GameData.BusPrices[0].ToString(), PlayManager.instance.PriceText.text);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void DrivingLevelPutsTheBusAtTheChosenCitysSpawnPoint()
+    {
+        Load(0);
+        Run("click PlayManager.SceneTwo", "wait 2", "click MapSelection.SelectPoint 3", "wait 2");
+        Assert.Equal("PlayOne", SceneManager.GetActiveScene().name);
+        Vector3 bus = PlayManager.instance.playerIns.transform.position;
+        Assert.True(Vector3.Distance(bus, GameData.CityOrigin(3)) < 1f, bus.ToString());
+        AssertNoExceptions();
+    }
+}
