@@ -16,7 +16,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "bus-game-tests", "playerprefs.json");
+        PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "playerprefs.json");
         Scenes.NewSession();
         Host.Output = Log.Add;
     }
