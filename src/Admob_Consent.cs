@@ -58,8 +58,6 @@ public class Admob_Consent : MonoBehaviour
                 concentPromptObj.SetActive(true);
             }
         }
-        // Stored 0 or 1 passes true to SetUserConsent here, while SetGameConsent passes false for
-        // the same inputs.
         if (value == 0 || value == 1)
         {
             consent = "0";
@@ -91,13 +89,13 @@ public class Admob_Consent : MonoBehaviour
         {
             consent = "0";
             PlayerPrefs.SetInt("myconcent",1);
-            Advertisements.Instance.SetUserConsent(false);
+            Advertisements.Instance.SetUserConsent(true);
         }
         else
         {
             consent = "1";
             PlayerPrefs.SetInt("myconcent",2);
-            Advertisements.Instance.SetUserConsent(true);
+            Advertisements.Instance.SetUserConsent(false);
         }
 
         if (Advertisements.Instance.UserConsentWasSet())

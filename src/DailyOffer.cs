@@ -262,8 +262,8 @@ public class DailyOffer : MonoBehaviour
     }
     #endregion
     /// <summary>
-    /// Uses the key RewardPref plus RewardDay. A missing key is created as 0, a 0 becomes 1, and a
-    /// 1 is left alone.
+    /// Uses the key RewardPref plus RewardDay. A missing key is created as 0; a stored value is
+    /// left alone, so only GetTodaysReward marks a day as taken.
     /// </summary>
     public void ToDaysReward()
     {
@@ -273,28 +273,15 @@ public class DailyOffer : MonoBehaviour
 
         }
         RewardSave = "RewardPref" + RewardDay;
-        if (PlayerPrefs.HasKey(RewardSave))
-        {
-            if (PlayerPrefs.GetInt(RewardSave) == 0)
-            {
-                PlayerPrefs.SetInt(RewardSave, 1);
-
-            }
-            else
-            {
-                return;
-
-            }
-        }
-        else
+        if (!PlayerPrefs.HasKey(RewardSave))
         {
             PlayerPrefs.SetInt(RewardSave, 0);
         }
 
     }
     /// <summary>
-    /// A day already marked 1 returns before paying. A missing key or a 0 falls through to the
-    /// payout.
+    /// A day already marked 1 returns before paying. A missing key or a 0 is marked 1 and falls
+    /// through to the payout.
     /// </summary>
     public void GetTodaysReward(int day)
     {
@@ -315,7 +302,7 @@ public class DailyOffer : MonoBehaviour
         }
         else
         {
-            PlayerPrefs.SetInt(RewardSave, 0);
+            PlayerPrefs.SetInt(RewardSave, 1);
         }
         // Day 0 pays 500 and day 7 pays 5000. Any other index adds nothing but still refreshes
         // gold.

@@ -234,7 +234,7 @@ public class DailyTaskManager : MonoBehaviour {
         FreeFloatTemp = PlayerPrefs.GetFloat("FreemodeTotalDistance");
         FreeFloatTemp = FreeFloatTemp / PlayManager.instance.MeterDivision;
 
-        if(taskComplete[4]==0 && FreeFloatTemp >= 1000)
+        if(taskComplete[6]==0 && FreeFloatTemp >= 1000)
         {
             UIAnimation.instance.SaveTaskData(6);
         }
@@ -385,10 +385,8 @@ public class DailyTaskManager : MonoBehaviour {
        StringTemp = "taskComplete"+ SelectedTask.ToString();
 
 
-       // Only a stored state of 1 is moved to 2 and paid. Any other stored value returns, so a
-       // claimed task cannot pay twice.
-       if (PlayerPrefs.HasKey(StringTemp))
-       { 
+       // Only a stored state of 1 is moved to 2 and paid. Any other value, or none, returns, so
+       // an unfinished or claimed task pays nothing.
           if(PlayerPrefs.GetInt(StringTemp) == 1)
           {
               PlayerPrefs.SetInt(StringTemp, 2);
@@ -397,8 +395,6 @@ public class DailyTaskManager : MonoBehaviour {
           {
               return;
           }
-
-       }
      
        switch (SelectedTask)
        {

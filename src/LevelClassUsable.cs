@@ -631,7 +631,7 @@ public class LevelClassUsable : MonoBehaviour
 	/// Adds to the running total kept under UpgradeSpendCoin; if the key does not exist yet, the
 	/// total starts at coin.
 	/// </summary>
-	void SpendCoin(int coin)
+	public void SpendCoin(int coin)
 	{
 		if (PlayerPrefs.HasKey ("UpgradeSpendCoin")) 
 		{

@@ -992,11 +992,15 @@ public class UIAnimation : MonoBehaviour
         }
     }
     /// <summary>
-    /// A finished task is stored as 1 under "taskComplete" followed by the task number.
+    /// A finished task is stored as 1 under "taskComplete" followed by the task number; a claimed
+    /// task (2) stays claimed.
     /// </summary>
     public void SaveTaskData(int TaskNum)
     {
-        SaveTaskData(TaskNum,1);
+        if (PlayerPrefs.GetInt("taskComplete" + TaskNum) != 2)
+        {
+            SaveTaskData(TaskNum,1);
+        }
     }
     //save and update value of task name and reward
     private void SaveTaskData(int Task,int num){

@@ -313,6 +313,7 @@ public class VehicleUpdates : MonoBehaviour
     {
         if (TNum >= caseMoney.Length - 1)
             return;
+        LevelClassUsable.instance.SpendCoin(caseMoney[TNum]);
         LevelClassUsable.instance.GameMoney = LevelClassUsable.instance.GameMoney - caseMoney[TNum];
         TNum++;
     }
@@ -633,9 +634,8 @@ public class VehicleUpdates : MonoBehaviour
 
             if(tempCounter==4)
             {
-                // The "FullUpgrade" mark is only raised to 4 when the key already exists with a
-                // smaller value; it is never created here.
-                if (PlayerPrefs.HasKey("FullUpgrade") && PlayerPrefs.GetInt("FullUpgrade") < 4)
+                // The "FullUpgrade" mark is raised to 4, created here when missing.
+                if (PlayerPrefs.GetInt("FullUpgrade") < 4)
                 {
                     PlayerPrefs.SetInt("FullUpgrade", 4);
                 }
