@@ -18,7 +18,9 @@ namespace Example
             Place<RealTimeCounts>("SpecialOffer");
             Place<StartPromp>("StartPromp");
             Counter<ExperiencePts>("ExperiencePts");
-            Place<DataSaver>("DataSaver");
+            DataSaver saver = Place<DataSaver>("DataSaver");
+            saver.SaveText = new string[] { "Guest", "10000" };
+            saver.LoadText = new string[1];
             FillPlaced();
             NameTasks(tasks);
         }

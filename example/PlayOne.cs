@@ -2,6 +2,7 @@
 // trigger with passengers and the mission ends, the job map, the player buses, fuel and the pump,
 // the timer, the drop point and the result counters, gifts, music, the depot door, city blocks,
 // traffic, cameras and the minimap.
+using System.Collections.Generic;
 using System.Reflection;
 using SolvaRel.SimpleFileBrowser.Scripts;
 using UnityEngine;
@@ -151,7 +152,7 @@ namespace Example
             Vector3 berlin = GameData.CityOrigin(0);
             DepotDoor(berlin + new Vector3(-40f, 0f, 100f));
             CityBlocks(berlin + new Vector3(0f, 0f, 120f));
-            Traffic(berlin + new Vector3(-60f, 0f, -100f));
+            Traffic(berlin + TrafficTruckOffset);
             ObjectPoolScript pool = Place<ObjectPoolScript>("TrafficPool");
             pool.pooledObject = prefab.TrafficCar;
             pool.pooledAmount = 5;
@@ -168,6 +169,9 @@ namespace Example
             fuelSystem.ControlPanel.SetActive(true);
             fuelSystem.MiniMapPanel.SetActive(true);
         }
+
+        // From Berlin: the traffic truck (8 long), and the pooled car (4 long) nosed into its back.
+        public static readonly Vector3 TrafficTruckOffset = new Vector3(-60f, 0f, -100f), TrafficCarOffset = new Vector3(-60f, 0f, -105.5f);
 
         class Prefabs
         {
@@ -201,6 +205,8 @@ namespace Example
             prefabs.FileBrowser.AddComponent<FileBrowser>();
             prefabs.TrafficCar = Host.Prefab("TrafficCar");
             prefabs.TrafficCar.tag = "Finish";
+            // Its copies stand just behind the traffic truck, off Berlin's road.
+            prefabs.TrafficCar.transform.position = GameData.CityOrigin(0) + TrafficCarOffset;
             prefabs.TrafficCar.AddComponent<Rigidbody>();
             Box(prefabs.TrafficCar, new Vector3(2f, 2f, 4f), false);
             Add<CollisionWithRB>(prefabs.TrafficCar);
@@ -266,7 +272,11 @@ namespace Example
             LightManager lights = Add<LightManager>(bus);
             lights.BackLightMatOn = Data.LightOn;
             lights.BackLightMatOff = Data.LightOff;
-            Add<SoundManager>(bus);
+            AudioSource horn = Point("Horn", bus.transform, Vector3.zero).AddComponent<AudioSource>();
+            horn.playOnAwake = false;
+            horn.clip = Named(new AudioClip(), "Horn");
+            horn.clip.length = 1f;
+            Add<SoundManager>(bus).Horn = horn;
             Add<MirrorReflectionScript>(Point("Mirror", bus.transform, new Vector3(1.4f, 2.5f, 6f)));
             Point("MirrorCamera", bus.transform, new Vector3(1.4f, 2.5f, 6.2f)).AddComponent<MirrorCameraScript>();
             return bus;
@@ -319,7 +329,10 @@ namespace Example
             load.UnLoadList = (GameObject[])load.LoadList.Clone();
         }
 
-        /// <summary>A parked AI truck (its controller drives only with AIActive off).</summary>
+        /// <summary>
+        /// A parked truck (its body kinematic) whose controller follows the input axes (AIActive off):
+        /// the front axle steers, the rear one drives and steers the other way; every wheel brakes.
+        /// </summary>
         static void Traffic(Vector3 position)
         {
             GameObject truck = Point("TrafficTruck", null, position);
@@ -330,7 +343,25 @@ namespace Example
             Dot_Truck_Controller controller = Add<Dot_Truck_Controller>(truck);
             controller.carRigidbody = body;
             controller.COM = Point("COM", truck.transform, new Vector3(0f, 0.8f, 0f)).transform;
-            controller.FrontLeftWheelTransform = Point("FrontLeftWheel", truck.transform, new Vector3(-1.1f, 0.5f, 3f)).transform;
+            controller.AIActive = false;
+            controller.maxMotorTorque = 400f;
+            controller.maxSteeringAngle = 30f;
+            controller.truck_Infos = new List<Dot_Truck> { Axle(truck.transform, 3f), Axle(truck.transform, -3f) };
+            controller.truck_Infos[0].steering = true;
+            controller.truck_Infos[1].motor = controller.truck_Infos[1].steering = controller.truck_Infos[1].reverseTurn = true;
+            controller.FrontLeftWheelTransform = controller.truck_Infos[0].leftWheel.transform;
+        }
+
+        /// <summary>An axle at z: two wheel colliders and their meshes, which start off their colliders.</summary>
+        static Dot_Truck Axle(Transform truck, float z)
+        {
+            Dot_Truck axle = new Dot_Truck();
+            string name = z > 0f ? "Front" : "Rear";
+            axle.leftWheel = Point(name + "LeftWheel", truck, new Vector3(-1.1f, 0.5f, z)).AddComponent<WheelCollider>();
+            axle.rightWheel = Point(name + "RightWheel", truck, new Vector3(1.1f, 0.5f, z)).AddComponent<WheelCollider>();
+            axle.leftWheelMesh = Point(name + "LeftWheelMesh", truck, Vector3.zero);
+            axle.rightWheelMesh = Point(name + "RightWheelMesh", truck, Vector3.zero);
+            return axle;
         }
     }
 }
