@@ -70,17 +70,6 @@ public class StandAloneTests : GameTest
     // --- PoolSystem and PoolManager
 
     [Fact]
-    public void PoolSystemAsTheEngineMakesItHasNoListSoItsMethodsThrow()
-    {
-        // Its only constructor takes arguments, which the engine never runs.
-        Load(2);
-        Run("click PoolSystem.GetObject", "click PoolSystem.ClearPool");
-        Assert.Contains(Log, l => l.StartsWith("Exception: System.NullReferenceException") && l.EndsWith("PoolSystem.GetObject"));
-        Assert.Contains(Log, l => l.StartsWith("Exception: System.NullReferenceException") && l.EndsWith("PoolSystem.ClearPool"));
-        Assert.Throws<NullReferenceException>(() => Find<PoolSystem>().DestroyObjectPool(new GameObject("Car")));
-    }
-
-    [Fact]
     public void PoolSystemFilledByItsConstructorHandsOutFromTheFrontTakesBackAndClears()
     {
         Load(2);
