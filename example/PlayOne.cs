@@ -40,6 +40,9 @@ namespace Example
             play.SpawnPoints = spawns;
             play.CustomSpawnPoints = customSpawns;
             play.UseDistanceCalc = true;
+            // Speeding fines are on in the level, with a limit of 100 km/h.
+            play.UseSpeedFine = true;
+            play.InCityLimit = 100f;
             play.PickPoints = new GameObject[4];
             for (int i = 0; i < play.PickPoints.Length; i++)
             {

@@ -8,8 +8,8 @@ using UnityEngine;
 public class RCCCarControllerV2 : MonoBehaviour
 {
     // Tuning; VehicleUpdates.GetConfig writes these from the vehicle's upgrade levels.
-    public float engineTorque = 50f;          // acceleration is engineTorque / 10 m/s^2
-    public float brake = 80f;                 // braking is brake / 10 m/s^2
+    public float engineTorque = 5000f;        // acceleration is engineTorque / 2500 m/s^2 (2 m/s^2 at 5000)
+    public float brake = 6500f;               // braking is brake / 1000 m/s^2 (6.5 m/s^2 at 6500)
     public float maxspeed = 100f;             // top speed, km/h
     public float highspeedsteerAngle = 20f;   // wheel angle at full steer, degrees
 
@@ -22,7 +22,8 @@ public class RCCCarControllerV2 : MonoBehaviour
     public float speed;                       // km/h, never negative
     public bool reversing;
 
-    const float AccelerationPerUnit = 0.1f;   // m/s^2 per unit of engineTorque or brake
+    const float AccelerationPerUnit = 1f / 2500f;  // m/s^2 per unit of engineTorque
+    const float BrakingPerUnit = 1f / 1000f;       // m/s^2 per unit of brake
     const float CoastDeceleration = 1f;       // m/s^2 with no input
     const float MaxReverseSpeed = 20f;        // km/h
     const float ReverseDelay = 1f;            // seconds of brake at standstill before reversing
@@ -75,7 +76,7 @@ public class RCCCarControllerV2 : MonoBehaviour
 
         float dt = Time.fixedDeltaTime;
         float accel = engineTorque * AccelerationPerUnit * dt;
-        float decel = brake * AccelerationPerUnit * dt;
+        float decel = brake * BrakingPerUnit * dt;
         float coast = CoastDeceleration * dt;
         // Signed speed along the body's forward axis, m/s, as the body moves now.
         float v = transform.InverseTransformDirection(body.velocity).z;

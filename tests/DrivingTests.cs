@@ -1,0 +1,171 @@
+// Driving (scene 2): a whole job, from choice to reward, run through the example's scenes and commands.
+using Example;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class DrivingTests : GameTest
+{
+    PlayManager Play { get { return PlayManager.instance; } }
+
+    /// <summary>From the main menu through the shop's city map to the driving level of city.</summary>
+    void ToLevel(int city, params string[] inShop)
+    {
+        Load(0);
+        Run("click PlayManager.SceneTwo", "wait 2");
+        Run(inShop);
+        Run("click MapSelection.SelectPoint " + city, "wait 2");
+        Assert.Equal("PlayOne", SceneManager.GetActiveScene().name);
+    }
+
+    /// <summary>Takes job of the city, starts the engine and holds the gas.</summary>
+    void Drive(int job, float seconds)
+    {
+        Run("click MapSelection.SelectPoint " + job, "click PlayManager.PlayGame", "axis Vertical 1", "wait " + seconds);
+    }
+
+    /// <summary>Job 0 of Berlin driven from choice to a stop on the drop point.</summary>
+    void DeliverBerlinJob()
+    {
+        ToLevel(0);
+        Drive(0, 18);
+        Run("axis Vertical -1", "wait 4", "axis Vertical 0", "wait 1");
+    }
+
+    /// <summary>The job's drop point (the other DropPoinTrigger is the fuel pump).</summary>
+    static DropPoinTrigger DropPoint()
+    {
+        foreach (DropPoinTrigger trigger in Object.FindObjectsOfType<DropPoinTrigger>())
+        {
+            if (!trigger.FuelTrigger)
+            {
+                return trigger;
+            }
+        }
+        return null;
+    }
+
+    static void Near(float expected, float actual, float tolerance = 1f)
+    {
+        Assert.True(Mathf.Abs(expected - actual) <= tolerance, "expected " + expected + ", got " + actual);
+    }
+
+    [Fact]
+    public void LevelStartsWithTheUpgradedBusTheCitysJobsAndSavedDistance()
+    {
+        PlayerPrefs.SetFloat("distanceTravelled", 750f);
+        ToLevel(3, "click VehicleUpdates.SpeedUP", "click VehicleUpdates.EngineUP");
+        Assert.True(Vector3.Distance(Play.playerIns.transform.position, GameData.CityOrigin(3)) < 1f);
+        RCCCarControllerV2 bus = Play.PlayerController;
+        Assert.Equal(110f, bus.maxspeed);
+        Assert.Equal(6000f, bus.engineTorque);
+        Assert.Equal("Vienna", Play.CourierCompany[0].text);
+        Assert.Equal("€" + 1250, Play.CostText[3].text);
+        Assert.Equal("BUS STATION - Madrid", Play.CityNameText.text);
+        Assert.True(CityManagerClass.instance.City3dText[3].activeSelf);
+        Assert.False(CityManagerClass.instance.City3dText[7].activeSelf);
+        Assert.Equal(750f, Play.distanceTravelled);
+        Run("click PlayManager.MissionPanelActivate");
+        Assert.True(MapSelection.instance.MapPoint[1].raycastTarget);
+        Assert.False(MapSelection.instance.MapPoint[2].raycastTarget);
+        Assert.Equal(LevelClassUsable.instance.Lock, LevelClassUsable.instance.Mission[3].sprite);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TakingAJobShowsTheRoutePlacesTheDropPointAndStartsTimerFuelAndPickup()
+    {
+        ToLevel(2);
+        Run("click MapSelection.SelectPoint 1", "wait 1");
+        Assert.True(Play.MissionActive);
+        Assert.True(Play.City[2].City[1].activeSelf);
+        Assert.True(Vector3.Distance(DropPoint().transform.position, GameData.CityOrigin(2) + GameData.DropOffset(1)) < 0.1f);
+        Assert.Equal(5f, TImerScript.instance.minutes);
+        Assert.Equal(180f, FuelSystem.instance.MaxFuel);
+        Assert.Equal(180f, FuelSystem.instance.CurrentFuel);
+        Assert.True(MapSelection.instance.PickTrigger[2].activeSelf);
+        Assert.Equal(GameData.CityNames[4], GameData.CityNames[LevelClassUsable.instance.DestinationCity]);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void CustomModeStartsTheChosenJobByItself()
+    {
+        Load(0);
+        Run("click PlayManager.ActiveCustomMode 1");
+        PlayerPrefs.SetInt("RoadNumber", 2);
+        Run("click PlayManager.SceneThree", "wait 2");
+        Assert.True(Play.IsCustomMode);
+        Assert.True(Play.MissionActive);
+        Assert.Equal(2, NewGameManager.instance._currMissionIndex);
+        Assert.True(Vector3.Distance(DropPoint().transform.position, GameData.DropOffset(2)) < 0.1f);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void PassengersBoardAtThePickupWhileTheBusStands()
+    {
+        ToLevel(0);
+        Drive(0, 7.5f);
+        Run("wait 0.3");
+        Assert.NotNull(Play.PassangerNum[4]);
+        Assert.True(Play.PassangerBoardPanel.activeSelf);
+        Assert.True(Play.TruckManager.DoorOn);
+        Assert.False(MapSelection.instance.PickTrigger[0].activeSelf);
+        Assert.True(Play.speed < 10f, "stopped at the pickup, then speeding up again: " + Play.speed);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void GasMovesTheBusBrakeStopsItAndOnlyForwardDistanceCounts()
+    {
+        ToLevel(1);
+        Drive(0, 5);
+        Near(36f, Play.speed, 2f);
+        Assert.Equal(Mathf.Round(Play.speed) + " km/h", Play.SpeedText.text);
+        Assert.Equal("44 m", Play.DistanceText.text);
+        float forward = Play.distanceTravelled;
+        Near(25f, forward, 2f);
+        Run("axis Vertical -1", "wait 2");
+        Assert.Equal(0f, Play.speed);
+        Near(forward + 8f, Play.distanceTravelled, 2f);
+        forward = Play.distanceTravelled;
+        Run("wait 3");
+        Assert.True(Play.PlayerController.reversing);
+        Assert.Equal(forward, Play.distanceTravelled);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TimeOutOffersTheTimeAdThenShowsTheTimeOutPanel()
+    {
+        ToLevel(0);
+        Run("click MapSelection.SelectPoint 0");
+        TImerScript.instance.minutes = 0;
+        TImerScript.instance.seconds = 1;
+        Run("wait 1.5");
+        Assert.True(Play.TimeAdPanel.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Run("click UnityAdsExample.buttonIndexShow 3", "click UnityAdsExample.ShowRewardedAd");
+        Assert.False(Play.TimeAdPanel.activeSelf);
+        Assert.True(TImerScript.instance.startCounter);
+        Assert.Equal(1f, TImerScript.instance.minutes);
+        TImerScript.instance.minutes = 0;
+        TImerScript.instance.seconds = 1;
+        Run("wait 1.5");
+        Assert.True(Play.TimeOutPanel.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Theory]
+    [InlineData(125.4f, 2f, 5f)]
+    [InlineData(300f, 5f, 0f)]
+    [InlineData(59f, 0f, 59f)]
+    public void TimerSplitsSecondsIntoMinutesAndSeconds(float total, float minutes, float seconds)
+    {
+        ToLevel(0);
+        TImerScript.instance.ConvertSecondsToMinutes(total);
+        Assert.Equal(minutes, TImerScript.instance.minutes);
+        Assert.Equal(seconds, TImerScript.instance.seconds);
+    }
+}
