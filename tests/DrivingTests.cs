@@ -168,4 +168,143 @@ public class DrivingTests : GameTest
         Assert.Equal(minutes, TImerScript.instance.minutes);
         Assert.Equal(seconds, TImerScript.instance.seconds);
     }
+
+    [Fact]
+    public void FuelDrainsWhileTheEngineRunsAndBlinksWhenLow()
+    {
+        ToLevel(0);
+        Run("click MapSelection.SelectPoint 0", "wait 2");
+        Assert.Equal(150f, FuelSystem.instance.CurrentFuel);
+        Run("click PlayManager.PlayGame", "wait 2");
+        Near(148f, FuelSystem.instance.CurrentFuel, 0.1f);
+        FuelSystem.instance.CurrentFuel = 30f;
+        Run("wait 0.1");
+        Assert.True(FuelSystem.instance.IsFuelLow);
+        bool blink = FuelSystem.instance.FuelwhiteIcon.activeSelf;
+        Run("wait 1");
+        Assert.NotEqual(blink, FuelSystem.instance.FuelwhiteIcon.activeSelf);
+        Assert.False(FuelSystem.instance.FuelIcon.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AtThePumpARunningEngineIsStoppedFirstThenFuelIsBoughtAndFilledStepByStep()
+    {
+        ToLevel(7);
+        Drive(0, 4.6f);
+        Run("axis Vertical -1", "wait 2", "axis Vertical 0", "wait 0.5");
+        Assert.True(FuelSystem.instance.FuelButtonPanel.activeSelf);
+        Assert.False(FuelSystem.instance.ControlPanel.activeSelf);
+        Assert.False(FuelSystem.instance.FuelMenu.activeSelf);
+        Run("click PlayManager.PlayGame", "click FuelSystem.EngineOffPrompt true");
+        Assert.True(FuelSystem.instance.FuelMenu.activeSelf);
+        FuelSystem.instance.CurrentFuel = 140f;
+        int money = LevelClassUsable.instance.GameMoney;
+        Run("click FuelSystem.FillFuel", "wait 2");
+        Assert.Equal(money - 200, LevelClassUsable.instance.GameMoney);
+        Near(142f, FuelSystem.instance.CurrentFuel, 0.2f);
+        Run("wait 9");
+        Assert.Equal(150f, FuelSystem.instance.CurrentFuel);
+        Assert.True(FuelSystem.instance.OkPromtButton.interactable);
+        Run("click FuelSystem.CloseFillFuelPromt");
+        Assert.True(FuelSystem.instance.ControlPanel.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Theory]
+    [InlineData(60f, 200, 1000, false)]
+    [InlineData(40f, 500, 1000, false)]
+    [InlineData(40f, 0, 499, true)]
+    [InlineData(60f, 0, 199, true)]
+    public void FillFuelChargesByFuelLevelOrShowsNoCoin(float percent, int cost, int money, bool noCoin)
+    {
+        ToLevel(0);
+        Run("click MapSelection.SelectPoint 0");
+        FuelSystem.instance.CurrentFuel = FuelSystem.instance.MaxFuel * percent / 100f;
+        LevelClassUsable.instance.GameMoney = money;
+        Run("wait 0.1", "click FuelSystem.FillFuel");
+        Assert.Equal(money - cost, LevelClassUsable.instance.GameMoney);
+        Assert.Equal(noCoin, UIAnimation.instance.NoCoinPanel.activeSelf);
+        Assert.Equal(!noCoin, FuelSystem.instance.UseCoroutiene);
+    }
+
+    [Theory]
+    [InlineData(5)]
+    [InlineData(7)]
+    public void AnEmptyTankEndsInTheFuelGameOverAndTheFuelAdRefills(int ad)
+    {
+        ToLevel(0);
+        Run("click MapSelection.SelectPoint 0", "click PlayManager.PlayGame");
+        FuelSystem.instance.CurrentFuel = 0.01f;
+        Run("wait 0.5");
+        Assert.True(FuelSystem.instance.EmptyPrompt.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Run("click UnityAdsExample.buttonIndexShow " + ad, "click UnityAdsExample.ShowRewardedAd", "wait 3");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(FuelSystem.instance.EmptyPrompt.activeSelf);
+        Assert.True(FuelSystem.instance.CurrentFuel > 3f, FuelSystem.instance.CurrentFuel.ToString());
+        Run("click FuelSystem.CloseFillFuelPromt");
+        FuelSystem.instance.CurrentFuel = 0f;
+        Run("wait 0.5");
+        Assert.True(Play.FuelGameOverPanel.activeSelf);
+        AssertNoExceptions();
+    }
+
+    /// <summary>The parked truck, moved off for a frame, then set on the road ahead of the bus.</summary>
+    void TruckAhead(float metres)
+    {
+        Transform truck = Object.FindObjectOfType<Dot_Truck_Controller>().transform;
+        truck.position = new Vector3(0f, 0f, -500f);
+        Run("wait 0.02");
+        Transform bus = Play.playerIns.transform;
+        truck.position = bus.position + bus.forward * metres;
+    }
+
+    [Fact]
+    public void HitsLowerTheGoodsOnceASecondAndAtZeroOfferTheRepairAdThenTheGoodsPanel()
+    {
+        ToLevel(0);
+        TruckAhead(20f);
+        Drive(0, 3.2f);
+        Assert.Equal(95f, Play.GoodsDamageSlider.value);
+        TruckAhead(10f);
+        Run("wait 0.5");
+        Assert.Equal(95f, Play.GoodsDamageSlider.value);
+        Run("wait 1");
+        TruckAhead(10f);
+        Run("wait 0.5");
+        Assert.Equal(90f, Play.GoodsDamageSlider.value);
+        Play.GoodsDamageSlider.value = 0f;
+        TruckAhead(15f);
+        Run("wait 1.5");
+        Assert.True(Play.HealthAdPanel.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Run("click UnityAdsExample.buttonIndexShow 2", "click UnityAdsExample.ShowRewardedAd");
+        Assert.Equal(50f, Play.GoodsDamageSlider.value);
+        Assert.False(Play.HealthAdPanel.activeSelf);
+        Run("wait 1");
+        Play.GoodsDamageSlider.value = 0f;
+        TruckAhead(15f);
+        Run("wait 2.5");
+        Assert.True(Play.GoodsPanel.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void SpeedingTakesOneFinePerBreachAndShowsTheFinePanelUntilTheSpeedDrops()
+    {
+        ToLevel(0, "click VehicleUpdates.SpeedUP");
+        int gold = Play.Gold;
+        Drive(3, 25);
+        Assert.True(Play.speed > 100f);
+        Assert.True(Play.FinePanel.activeSelf);
+        Assert.Equal(gold - 100, Play.Gold);
+        Run("wait 1");
+        Assert.Equal(gold - 100, Play.Gold);
+        Run("axis Vertical -1", "wait 0.5");
+        Assert.False(Play.FinePanel.activeSelf);
+        Run("axis Vertical 1", "wait 2");
+        Assert.Equal(gold - 200, Play.Gold);
+        AssertNoExceptions();
+    }
 }
