@@ -15,6 +15,14 @@ public class NewDropPoint : MonoBehaviour
     public GoodDamageCharges _damageCharges;
     public TrafficViolationCharges _trafficCharges;
 
+    // PlayManager's career distance carries over between jobs and runs: the part already paid.
+    float paidDistance;
+
+    void Start()
+    {
+        paidDistance = PlayManager.instance.distanceTravelled;
+    }
+
     void Awake()
     {
         instance = this;
@@ -54,12 +62,14 @@ public class NewDropPoint : MonoBehaviour
             jobPay = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._cashPoints;
         }
 
-        // Distance bonus reckoned as SaveTravelDistance does: distance / MeterDivision *
-        // DistaceRewardMultiple. Free mode gets none here, because SaveTravelDistance pays it.
+        // Distance bonus reckoned as SaveTravelDistance does, on the distance not yet paid:
+        // distance / MeterDivision * DistaceRewardMultiple. Free mode gets none here, because
+        // SaveTravelDistance pays it.
         int distanceBonus = 0;
         if (!play.IsFreeMode)
         {
-            distanceBonus = Mathf.RoundToInt(Mathf.Abs(play.distanceTravelled / play.MeterDivision * play.DistaceRewardMultiple));
+            distanceBonus = Mathf.RoundToInt(Mathf.Abs((play.distanceTravelled - paidDistance) / play.MeterDivision * play.DistaceRewardMultiple));
+            paidDistance = play.distanceTravelled;
         }
 
         // Time bonus: one per whole second left. Read before MissionUiTrigger, whose CompleteJob

@@ -307,4 +307,79 @@ public class DrivingTests : GameTest
         Assert.Equal(gold - 200, Play.Gold);
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void DeliveryPaysTheJobOnceMovesToTheDestinationAndBringsBackTheJobChoice()
+    {
+        PlayerPrefs.SetFloat("distanceTravelled", 50000f);
+        DeliverBerlinJob();
+        Assert.All(Play.PassangerNum, p => Assert.Null(p));
+        Assert.All(Object.FindObjectsOfType<SObjController>(), p => Assert.True(p.FollowOnDrop));
+        Assert.Equal(500f, Play.JobBonus._earnedRewards);
+        Assert.Equal(4f, Play.DistBonus._earnedRewards);
+        float total = 500f + 4f + Play.TimeBonus._earnedRewards;
+        Assert.Equal("€" + total, Play.TotalRev._thistext.text);
+        Assert.Equal(10000 + (int)total, LevelClassUsable.instance.GameMoney);
+        Assert.Equal(1, LevelClassUsable.instance.CityNum);
+        Assert.True(Play.CompletePanel.activeSelf);
+        Assert.Equal("Berlin-Paris", Play.GoodsTitleText.text);
+        Run("click UnityAdsExample.buttonIndexShow 4", "click UnityAdsExample.ShowRewardedAd");
+        Assert.Equal(10000 + 2 * (int)total, Play.Gold);
+        Assert.False(Play.DoubleClaim.interactable);
+        Run("click PlayManager.MissionContinue");
+        Assert.False(Play.CompletePanel.activeSelf);
+        Assert.True(Play.MissionTrigger[0].activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void FreeModeRideCountsDistanceUsesNoFuelPaysGiftsAndTheRideReward()
+    {
+        Load(0);
+        Run("click PlayManager.freeModePlayCall", "wait 2", "click MapSelection.SelectPoint 0", "wait 2");
+        Assert.True(Play.IsFreeMode);
+        GameObject gift = Play.GiftSpawner.GiftList[0];
+        Play.GiftSpawner.GiftList.ForEach(g => g.SetActive(g == gift));
+        Play.playerIns.transform.position = gift.transform.position - new Vector3(0f, 0f, 12f);
+        int gold = Play.Gold;
+        float fuel = FuelSystem.instance.CurrentFuel;
+        Run("click PlayManager.PlayGame", "axis Vertical 1", "wait 3");
+        Assert.False(gift.activeSelf);
+        Assert.Contains(Play.Gold - gold, GameData.GiftCoins);
+        Assert.True(UIAnimation.instance.GiftPanel.activeSelf);
+        Assert.Equal(fuel, FuelSystem.instance.CurrentFuel);
+        Assert.True(Play.distanceTravelled > 5f);
+        int money = LevelClassUsable.instance.GameMoney;
+        int ride = Mathf.RoundToInt(Play.distanceTravelled / 50f);
+        Run("click PlayManager.GameOverMode 2");
+        Assert.True(UIAnimation.instance.MissionCompletePanel.activeSelf);
+        Assert.Equal(money + ride, LevelClassUsable.instance.GameMoney);
+        Run("click UnityAdsExample.buttonIndexShow 9", "click UnityAdsExample.ShowRewardedAd");
+        Assert.Equal(money + 3 * ride, LevelClassUsable.instance.GameMoney);
+        Assert.False(Play.DoubleClaimFreeMode.interactable);
+        AssertNoExceptions();
+    }
+
+    [Theory]
+    [InlineData(1, "HomeCall")]
+    [InlineData(2, "SceneThree")]
+    [InlineData(3, "AcceptMission")]
+    public void GameOverPausesWithItsAdPanelThenShowsItsFinalPanelAndTheStagesClear(int num, string clear)
+    {
+        ToLevel(0);
+        Run("click MapSelection.SelectPoint 0", "click PlayManager.GameOver " + num);
+        GameObject[] ad = { Play.HealthAdPanel, Play.TimeAdPanel, FuelSystem.instance.EmptyPrompt };
+        GameObject[] final = { Play.GoodsPanel, Play.TimeOutPanel, Play.FuelGameOverPanel };
+        ItemClass[] stage = { Play.GoodPanel, Play.TimePanel, Play.FuelPanel };
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(ad[num - 1].activeSelf);
+        Run("click PlayManager.GameOver " + num);
+        Assert.True(final[num - 1].activeSelf);
+        Assert.Equal(0, stage[num - 1].item);
+        Run("click PlayManager.GameOver " + num);
+        Assert.Equal(1, stage[num - 1].item);
+        Run("click PlayManager." + clear);
+        Assert.Equal(0, stage[num - 1].item);
+        AssertNoExceptions();
+    }
 }
