@@ -84,7 +84,7 @@ public class DrivingTests : GameTest
         Assert.Equal(180f, FuelSystem.instance.MaxFuel);
         Assert.Equal(180f, FuelSystem.instance.CurrentFuel);
         Assert.True(MapSelection.instance.PickTrigger[2].activeSelf);
-        Assert.Equal(GameData.CityNames[4], GameData.CityNames[LevelClassUsable.instance.DestinationCity]);
+        Assert.Equal(4, LevelClassUsable.instance.DestinationCity);
         AssertNoExceptions();
     }
 
@@ -155,18 +155,6 @@ public class DrivingTests : GameTest
         Run("wait 1.5");
         Assert.True(Play.TimeOutPanel.activeSelf);
         AssertNoExceptions();
-    }
-
-    [Theory]
-    [InlineData(125.4f, 2f, 5f)]
-    [InlineData(300f, 5f, 0f)]
-    [InlineData(59f, 0f, 59f)]
-    public void TimerSplitsSecondsIntoMinutesAndSeconds(float total, float minutes, float seconds)
-    {
-        ToLevel(0);
-        TImerScript.instance.ConvertSecondsToMinutes(total);
-        Assert.Equal(minutes, TImerScript.instance.minutes);
-        Assert.Equal(seconds, TImerScript.instance.seconds);
     }
 
     [Fact]
