@@ -10,7 +10,11 @@ namespace Example
         {
             Core core = PlaceCore(DisplayBuses(), null);
             PlaceUpgrades();
-            Place<MapSelection>("MapSelection");
+            MapSelection map = Place<MapSelection>("MapSelection");
+            map.Selected = Named(new Sprite(), "CitySelected");
+            map.UnSelected = Named(new Sprite(), "CityUnselected");
+            map.SelectedColor = new Color(1f, 0.8f, 0f, 1f);
+            map.UnSelectedColor = new Color(1f, 1f, 1f, 1f);
 
             AnimateSystem path = Place<AnimateSystem>("GarageCameraPath");
             path.AnimateCameraObject = core.MainCamera.gameObject;
@@ -31,13 +35,18 @@ namespace Example
                 new Color(1f, 1f, 1f, 1f), new Color(0.8f, 0f, 0f, 1f), new Color(0f, 0.3f, 0.8f, 1f),
                 new Color(1f, 0.8f, 0f, 1f), new Color(0f, 0.6f, 0.2f, 1f), new Color(0.1f, 0.1f, 0.1f, 1f)
             };
-            Place<TruckConfig>("TruckConfig");
+            TruckConfig ratings = Place<TruckConfig>("TruckConfig");
 
             UnityAdsExample ads = Place<UnityAdsExample>("UnityAds");
             DailyTaskManager tasks = PlaceTasks(ads);
             Place<StartPromp>("StartPromp");
             FillPlaced();
             NameTasks(tasks);
+            // The arrows: the next or previous bus, then its ratings.
+            core.Play.NextVehicle.onClick.AddListener(core.Play.TruckNext);
+            core.Play.NextVehicle.onClick.AddListener(ratings.CurTruck);
+            core.Play.PrevVehicle.onClick.AddListener(core.Play.TruckPrev);
+            core.Play.PrevVehicle.onClick.AddListener(ratings.CurTruck);
         }
 
         /// <summary>The upgrade state of every bus, shared assets.</summary>

@@ -1392,6 +1392,8 @@ public class PlayManager : MonoBehaviour
             // prices as owned buses.
             TruckPrice[CurrentTruck] = 0;
             SetGold();
+            LevelClassUsable.instance.BuyVehicleCall();
+            LevelClassUsable.instance.SaveData();
             instance.GoogleAchivementCall(19);
         }
         else

@@ -33,6 +33,7 @@ public class TruckConfig : MonoBehaviour
 
     public void CurTruck()
     {
+        truck = PlayManager.instance.CurrentTruck;
         // Trucks beyond index 3 keep the previous ratings.
         if (truck == 0)
         {

@@ -85,9 +85,9 @@ public class VehicleUpdates : MonoBehaviour
         instance = this;
         // On first launch the defaults in the inspector are written out, so later
         // PlayerPrefs.GetInt calls in LoadData find every key.
-        if(!PlayerPrefs.HasKey("DataSaved"))
+        if(!PlayerPrefs.HasKey("UpgradeDataSaved"))
         {
-            PlayerPrefs.SetInt("DataSaved", 1);
+            PlayerPrefs.SetInt("UpgradeDataSaved", 1);
             SaveDataUpdates();
         }
         else
@@ -860,6 +860,13 @@ public class VehicleUpdates : MonoBehaviour
                 for (int i = 0; i < count * 4; i++)
                 {
                     data11.Add(reader.ReadInt32());
+                }
+                for (int i = 0; i < count; i++)
+                {
+                    Vehicle[i].Steer = data11[i * 4];
+                    Vehicle[i].Speed = data11[i * 4 + 1];
+                    Vehicle[i].Enigne = data11[i * 4 + 2];
+                    Vehicle[i].Brake = data11[i * 4 + 3];
                 }
             }
         }
