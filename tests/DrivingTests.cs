@@ -93,7 +93,7 @@ public class DrivingTests : GameTest
     {
         Load(0);
         Run("click PlayManager.ActiveCustomMode 1");
-        PlayerPrefs.SetInt("RoadNumber", 2);
+        LevelClassUsable.instance.RoadNumber = 2;
         Run("click PlayManager.SceneThree", "wait 2");
         Assert.True(Play.IsCustomMode);
         Assert.True(Play.MissionActive);
