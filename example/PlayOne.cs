@@ -1,7 +1,8 @@
 // Host example: scene 2 "PlayOne", the driving level: eight cities with a spawn point, a pickup
-// trigger with passengers and the mission ends, the job map, the player buses, fuel and the pump,
+// trigger with passengers, the mission ends and a trailer, the job map, the player buses, fuel and the pump,
 // the timer, the drop point and the result counters, gifts, music, the depot door, city blocks,
 // traffic, cameras and the minimap.
+using System.Linq;
 using System.Reflection;
 using SolvaRel.SimpleFileBrowser.Scripts;
 using UnityEngine;
@@ -163,10 +164,56 @@ namespace Example
             spheres.This_Object = prefab.SphereCopy;
             spheres.This_Material = Data.SphereMaterial;
 
+            // A trailer in each city, for vehicles that tow (CoachBusActive off).
+            play.PlayerTrailer = new GameObject[GameData.Cities];
+            for (int c = 0; c < GameData.Cities; c++)
+            {
+                play.PlayerTrailer[c] = Add<TrailerManager>(Point("Trailer " + c, null, GameData.CityOrigin(c) + new Vector3(10f, 0f, -20f))).gameObject;
+            }
+
             FillPlaced();
             // The driving controls and the minimap show from the start.
             fuelSystem.ControlPanel.SetActive(true);
             fuelSystem.MiniMapPanel.SetActive(true);
+            // The minimap sits in the top right corner; the handbrake icon starts hidden; the
+            // settings fade panel ends its tween with a callback; indicators start off; sounds and icons.
+            play.MiniMap.GetComponent<RectTransform>().anchorMin = new Vector2(0.75f, 0.7f);
+            play.MiniMap.GetComponent<RectTransform>().anchorMax = new Vector2(1f, 1f);
+            play.HandBrake_UI.SetActive(false);
+            play.LeftIn.GetComponent<Image>().enabled = false;
+            play.RightIn.GetComponent<Image>().enabled = false;
+            core.UI.FadeSettingPanel.hasOnComplete = true;
+            Sound(play.ReverceSound, "ReverseBeep");
+            play.ReverceSound.loop = true;
+            foreach (GameObject bus in buses)
+            {
+                Sound(bus.GetComponent<SoundManager>().Horn, "Horn");
+                LightManager lights = bus.GetComponent<LightManager>();
+                foreach (GameObject light in lights.LightLeft.Concat(lights.LightRight))
+                {
+                    light.SetActive(false);
+                }
+            }
+            Icons(core.UI, "SetteliteImage", "TopDownImage", "topdownSprite", "SetteliteSprite", "ZoomOutSprite", "ZoomInSprite",
+                "MusicPlayImage", "MusicPauseImage", "PlayMusicImage", "ChangeMusicImage");
+            Icons(songs, "PlaySelectSprite", "PlayDeselectSprite", "PlayImage", "PauseImage");
+        }
+
+        /// <summary>Gives a placeholder source a clip named name, played only when asked.</summary>
+        static void Sound(AudioSource source, string name)
+        {
+            source.playOnAwake = false;
+            source.clip = Named(new AudioClip(), name);
+            source.clip.length = 1f;
+        }
+
+        /// <summary>Sets each named Sprite field of target to a sprite of that name.</summary>
+        static void Icons(object target, params string[] fields)
+        {
+            foreach (string field in fields)
+            {
+                target.GetType().GetField(field).SetValue(target, Named(new Sprite(), field));
+            }
         }
 
         class Prefabs

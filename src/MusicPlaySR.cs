@@ -72,9 +72,7 @@ public class MusicPlaySR : MonoBehaviour {
             MusicFolder = new DirectoryInfo(PlayerPrefs.GetString("path"));
         }
 		if (PlayerPrefs.GetString("path") != string.Empty && MusicFolder!=null) {
-			// The GetString fallback applies only when the key is absent, which the check above
-			// rules out, so the stored path is used.
-			myClip = new WWW ("file:///" + PlayerPrefs.GetString("path", MusicFolder.GetFiles ()[0].FullName));
+			myClip = new WWW ("file:///" + PlayerPrefs.GetString("path"));
 			soundPlayer.clip = myClip.GetAudioClip (false, false);
 			setpass ();
 			pathtxt1.text = string.Empty + PlayerPrefs.GetString ("MusicName");

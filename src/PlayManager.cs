@@ -399,6 +399,9 @@ public class PlayManager : MonoBehaviour
             AnimateGarageCamera.PathDirection(CurrentTruck, true);
         }
         GearUp = true;
+        // The minimap's own anchors, restored by MapClick and MiniMapCall out of full screen.
+        MapMin = MiniMap.GetComponent<RectTransform>().anchorMin;
+        MapMax = MiniMap.GetComponent<RectTransform>().anchorMax;
         SpacialPurchaseCheck();
         ExitPanel.SetActive(false);
         LoadingScreen.SetActive(false);
