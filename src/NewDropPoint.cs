@@ -119,11 +119,6 @@ public class NewDropPoint : MonoBehaviour
 
         // The total counts up from 0 in whole steps, so _rewards stays a whole number (the double
         // claim parses it as an int). MissionUiTrigger reads _earnedRewards for an achievement.
-        if (_toRb == null)
-        {
-            _toRb = play.TotalRev;
-            _totalrvnInst = _toRb;
-        }
         _toRb._rewards = 0;
         _toRb._earnedRewards = total;
         _toRb._startCounter = true;
