@@ -340,6 +340,7 @@ public class DailyOffer : MonoBehaviour
                 LevelClassUsable.instance.GameMoney = LevelClassUsable.instance.GameMoney + 5000;
                 break;
         }
+        LevelClassUsable.instance.SaveData();
         PlayManager.instance.GetGold();
     }
 

@@ -474,6 +474,7 @@ public class DailyTaskManager : MonoBehaviour {
     SelectTask(SelectedTask);
 
 
+    LevelClassUsable.instance.SaveData();
     PlayManager.instance.GetGold();
 
     }

@@ -79,7 +79,11 @@ public class MainMenuTests : GameTest
         Assert.DoesNotContain(daily.DayButton, b => b != daily.DayButton[0] && b.interactable);
         Assert.Matches(@"^23:59:\d\d$", daily.OfferTime);
         string start = PlayerPrefs.GetString("START_Day");
+        // The first visit to the shop saves the money anyway; the claim must be saved at the second.
+        Run("click PlayManager.SceneTwo", "wait 2", "click PlayManager.HomeCall", "wait 2");
         Run("click DailyOffer.GetTodaysReward 0", "click DailyOffer.GetTodaysReward 0");
+        Assert.Equal("10500", Play.GoldText.text);
+        Run("click PlayManager.SceneTwo", "wait 2");
         Assert.Equal("10500", Play.GoldText.text);
         Restart();
         Assert.Equal(start, PlayerPrefs.GetString("START_Day"));
@@ -177,6 +181,7 @@ public class MainMenuTests : GameTest
     public void TaskAdsCompleteTaskTenWhichPaysOnceAndAnUnfinishedTaskPaysNothing()
     {
         Load(0);
+        Run("click PlayManager.SceneTwo", "wait 2", "click PlayManager.HomeCall", "wait 2");
         Run("click UIAnimation.TaskPanelM", "click DailyTaskManager.SelectTask 10", "click DailyTaskManager.TaskSelectClaim");
         DailyTaskManager tasks = DailyTaskManager.instance;
         Assert.Equal(10000, Money);
@@ -188,6 +193,8 @@ public class MainMenuTests : GameTest
         Assert.Equal(10000 + GameData.TaskRewards[10], Money);
         Assert.Equal(2, Pref("taskComplete10"));
         Assert.False(tasks.ClaimButton.interactable);
+        Run("click PlayManager.SceneTwo", "wait 2");
+        Assert.Equal(10000 + GameData.TaskRewards[10], Money);
         AssertNoExceptions();
     }
 
