@@ -119,8 +119,8 @@ public class LoadUnLoad : MonoBehaviour
 	
 	}
 	/// <summary>
-	/// Only the state of LoadList[0] decides whether the list is switched, and an empty LoadList
-	/// throws there. Both branches use LoadList.
+	/// Only the state of the list's first object decides whether the list is switched, and an
+	/// empty list throws there.
 	/// </summary>
 	IEnumerator LoadEnter()
 	{
@@ -141,13 +141,13 @@ public class LoadUnLoad : MonoBehaviour
 		}
 		if (UnLoad)
 		{
-			if (LoadList[0].activeInHierarchy)
+			if (UnLoadList[0].activeInHierarchy)
 			{
 				int i = 0;
-				while (i < LoadList.Length)
+				while (i < UnLoadList.Length)
 				{
 					yield return new WaitForSeconds(SpawnTime);
-					LoadList[i].SetActive(false);
+					UnLoadList[i].SetActive(false);
 					++i;
 				}
 			}
@@ -189,13 +189,13 @@ public class LoadUnLoad : MonoBehaviour
 		}
 		if (UnLoad)
 		{
-			if (LoadList[0].activeInHierarchy)
+			if (UnLoadList[0].activeInHierarchy)
 			{
 				int i = 0;
-				while (i < LoadList.Length)
+				while (i < UnLoadList.Length)
 				{
 					yield return new WaitForSeconds(SpawnTime);
-					LoadList[i].SetActive(false);
+					UnLoadList[i].SetActive(false);
 					++i;
 				}
 			}
@@ -265,13 +265,13 @@ public class LoadUnLoad : MonoBehaviour
 		}
 		if (UnLoad)
 		{
-			if (LoadList[0].activeInHierarchy)
+			if (UnLoadList[0].activeInHierarchy)
 			{
 				int i = 0;
-				while (i < LoadList.Length)
+				while (i < UnLoadList.Length)
 				{
 					yield return new WaitForSeconds(SpawnTime);
-					LoadList[i].SetActive(false);
+					UnLoadList[i].SetActive(false);
 					++i;
 				}
 			}

@@ -131,6 +131,7 @@ public class DrivingControlsTests : GameTest
 
     [Theory]
     [InlineData(LoadUnLoad.TriggerType.Enter, new[] { 0, 1, 2, 3 }, 3)]
+    [InlineData(LoadUnLoad.TriggerType.Enter, new[] { 3, 2, 1, 0 }, 3)]
     [InlineData(LoadUnLoad.TriggerType.Stay, new[] { 3, 2, 1, 0 }, 0)]
     [InlineData(LoadUnLoad.TriggerType.Exit, new[] { 3, 0 }, 0)]
     public void ZoneSwitchesItsBuildingsAsTheBusDrivesThrough(LoadUnLoad.TriggerType trigger, int[] shown, int copies)
@@ -139,11 +140,14 @@ public class DrivingControlsTests : GameTest
         LoadUnLoad zone = Find<LoadUnLoad>();
         zone.ActiveTrigger = trigger;
         zone.SpawnActive = true;
+        GameObject[] buildings = zone.LoadList;
         if (shown[0] == 3)
         {
+            // An unload zone switches off its own list; its load list is empty.
             zone.Load = false;
             zone.UnLoad = true;
-            foreach (GameObject building in zone.LoadList)
+            zone.LoadList = new GameObject[0];
+            foreach (GameObject building in buildings)
             {
                 building.SetActive(true);
             }
@@ -153,7 +157,7 @@ public class DrivingControlsTests : GameTest
         while (Bus.z < 160f)
         {
             Run("wait 0.05");
-            counts.Add(zone.LoadList.Count(b => b.activeSelf));
+            counts.Add(buildings.Count(b => b.activeSelf));
         }
         Assert.Equal(shown, counts.Distinct());
         Assert.Equal(copies, Host.SceneObjects().Count(o => o.name.StartsWith("Building") && o.name.EndsWith("(Clone)")));
