@@ -5,11 +5,18 @@ using UnityEngine;
 
 public class PoolSystem : MonoBehaviour
 {
-	List<GameObject> list;
+	List<GameObject> list = new List<GameObject>();
+
+	/// <summary>
+	/// Unity creates a placed pool with this constructor, which gives it its empty list.
+	/// </summary>
+	public PoolSystem()
+	{
+	}
 
 	/// <summary>
 	/// MonoBehaviours cannot be created with new; Unity creates this component itself, so this
-	/// constructor is never run by Unity and list stays null.
+	/// constructor is never run by Unity.
 	/// </summary>
 	public PoolSystem(int size, GameObject prefab)
 	{
@@ -57,8 +64,5 @@ public class PoolSystem : MonoBehaviour
 
 			GameObject.Destroy(obj); 
 		}
-
-		// After ClearPool the list is null, so any later Get or Return call throws.
-		list = null; 
 	}
 }

@@ -70,9 +70,13 @@ public class StandAloneTests : GameTest
     // --- PoolSystem and PoolManager
 
     [Fact]
-    public void PoolSystemFilledByItsConstructorHandsOutFromTheFrontTakesBackAndClears()
+    public void PoolSystemPlacedOrFilledByItsConstructorHandsOutFromTheFrontTakesBackAndClears()
     {
         Load(2);
+        GameObject car = new GameObject("Car");
+        Find<PoolSystem>().DestroyObjectPool(car);
+        Assert.Equal("Car (inactive)", Run("click PoolSystem.GetObject"));
+        Assert.Equal("null", Run("click PoolSystem.ClearPool", "click PoolSystem.GetObject").Trim());
         PoolSystem pool = new PoolSystem(2, Find<PoolManager>().Player);
         GameObject first = pool.GetObject(), second = pool.GetObject();
         Assert.True(first && second && first != second);
@@ -85,7 +89,9 @@ public class StandAloneTests : GameTest
         Commands.Frame();
         Assert.False(first);
         Assert.True(second);
-        Assert.Throws<NullReferenceException>(() => pool.GetObject());
+        pool.DestroyObjectPool(second);
+        Assert.Same(second, pool.GetObject());
+        AssertNoExceptions();
     }
 
     [Theory]
