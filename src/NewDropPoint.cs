@@ -76,9 +76,10 @@ public class NewDropPoint : MonoBehaviour
         // puts the time taken on the timer instead.
         int timeBonus = Mathf.Max(0, Mathf.FloorToInt(TImerScript.instance.minutes * 60 + TImerScript.instance.seconds));
 
-        // GetSpeedFine takes each fine from Gold at once but not from the saved money, so the gap
-        // between the two is what speeding cost on this drive.
-        int speedFines = Mathf.Max(0, save.GameMoney - play.Gold);
+        // GetSpeedFine takes each fine from Gold at once but not from the saved money, and counts
+        // it in SpeedFines, which a fuel fill or reward that syncs the two in between leaves as is.
+        int speedFines = play.SpeedFines;
+        play.SpeedFines = 0;
 
         // A delivery never takes money away: charges beyond the earnings are dropped.
         int total = Mathf.Max(0, jobPay + distanceBonus + timeBonus - damage - speedFines);

@@ -150,6 +150,8 @@ public class PlayManager : MonoBehaviour
     public int Gold = 200;
     public float[] speedlimit = { 50, 50, 50, 50, 80 };
     public float CurruntFine = 100;
+    // The speeding fines taken on this drive; the delivery charges and settles them.
+    public int SpeedFines;
     public float speed = 0;
     public float InCityLimit;
     public float OutCityLimit;
@@ -2129,11 +2131,13 @@ public class PlayManager : MonoBehaviour
                             // The fine is formatted with no decimals so it can be parsed as an
                             // int. For example, 100f becomes 100.
                             Gold = Gold - int.Parse(CurruntFine.ToString("f0"));
+                            SpeedFines += int.Parse(CurruntFine.ToString("f0"));
                         }
                         else
                         {
                             // Money never goes negative. If the balance cannot cover the fine, it
                             // is set to 0.
+                            SpeedFines += Gold;
                             Gold = 0;
                         }
                         // Only the PlayerPrefs key is written here; LevelClassUsable's saved money
@@ -2156,9 +2160,11 @@ public class PlayManager : MonoBehaviour
                         if (Gold >= CurruntFine)
                         {
                             Gold = Gold - int.Parse(CurruntFine.ToString("f0"));
+                            SpeedFines += int.Parse(CurruntFine.ToString("f0"));
                         }
                         else
                         {
+                            SpeedFines += Gold;
                             Gold = 0;
                         }
                         PlayerPrefs.SetInt("MyMoney", Gold);

@@ -321,6 +321,29 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
+    public void AFineTakenBeforeAFuelFillIsStillChargedAndSettledAtDelivery()
+    {
+        ToLevel(0, "click VehicleUpdates.SpeedUP");
+        Run("click MapSelection.SelectPoint 0", "click PlayManager.PlayGame", "axis Vertical 1");
+        Rigidbody body = Play.playerIns.GetComponent<Rigidbody>();
+        body.velocity = Play.playerIns.transform.forward * 30f;
+        Run("wait 0.05");
+        Assert.True(Play.FinePanel.activeSelf);
+        body.velocity = Vector3.zero;
+        int money = LevelClassUsable.instance.GameMoney;
+        Run("axis Vertical 0", "click PlayManager.PlayGame", "click FuelSystem.FillFuel", "wait 2");
+        int fuel = money - LevelClassUsable.instance.GameMoney;
+        Assert.True(fuel > 0);
+        Run("click FuelSystem.CloseFillFuelPromt", "click PlayManager.PlayGame", "axis Vertical 1", "wait 18", "axis Vertical -1", "wait 4", "axis Vertical 0", "wait 1");
+        Assert.True(Play.CompletePanel.activeSelf);
+        Assert.Equal(100f, NewDropPoint.instance._trafficCharges._earnedRewards);
+        float total = 500f + Play.DistBonus._earnedRewards + Play.TimeBonus._earnedRewards - 100f;
+        Assert.Equal(money - fuel + (int)total, LevelClassUsable.instance.GameMoney);
+        Assert.Equal(money - fuel + (int)total, PlayerPrefs.GetInt("MyMoney"));
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void FreeModeRideCountsDistanceUsesNoFuelPaysGiftsAndTheRideReward()
     {
         Load(0);
