@@ -971,6 +971,9 @@ public class PlayManager : MonoBehaviour
         // TrailerUnload moves the selected vehicle to the current player position before the
         // trailer is hidden.
         TrailerUnload();
+        // The delivery moved the player on to the destination city, whose jobs are listed now.
+        NewGameManager.instance._currentCityNo = LevelClassUsable.instance.CityNum;
+        JobStatus();
         if (TutorialOn == 1)
         {
             TutorialSetting(5);
@@ -1030,6 +1033,8 @@ public class PlayManager : MonoBehaviour
         }
         PlayerHoltGo();
         TrailerUnload();
+        NewGameManager.instance._currentCityNo = LevelClassUsable.instance.CityNum;
+        JobStatus();
         if (TutorialOn == 1)
         {
             TutorialSetting(5);

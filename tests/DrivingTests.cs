@@ -317,6 +317,9 @@ public class DrivingTests : GameTest
         Run("click PlayManager.MissionContinue");
         Assert.False(Play.CompletePanel.activeSelf);
         Assert.True(Play.MissionTrigger[0].activeSelf);
+        Assert.Equal("BUS STATION - Paris", Play.CityNameText.text);
+        Run("click MapSelection.SelectPoint 0");
+        Assert.Equal(GameData.CityNames[LevelClassUsable.instance.DestinationCity], Play.CourierCompany[0].text);
         AssertNoExceptions();
     }
 
