@@ -48,15 +48,18 @@ public class DrivingControlsTests : GameTest
     public void HeadlightsHornGearAndHandbrakeWork()
     {
         Drive();
+        Vector3 start = Bus;
         Run("click PlayManager.HeadLightON", "click PlayManager.HornPlay", "click PlayManager.GearChange");
         Assert.True(Play.PlayerController.headLightsOn && Play.HeadLight_On_UI.GetComponent<Image>().enabled
             && Play.playerIns.GetComponent<SoundManager>().Horn.isPlaying);
         Assert.True(!Play.GearUp && Play.GBI.activeSelf && !Play.GFI.activeSelf && Play.ReverceSound.isPlaying);
+        Run("axis Vertical 1", "wait 1");
+        Assert.True(Bus.z < start.z - 0.5f, Bus + " from " + start);
         Run("click PlayManager.GearChange", "click PlayManager.HeadLightON");
         Assert.True(Play.GearUp && Play.GFI.activeSelf && !Play.ReverceSound.isPlaying);
         Assert.False(Play.PlayerController.headLightsOn || Play.HeadLight_On_UI.GetComponent<Image>().enabled);
 
-        Run("axis Vertical 1", "wait 1", "click PlayManager.HandBreackButton");
+        Run("wait 1", "click PlayManager.HandBreackButton");
         Vector3 held = Bus;
         Run("wait 0.5");
         Assert.Equal(held, Bus);

@@ -2,7 +2,8 @@
 // Plain and deterministic, no wheel physics: each fixed step it reads the gas, brake, steer and
 // handbrake inputs (the RCCMobileButtons touch buttons if the scene has them, or the "Vertical",
 // "Horizontal" and "Jump" axes), changes the speed at a fixed rate, turns the body and sets the
-// Rigidbody's velocity along the body's forward axis.
+// Rigidbody's velocity along the body's forward axis. In reverse gear (the game's gear button,
+// PlayManager.GearUp false) the gas drives backwards.
 using UnityEngine;
 
 public class RCCCarControllerV2 : MonoBehaviour
@@ -84,6 +85,24 @@ public class RCCCarControllerV2 : MonoBehaviour
         if (handbrake)
         {
             v = v > 0f ? Mathf.Max(0f, v - 2f * decel) : Mathf.Min(0f, v + 2f * decel);
+            brakeHeldAtStandstill = 0f;
+        }
+        else if (PlayManager.instance && !PlayManager.instance.GearUp)
+        {
+            // Reverse gear: the gas brakes a forward roll, then drives backwards; the brake stops.
+            float stop = Mathf.Max(brakeInput, v > Stopped ? gas : 0f);
+            if (stop > 0f)
+            {
+                v = v > 0f ? Mathf.Max(0f, v - decel * stop) : Mathf.Min(0f, v + decel * stop);
+            }
+            else if (gas > 0f)
+            {
+                v -= accel * gas;
+            }
+            else
+            {
+                v = v > 0f ? Mathf.Max(0f, v - coast) : Mathf.Min(0f, v + coast);
+            }
             brakeHeldAtStandstill = 0f;
         }
         else if (v > Stopped)
