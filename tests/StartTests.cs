@@ -37,4 +37,19 @@ public class StartTests : GameTest
         Assert.True(Vector3.Distance(bus, GameData.CityOrigin(3)) < 1f, bus.ToString());
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void QuitButtonSavesTheClaimedCoinsForTheNextStart()
+    {
+        Load(0);
+        Run("click UIAnimation.TaskPanelM", "click DailyTaskManager.SelectTask 10", "click DailyTaskManager.ShowAdsTask",
+            "click DailyTaskManager.ShowAdsTask", "click DailyTaskManager.ShowAdsTask", "click DailyTaskManager.TaskSelectClaim");
+        Assert.Equal(10000, PlayerPrefs.GetInt("MyMoney"));
+        Run("click PlayManager.QuitGame");
+        AssertNoExceptions();
+        Host.Reset();
+        Scenes.Register();
+        Load(0);
+        Assert.Equal((10000 + GameData.TaskRewards[10]).ToString(), PlayManager.instance.GoldText.text);
+    }
 }

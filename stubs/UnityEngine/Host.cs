@@ -14,6 +14,7 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         public static int ExceptionCount;
         public static bool QuitRequested;
+        static bool quitSent;
         public static string LastUrl;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
@@ -88,6 +89,10 @@ namespace UnityEngine
             Broadcast("LateUpdate");
             RunDestroys();
             RunLoads();
+            if (QuitRequested)
+            {
+                ApplicationQuit();
+            }
             Input.EndFrame();
         }
 
@@ -132,7 +137,7 @@ namespace UnityEngine
             Physics.Reset();
             Application.targetFrameRate = -1;
             ExceptionCount = 0;
-            QuitRequested = false;
+            QuitRequested = quitSent = false;
             LastUrl = null;
             AdsAvailable = true;
         }
@@ -154,8 +159,14 @@ namespace UnityEngine
 
         public static List<GameObject> SceneObjects() => objects.FindAll(g => !g.m_Destroyed && !g.IsPrefab);
 
+        // OnApplicationQuit, once, whether the quit comes from Application.Quit or the host.
         public static void ApplicationQuit()
         {
+            if (quitSent)
+            {
+                return;
+            }
+            quitSent = true;
             foreach (GameObject go in SceneObjects())
             {
                 SendToObject(go, "OnApplicationQuit");
