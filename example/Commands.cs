@@ -17,8 +17,9 @@ namespace Example
     public static class Commands
     {
         public const string Help =
-            "commands: click <Component>.<Method> [args] | key <name> | axis <name> <value> | wait <seconds>\n" +
-            "          show <Component>[.<member>] | screen | prefs | quit";
+            "commands: click <Component>.<Method> [args] | set <Component>.<member> <value> | key <name>\n" +
+            "          axis <name> <value> | wait <seconds> | show <Component>[.<member>...] | screen | prefs\n" +
+            "          ads on|off | quit";
 
         /// <summary>Set by quit; the program then ends.</summary>
         public static bool Finished { get; private set; }
@@ -83,6 +84,8 @@ namespace Example
             {
                 case "click":
                     return Click(args);
+                case "set":
+                    return Set(args);
                 case "key":
                     Need(args, 1);
                     Host.PressKey(args[0]);
@@ -110,6 +113,14 @@ namespace Example
                     return Screen();
                 case "prefs":
                     return Prefs();
+                case "ads":
+                    Need(args, 1);
+                    if (args[0] != "on" && args[0] != "off")
+                    {
+                        throw new ArgumentException("ads takes on or off");
+                    }
+                    Host.AdsAvailable = args[0] == "on";
+                    return "";
                 case "quit":
                     Host.ApplicationQuit();
                     Finished = true;
@@ -170,6 +181,40 @@ namespace Example
             throw new ArgumentException("no public method " + args[0] + " taking " + values.Length + " argument(s) of those values");
         }
 
+        /// <summary>Sets a public field or property of the active component of that type, as its inspector would.</summary>
+        static string Set(string[] args)
+        {
+            Need(args, 2);
+            int dot = args[0].LastIndexOf('.');
+            if (dot < 0)
+            {
+                throw new ArgumentException("set needs <Component>.<member> <value>");
+            }
+            Component target = Find(args[0].Substring(0, dot));
+            string name = args[0].Substring(dot + 1);
+            FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
+            PropertyInfo property = field == null ? target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
+            Type type = field != null ? field.FieldType : property != null && property.CanWrite ? property.PropertyType : null;
+            if (type == null)
+            {
+                throw new ArgumentException(target.GetType().Name + " has no public field or settable property " + name);
+            }
+            string text = string.Join(" ", args.Skip(1));
+            if (!TryConvert(text, type, out object value))
+            {
+                throw new ArgumentException("'" + text + "' is no " + type.Name);
+            }
+            if (field != null)
+            {
+                field.SetValue(target, value);
+            }
+            else
+            {
+                property.SetValue(target, value);
+            }
+            return name + " = " + Format(Read(target, name), 0);
+        }
+
         static bool TryConvert(string text, Type type, out object value)
         {
             value = null;
@@ -202,7 +247,7 @@ namespace Example
         /// <summary>The first active component whose type is named so.</summary>
         public static Component Find(string typeName)
         {
-            Type type = FindType(typeName);
+            Type type = FindType(typeName) ?? throw new ArgumentException("no component type " + typeName);
             foreach (UnityEngine.Object found in UnityEngine.Object.FindObjectsOfType(type))
             {
                 if (!(found is Behaviour behaviour) || behaviour.enabled)
@@ -213,27 +258,27 @@ namespace Example
             throw new ArgumentException("no active " + typeName + " in scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
 
+        /// <summary>The component type named so, or null.</summary>
         static Type FindType(string name)
         {
             Type[] types = typeof(PlayManager).Assembly.GetTypes();
-            Type type = types.FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))
+            return types.FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))
                 ?? types.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(Component).IsAssignableFrom(t));
-            if (type == null)
-            {
-                throw new ArgumentException("no component type " + name);
-            }
-            return type;
         }
 
-        /// <summary>A component's public fields and properties, or one member.</summary>
+        /// <summary>A component's public fields and properties, or the value at the end of a dotted path.</summary>
         static string Show(string what)
         {
-            int dot = what.IndexOf('.');
-            Component target = Find(dot < 0 ? what : what.Substring(0, dot));
-            if (dot >= 0)
+            string[] path = what.Split('.');
+            Component target = Find(path[0]);
+            if (path.Length > 1)
             {
-                string member = what.Substring(dot + 1);
-                return member + " = " + Format(Read(target, member), 0);
+                object value = target;
+                foreach (string step in path.Skip(1))
+                {
+                    value = Step(value, step);
+                }
+                return what.Substring(path[0].Length + 1) + " = " + Format(value, 0);
             }
             StringBuilder text = new StringBuilder(target.name + " (" + target.GetType().Name + ")");
             foreach (MemberInfo member in Members(target.GetType()))
@@ -259,12 +304,44 @@ namespace Example
 
         const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 
-        static bool HasMember(Component target, string member)
+        /// <summary>
+        /// One step of a show path: an element of a list by its index, a member of the value, or, on a
+        /// game object or a component, the component of that type on its game object.
+        /// </summary>
+        static object Step(object value, string step)
+        {
+            if (value == null || value is UnityEngine.Object gone && !gone)
+            {
+                throw new ArgumentException("null before ." + step);
+            }
+            if (value is IList list && int.TryParse(step, out int index))
+            {
+                if (index < 0 || index >= list.Count)
+                {
+                    throw new ArgumentException("no element " + index + " of " + list.Count);
+                }
+                return list[index];
+            }
+            GameObject go = value is Component component ? component.gameObject : value as GameObject;
+            Type type = go == null || HasMember(value, step) ? null : FindType(step);
+            if (type == null)
+            {
+                return Read(value, step);
+            }
+            Component found = go.GetComponent(type);
+            if (found == null)
+            {
+                throw new ArgumentException(go.name + " has no " + step);
+            }
+            return found;
+        }
+
+        static bool HasMember(object target, string member)
         {
             return target.GetType().GetField(member, any) != null || target.GetType().GetProperty(member, any) != null;
         }
 
-        static object Read(Component target, string member)
+        static object Read(object target, string member)
         {
             FieldInfo field = target.GetType().GetField(member, any);
             if (field != null)
@@ -317,6 +394,12 @@ namespace Example
             if (value is float number)
             {
                 return number.ToString(CultureInfo.InvariantCulture);
+            }
+            if (value is Matrix4x4 matrix)
+            {
+                // Row by row, as Unity prints it, on one line.
+                return string.Join(" | ", Enumerable.Range(0, 4).Select(r => string.Join(" ",
+                    Enumerable.Range(0, 4).Select(c => matrix[r, c].ToString("F5", CultureInfo.InvariantCulture)))));
             }
             Type type = value.GetType();
             if (type.IsPrimitive || type.IsEnum || type.IsValueType)

@@ -194,7 +194,7 @@ public class DrivingControlsTests : GameTest
         Run("click PlayManager.TrailerNext");
         Assert.Equal(0, trailer.CurrentTrailer);
 
-        Play.CoachBusActive = false;
+        Run("set PlayManager.CoachBusActive false");
         Run("click PlayManager.TrailerSet 1");
         Assert.True(trailer.Trailer.activeSelf && trailer.PlayerLoader[1].activeSelf && !trailer.PlayerLoader[0].activeSelf
             && trailer.wheelsActive2[0].activeSelf && !trailer.wheelsActive1[0].activeSelf);

@@ -358,8 +358,7 @@ public class MainMenuTests : GameTest
     public void RewardAdPaysItsCoinsOrShowsTheFailurePanel(int button, bool ads, int coins)
     {
         Load(0);
-        Host.AdsAvailable = ads;
-        Run("click UnityAdsExample.buttonIndexShow " + button, "click UnityAdsExample.ShowRewardedAd");
+        Run("ads " + (ads ? "on" : "off"), "click UnityAdsExample.buttonIndexShow " + button, "click UnityAdsExample.ShowRewardedAd");
         Assert.Equal(10000 + coins, Pref("MyMoney"));
         Assert.Equal((10000 + coins).ToString(), Play.GoldText.text);
         Assert.Equal(!ads, UIAnimation.instance.UnityAdFailedPanel.activeSelf);

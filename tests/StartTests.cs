@@ -52,4 +52,17 @@ public class StartTests : GameTest
         Load(0);
         Assert.Equal((10000 + GameData.TaskRewards[10]).ToString(), PlayManager.instance.GoldText.text);
     }
+
+    [Fact]
+    public void ShowFollowsAPathThroughFieldsAndComponentsAndPrintsAMatrix()
+    {
+        Load(0);
+        Run("click PlayManager.SceneTwo", "wait 2");
+        Assert.Equal("DriveButton.interactable = True", Run("show PlayManager.DriveButton.interactable"));
+        Run("click PlayManager.NextVehicle");
+        Assert.Equal("DriveButton.interactable = False", Run("show PlayManager.DriveButton.interactable"));
+        Assert.Equal("TouchOn.Image.enabled = True", Run("show PlayManager.TouchOn.Image.enabled"));
+        Assert.StartsWith("projectionMatrix = 1.00000 0.00000 0.00000 0.00000 | 0.00000 1.00000", Run("show Camera.projectionMatrix"));
+        AssertNoExceptions();
+    }
 }
