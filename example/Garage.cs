@@ -9,7 +9,7 @@ namespace Example
     {
         static void Garage()
         {
-            PlaceCore(DisplayBuses(), null);
+            Core core = PlaceCore(DisplayBuses(), null);
             Place<Admob_Consent>("Admob_Consent");
             Place<chart_Ads>("chart_Ads");
             UnityAdsExample ads = Place<UnityAdsExample>("UnityAds");
@@ -23,15 +23,18 @@ namespace Example
             saver.LoadText = new string[1];
             FillPlaced();
             NameTasks(tasks);
+            // The control indicators: touch, the default, lit alone.
+            core.Play.SteerOn.SetActive(false);
+            core.Play.AccelerometerOn.SetActive(false);
         }
 
-        /// <summary>The buses shown in the garage and the shop, one per vehicle.</summary>
+        /// <summary>The buses shown in the garage and the shop, one per vehicle, all on one spot (the turntable).</summary>
         static GameObject[] DisplayBuses()
         {
             GameObject[] buses = new GameObject[GameData.Vehicles];
             for (int i = 0; i < buses.Length; i++)
             {
-                buses[i] = Point(GameData.BusNames[i], null, new Vector3(i * 10f, 0f, 0f));
+                buses[i] = Point(GameData.BusNames[i], null, Vector3.zero);
             }
             return buses;
         }

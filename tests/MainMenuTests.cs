@@ -330,6 +330,7 @@ public class MainMenuTests : GameTest
     {
         Load(0);
         Assert.Equal(2, Pref("ControlsSet"));
+        Assert.True(Play.TouchOn.activeSelf && !Play.SteerOn.activeSelf && !Play.AccelerometerOn.activeSelf);
         Run("click PlayManager.PanelSettings " + panel);
         Restart();
         Assert.Equal(controls, Pref("ControlsSet"));

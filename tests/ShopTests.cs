@@ -55,6 +55,8 @@ public class ShopTests : GameTest
         Run("wait 1");
         Assert.Equal(Vector3.Distance(before, bus), Vector3.Distance(turntable.position, bus), 2);
         Assert.True(Vector3.Distance(before, turntable.position) > 1f);
+        Run("click PlayManager.NextVehicle");
+        Assert.Equal(bus, Play.playerTruck[Play.CurrentTruck].transform.position);
 
         Assert.True(Play.BuyVehicleDemoPanel.activeSelf);
         Run("click UIAnimation.BuyDemoMathod");
