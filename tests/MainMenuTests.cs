@@ -337,6 +337,7 @@ public class MainMenuTests : GameTest
     {
         Load(0);
         Assert.Equal(2, Pref("ControlsSet"));
+        Assert.True(Play.TouchOn.activeSelf && !Play.SteerOn.activeSelf && !Play.AccelerometerOn.activeSelf);
         Run("click PlayManager.PanelSettings " + panel);
         Restart();
         Assert.Equal(controls, Pref("ControlsSet"));
@@ -365,8 +366,7 @@ public class MainMenuTests : GameTest
     public void RewardAdPaysItsCoinsOrShowsTheFailurePanel(int button, bool ads, int coins)
     {
         Load(0);
-        Host.AdsAvailable = ads;
-        Run("click UnityAdsExample.buttonIndexShow " + button, "click UnityAdsExample.ShowRewardedAd");
+        Run("ads " + (ads ? "on" : "off"), "click UnityAdsExample.buttonIndexShow " + button, "click UnityAdsExample.ShowRewardedAd");
         Assert.Equal(10000 + coins, Pref("MyMoney"));
         Assert.Equal((10000 + coins).ToString(), Play.GoldText.text);
         Assert.Equal(!ads, UIAnimation.instance.UnityAdFailedPanel.activeSelf);

@@ -37,4 +37,32 @@ public class StartTests : GameTest
         Assert.True(Vector3.Distance(bus, GameData.CityOrigin(3)) < 1f, bus.ToString());
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void QuitButtonSavesTheClaimedCoinsForTheNextStart()
+    {
+        Load(0);
+        Run("click UIAnimation.TaskPanelM", "click DailyTaskManager.SelectTask 10", "click DailyTaskManager.ShowAdsTask",
+            "click DailyTaskManager.ShowAdsTask", "click DailyTaskManager.ShowAdsTask", "click DailyTaskManager.TaskSelectClaim");
+        Assert.Equal(10000, PlayerPrefs.GetInt("MyMoney"));
+        Run("click PlayManager.QuitGame");
+        AssertNoExceptions();
+        Host.Reset();
+        Scenes.Register();
+        Load(0);
+        Assert.Equal((10000 + GameData.TaskRewards[10]).ToString(), PlayManager.instance.GoldText.text);
+    }
+
+    [Fact]
+    public void ShowFollowsAPathThroughFieldsAndComponentsAndPrintsAMatrix()
+    {
+        Load(0);
+        Run("click PlayManager.SceneTwo", "wait 2");
+        Assert.Equal("DriveButton.interactable = True", Run("show PlayManager.DriveButton.interactable"));
+        Run("click PlayManager.NextVehicle");
+        Assert.Equal("DriveButton.interactable = False", Run("show PlayManager.DriveButton.interactable"));
+        Assert.Equal("TouchOn.Image.enabled = True", Run("show PlayManager.TouchOn.Image.enabled"));
+        Assert.StartsWith("projectionMatrix = 1.00000 0.00000 0.00000 0.00000 | 0.00000 1.00000", Run("show Camera.projectionMatrix"));
+        AssertNoExceptions();
+    }
 }
