@@ -39,18 +39,18 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void QuitButtonSavesTheClaimedCoinsForTheNextStart()
+    public void QuitButtonSavesTheCoinsShownForTheNextStart()
     {
         Load(0);
-        Run("click UIAnimation.TaskPanelM", "click DailyTaskManager.SelectTask 10", "click DailyTaskManager.ShowAdsTask",
-            "click DailyTaskManager.ShowAdsTask", "click DailyTaskManager.ShowAdsTask", "click DailyTaskManager.TaskSelectClaim");
+        // A gift's coins are credited and shown, not saved.
+        Run("click PlayManager.GetMoreGold 300");
         Assert.Equal(10000, PlayerPrefs.GetInt("MyMoney"));
         Run("click PlayManager.QuitGame");
         AssertNoExceptions();
         Host.Reset();
         Scenes.Register();
         Load(0);
-        Assert.Equal((10000 + GameData.TaskRewards[10]).ToString(), PlayManager.instance.GoldText.text);
+        Assert.Equal("10300", PlayManager.instance.GoldText.text);
     }
 
     [Fact]
