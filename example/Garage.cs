@@ -23,6 +23,7 @@ namespace Example
             saver.LoadText = new string[1];
             FillPlaced();
             NameTasks(tasks);
+            HomePage(core.UI, core.Play.HomeGarage, core.Play.GarageMiddlePanel, core.Play.ProfileTopPanel, core.Play.ProfileBottomPanel);
             // The control indicators: touch, the default, lit alone.
             core.Play.SteerOn.SetActive(false);
             core.Play.AccelerometerOn.SetActive(false);

@@ -42,6 +42,7 @@ namespace Example
             Place<StartPromp>("StartPromp");
             FillPlaced();
             NameTasks(tasks);
+            HomePage(core.UI, core.Play.ProfileTopPanel, core.Play.TruckPanel);
             // The arrows: the next or previous bus, then its ratings.
             core.Play.NextVehicle.onClick.AddListener(core.Play.TruckNext);
             core.Play.NextVehicle.onClick.AddListener(ratings.CurTruck);

@@ -187,6 +187,9 @@ namespace Example
             play.LeftIn.GetComponent<Image>().enabled = false;
             play.RightIn.GetComponent<Image>().enabled = false;
             core.UI.FadeSettingPanel.hasOnComplete = true;
+            HomePage(core.UI, play.MinMapObj, play.PlayPanel, play.TimerPanel, play.MiniMap, play.MiniButton);
+            // The settings page lies on the settings fade panel, and goes with it.
+            play.SettingPanel.transform.SetParent(core.UI.FadeSettingPanel.transform);
             Sound(play.ReverceSound, "ReverseBeep");
             play.ReverceSound.loop = true;
             foreach (GameObject bus in buses)

@@ -22,7 +22,7 @@ namespace Example
             { "PlayManager.CourierDest", GameData.MissionsPerCity }, { "PlayManager.CourierTime", GameData.MissionsPerCity },
             { "PlayManager.CostText", GameData.MissionsPerCity }, { "PlayManager.TrailerImage", GameData.MissionsPerCity },
             { "PlayManager.GoldTextElement", 2 }, { "PlayManager.MissionTrigger", 2 },
-            { "UIAnimation.GiftImage", 9 }, { "UIAnimation.HomePage", 2 }, { "UIAnimation.CityName", GameData.Cities },
+            { "UIAnimation.GiftImage", 9 }, { "UIAnimation.HomePage", 0 }, { "UIAnimation.CityName", GameData.Cities },
             { "UIAnimation.DesCityName", GameData.Cities },
             { "DailyTaskManager.TaskGameObject", GameData.Tasks }, { "DailyTaskManager.TaskImage", GameData.Tasks },
             { "DailyTaskManager.TaskText", GameData.Tasks }, { "DailyTaskManager.ProgressText", GameData.Tasks },
@@ -224,6 +224,15 @@ namespace Example
             T counter = Add<T>(go);
             typeof(T).GetField("_thistext").SetValue(counter, text);
             return counter;
+        }
+
+        /// <summary>
+        /// The page's own panels, the ones its PanelSettings case shows, each with the tween that
+        /// UIAnimation.HomePage plays: settings hide them and bring them back.
+        /// </summary>
+        static void HomePage(UIAnimation ui, params GameObject[] panels)
+        {
+            ui.HomePage = System.Array.ConvertAll(panels, panel => panel.AddComponent<DG.Tweening.DOTweenAnimation>());
         }
 
         static T Named<T>(T asset, string name) where T : Object

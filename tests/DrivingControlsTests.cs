@@ -41,6 +41,9 @@ public class DrivingControlsTests : GameTest
 
         Run("click UIAnimation.SettingsToGarage", "wait 0.5");
         Assert.True(Time.timeScale == 1f && Bus.z > paused.z && !Play.PausePanel.activeSelf && Play.MiniMap.activeSelf);
+        Assert.True(Play.PlayPanel.activeSelf && Play.TimerPanel.activeSelf && Play.MiniButton.activeSelf && !Play.SettingPanel.activeInHierarchy);
+        Run("key escape", "wait 0.1");
+        Assert.True(Time.timeScale == 0f && Play.PausePanel.activeSelf);
         AssertNoExceptions();
     }
 

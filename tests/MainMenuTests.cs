@@ -321,7 +321,7 @@ public class MainMenuTests : GameTest
         Assert.True(UIAnimation.instance.CareerPanel.activeSelf);
         Run("click UIAnimation.TaskPanelM");
         Assert.True(UIAnimation.instance.DTaskPanel.activeSelf);
-        Run("click UIAnimation.StoreToGarage", "key escape");
+        Run("click UIAnimation.StoreToGarage", "click UIAnimation.GarageToSettings", "click UIAnimation.SettingsToGarage", "key escape");
         Assert.True(Play.ExitPanel.activeSelf);
         Run("click PlayManager.ExitToGame");
         Assert.True(Play.HomeGarage.activeSelf && !Play.ExitPanel.activeSelf);
