@@ -27,8 +27,9 @@ namespace Example
         /// <summary>Runs one command line and then one frame; returns the command's own output.</summary>
         public static string Execute(string line)
         {
-            string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0 || words[0].StartsWith("#"))
+            // A "#" starts a comment, as in README's sessions.
+            string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries).TakeWhile(w => !w.StartsWith("#")).ToArray();
+            if (words.Length == 0)
             {
                 return "";
             }

@@ -20,7 +20,7 @@ public class StartTests : GameTest
     public void ShopShowsTheFirstVehicleAndItsPrice()
     {
         Load(0);
-        Run("click PlayManager.SceneTwo", "wait 2");
+        Run("click PlayManager.SceneTwo   # as README's sessions write it", "wait 2");
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
         Assert.Equal(GameData.BusNames[0], PlayManager.instance.NameText.text);
         Assert.Contains(GameData.BusPrices[0].ToString(), PlayManager.instance.PriceText.text);
