@@ -146,13 +146,7 @@ namespace Example
         static string Click(string[] args)
         {
             Need(args, 1);
-            int dot = args[0].LastIndexOf('.');
-            if (dot < 0)
-            {
-                throw new ArgumentException("click needs <Component>.<Method>");
-            }
-            Component target = Find(args[0].Substring(0, dot));
-            string name = args[0].Substring(dot + 1);
+            Component target = Target(args[0], "click needs <Component>.<Method>", out string name);
             string[] values = args.Skip(1).ToArray();
             foreach (MethodInfo method in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
             {
@@ -186,13 +180,7 @@ namespace Example
         static string Set(string[] args)
         {
             Need(args, 2);
-            int dot = args[0].LastIndexOf('.');
-            if (dot < 0)
-            {
-                throw new ArgumentException("set needs <Component>.<member> <value>");
-            }
-            Component target = Find(args[0].Substring(0, dot));
-            string name = args[0].Substring(dot + 1);
+            Component target = Target(args[0], "set needs <Component>.<member> <value>", out string name);
             FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
             PropertyInfo property = field == null ? target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public) : null;
             Type type = field != null ? field.FieldType : property != null && property.CanWrite ? property.PropertyType : null;
@@ -214,6 +202,18 @@ namespace Example
                 property.SetValue(target, value);
             }
             return name + " = " + Format(Read(target, name), 0);
+        }
+
+        /// <summary>The active component named before the last dot of "Component.member", and the member.</summary>
+        static Component Target(string path, string usage, out string member)
+        {
+            int dot = path.LastIndexOf('.');
+            if (dot < 0)
+            {
+                throw new ArgumentException(usage);
+            }
+            member = path.Substring(dot + 1);
+            return Find(path.Substring(0, dot));
         }
 
         static bool TryConvert(string text, Type type, out object value)
