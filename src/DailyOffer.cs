@@ -185,7 +185,7 @@ public class DailyOffer : MonoBehaviour
         if (!CheckOnceOnStart)
         {
             CheckOnceOnStart = true;
-            Debug.Log("Day = " + RewardDay + 1);
+            Debug.Log("Day = " + (RewardDay + 1));
             ToDaysReward();
             ActiveDay();
             if (RewardDay >= 8)
@@ -269,7 +269,7 @@ public class DailyOffer : MonoBehaviour
     {
         if (DebugOn)
         {
-            Debug.Log("Day = " + RewardDay + 1);
+            Debug.Log("Day = " + (RewardDay + 1));
 
         }
         RewardSave = "RewardPref" + RewardDay;

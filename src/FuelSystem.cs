@@ -138,8 +138,8 @@ public class FuelSystem : MonoBehaviour
 	public void LateUpdate()
 	{
 		// Fuel is only consumed and updated outside free mode, so in free mode the gauge and texts
-		// stay frozen.
-		if (!PlayManager.instance.IsFreeMode)
+		// stay frozen, except while a paid fill is running.
+		if (!PlayManager.instance.IsFreeMode || UseCoroutiene)
 		{
 			FuelCalc();
 		}

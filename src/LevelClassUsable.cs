@@ -491,6 +491,11 @@ public class LevelClassUsable : MonoBehaviour
 		{			
 			Citys [CityNum].mission [i] = PlayerPrefs.GetInt ("city" + CityNum + "job" + i);
 
+			if (i <= DefaultUnlockJob) 
+			{
+				Citys [CityNum].mission [i] = 1;
+			}
+
 			if (debugOn)
 			{
 				Debug.Log ("city"+CityNum+"job"+i+" "+ PlayerPrefs.GetInt("city"+CityNum+"job"+i));

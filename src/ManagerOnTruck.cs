@@ -48,9 +48,9 @@ public class ManagerOnTruck : MonoBehaviour {
             Door.transform.position = Vector3.MoveTowards(Door.transform.position, DoorClose.transform.position, DoorSpeed * Time.deltaTime);
         }
 
-        // Opens the door during a mission once the first passenger slot is filled, unless the last
-        // passenger's ClipNum is 4 or 5. Nothing here closes it.
-        if (AutoDoor && (PlayManager.instance.MissionActive) && (PlayManager.instance.PassangerNum.Length > 0) && (PlayManager.instance.PassangerNum[0]))
+        // Opens the door during a mission once the first and last passenger slots are filled,
+        // unless the last passenger's ClipNum is 4 or 5. Nothing here closes it.
+        if (AutoDoor && (PlayManager.instance.MissionActive) && (PlayManager.instance.PassangerNum.Length > 0) && (PlayManager.instance.PassangerNum[0]) && (PlayManager.instance.PassangerNum[PlayManager.instance.PassangerNum.Length - 1]))
         {
             if(!((PlayManager.instance.PassangerNum[PlayManager.instance.PassangerNum.Length - 1].GetComponent<SinglePlayer>().ClipNum == 4) || (PlayManager.instance.PassangerNum[PlayManager.instance.PassangerNum.Length - 1].GetComponent<SinglePlayer>().ClipNum == 5)))
             {

@@ -776,7 +776,7 @@ public class PlayManager : MonoBehaviour
 
             yield return www;
 
-            if (www != null && Social.localUser.authenticated)
+            if (www != null && string.IsNullOrEmpty(www.error) && Social.localUser.authenticated)
             {
                 if (debugOn)
                 {
@@ -790,9 +790,9 @@ public class PlayManager : MonoBehaviour
                 {
                     Debug.Log("Downloading5555555...");
                 }
+                texture = null;
             }
-            // A new Texture2D is never null here, so a sprite is always built, even when the
-            // download failed.
+            // A sprite is built only from a downloaded picture.
             if (texture != null)
             {
 
@@ -944,9 +944,9 @@ public class PlayManager : MonoBehaviour
                 getCompleted++;
             }
         }
-        // The achievement is reported when route5 is missing or nonzero, and the callback stores
-        // 1. Only a stored 0 stops the report.
-        if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") != 0)
+        // The achievement is reported while route5 is missing or 0; the callback stores 1, which
+        // stops the report.
+        if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") == 0)
         {
             // The count is the number of mission buttons whose select image is on. Exactly five
             // triggers the route achievement.
@@ -1013,7 +1013,7 @@ public class PlayManager : MonoBehaviour
                 getCompleted++;
             }
         }
-        if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") != 0)
+        if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") == 0)
         {
             if (getCompleted == 5)
             {
@@ -2122,7 +2122,7 @@ public class PlayManager : MonoBehaviour
     {
         if (MissionActive)
         {
-            if (speed > 100)
+            if (speed > 100 && speed <= 110)
             {
                 if (!FinePanel.activeInHierarchy)
                 {
@@ -2474,7 +2474,7 @@ public class PlayManager : MonoBehaviour
             RCCCarCamera.instance.playerCar = playerIns.transform;
             RCCCarChange.instance.vehicles[0] = PlayerController;
         }
-        if (!PlayerPrefs.HasKey("cash1") || PlayerPrefs.GetInt("cash1") != 0)
+        if (!PlayerPrefs.HasKey("cash1") || PlayerPrefs.GetInt("cash1") == 0)
         {
             // Money of 20000 or more reports the first cash achievement; 40000 or more reports the
             // second.
@@ -2486,7 +2486,7 @@ public class PlayManager : MonoBehaviour
                 });
             }
         }
-        if (!PlayerPrefs.HasKey("cash2") || PlayerPrefs.GetInt("cash2") != 0)
+        if (!PlayerPrefs.HasKey("cash2") || PlayerPrefs.GetInt("cash2") == 0)
         {
             if (Gold >= 40000)
             {
@@ -3004,14 +3004,14 @@ public class PlayManager : MonoBehaviour
         GetJobDetail();
         // Unlocking every job reports both route achievements, whether or not the routes were
         // driven.
-        if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") != 0)
+        if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") == 0)
         {
             Social.ReportProgress("ACHIEVEMENT_ID_03", 100f, (bool success) =>
             {
                 PlayerPrefs.SetInt("route5", 1);
             });
         }
-        if (!PlayerPrefs.HasKey("routeall") || PlayerPrefs.GetInt("routeall") != 0)
+        if (!PlayerPrefs.HasKey("routeall") || PlayerPrefs.GetInt("routeall") == 0)
         {
             Social.ReportProgress("ACHIEVEMENT_ID_07", 100f, (bool success) =>
             {
@@ -3315,14 +3315,22 @@ public class PlayManager : MonoBehaviour
             LastPosition.transform.position = playerIns.transform.position;
         }
     }
+    bool RideSaved;
     /// <summary>
-    /// In free mode this adds to the lifetime distance and pays the ride reward. In career it only
-    /// saves distance.
+    /// In free mode this adds to the lifetime distance and pays the ride reward, once per ride. In
+    /// career it only saves distance.
     /// </summary>
     public void SaveTravelDistance()
     {
         if (IsFreeMode)
         {
+            // A ride is saved and paid once. After that distanceTravelled holds its coins, which a
+            // later save (HomeCall after the ride's end) must not count again.
+            if (RideSaved)
+            {
+                return;
+            }
+            RideSaved = true;
             // The raw distance goes into the free-mode total before it is converted to coins
             // below. Reordering these lines would store coins as distance.
             FreeDistanceTravelled = FreeDistanceTravelled + distanceTravelled;

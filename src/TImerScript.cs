@@ -63,17 +63,18 @@ public class TImerScript : MonoBehaviour {
         }
 
         // Pads single-digit fields with a leading zero, e.g. 5 minutes 7 seconds shows "05 : 07".
-        if (minutes < 10 && seconds > 9)
+        // Seconds are shown rounded, so 9.5 and above already take two digits.
+        if (minutes < 10 && seconds >= 9.5f)
         {
             timerText.text = "0" + minutes.ToString() + " : " + seconds.ToString("f0");
         }
 
-        else if (minutes > 9 && seconds < 10)
+        else if (minutes > 9 && seconds < 9.5f)
         {
             timerText.text = minutes.ToString() + " : 0" + seconds.ToString("f0");
         }
 
-        else if (minutes < 10 && seconds < 10)
+        else if (minutes < 10 && seconds < 9.5f)
         {
             timerText.text = "0" + minutes.ToString() + " : 0" + seconds.ToString("f0");
         }

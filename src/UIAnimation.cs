@@ -151,6 +151,7 @@ public class UIAnimation : MonoBehaviour
     public Sprite PlayMusicImage, ChangeMusicImage;
     public Button MusicFileBrowsButton;
     public bool musicactivereuse;
+    private bool musicresumewaiting;
     private String temp;
 
     [Header("Gift Animation And Value -----")]
@@ -289,10 +290,11 @@ public class UIAnimation : MonoBehaviour
                 else
                 {
                     MusicPlayButtonImage.sprite = MusicPlayImage;
-                    // While reuse is set and the source is not playing, a new coroutine starts
-                    // each frame, so several may be waiting; each one calls Play after one second.
-                    if (musicactivereuse)
+                    // While reuse is set and the source is not playing, one coroutine at a time
+                    // waits and calls Play after one second.
+                    if (musicactivereuse && !musicresumewaiting)
                     {
+                        musicresumewaiting = true;
                         StartCoroutine(PlayAfterPause());
                     }
                 }
@@ -343,6 +345,7 @@ public class UIAnimation : MonoBehaviour
     {
         // WaitForSeconds uses scaled time, so this delay does not end while Time.timeScale is 0.
         yield return new WaitForSeconds(1f);
+        musicresumewaiting = false;
         if (musicactivereuse)
         {
             MusicAudioSource.Play();
@@ -616,9 +619,9 @@ public class UIAnimation : MonoBehaviour
 	public void InfoActive(){
 
 		if (PlayManager.instance.InfoPanel.activeInHierarchy) {
-			PlayManager.instance.InfoPanel.SetActive (true);
-		} else {
 			PlayManager.instance.InfoPanel.SetActive (false);
+		} else {
+			PlayManager.instance.InfoPanel.SetActive (true);
 		}
 		InfoPanel.DOPlayForward ();
 		if (InfoPanel.hasOnComplete) {
@@ -1256,7 +1259,7 @@ public class UIAnimation : MonoBehaviour
     {
         if (SelectSource)
         {
-            SourceName.text = NewGameManager.instance._gmMissionsLevels[City]._missions[Road].CityName.ToUpper();
+            SourceName.text = NewGameManager.instance._gmMissionsLevels[City]._missions[0].CityName.ToUpper();
             SelectText.text = "Select Destination";
             DestinationName.text = "DESTINATION";
             
@@ -1269,10 +1272,9 @@ public class UIAnimation : MonoBehaviour
             if (Road < NewGameManager.instance._gmMissionsLevels[LevelClassUsable.instance.CityNum]._missions.Length)
             {
                 DestinationName.text = NewGameManager.instance._gmMissionsLevels[City]._missions[Road].CouriorCity.ToUpper();
-                // The int overload of Random.Range excludes its upper bound, and Length - 1 lowers
-                // it once more, so the last cash entry is never picked; with 4 items the result is
-                // 0 to 2. A one-item array gives Range(0, 0), which returns 0.
-                randomNum = UnityEngine.Random.Range (0, LevelClassUsable.instance.JobCustomModeCash [0].item.Length - 1);
+                // The int overload of Random.Range excludes its upper bound, so with 4 items the
+                // result is 0 to 3.
+                randomNum = UnityEngine.Random.Range (0, LevelClassUsable.instance.JobCustomModeCash [0].item.Length);
                 // The chosen index is stored so the reward shown here can be read back later under
                 // the same key.
                 PlayerPrefs.SetInt ("CustomCashNumber", randomNum);

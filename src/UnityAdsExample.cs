@@ -108,10 +108,8 @@ public class UnityAdsExample : MonoBehaviour
                 else if (PlayerPrefs.GetInt("btnindex") == 3)
                 {
                    
-                        // Adds one to minutes and also 60 to seconds, so the timer gains time
-                        // through both fields.
+                        // Adds one minute to the timer.
                         TImerScript.instance.minutes = TImerScript.instance.minutes + 1;
-                        TImerScript.instance.seconds = TImerScript.instance.seconds + 60;
                         TImerScript.instance.startCounter = true;
                     PlayManager.instance.TimeAdPanel.SetActive(false);
                     PlayManager.instance.HidePlayPanel(true);

@@ -149,7 +149,7 @@ public class DrivingTests : GameTest
         Run("click UnityAdsExample.buttonIndexShow 3", "click UnityAdsExample.ShowRewardedAd");
         Assert.False(Play.TimeAdPanel.activeSelf);
         Assert.True(TImerScript.instance.startCounter);
-        Assert.Equal(1f, TImerScript.instance.minutes);
+        Near(60f, TImerScript.instance.minutes * 60f + TImerScript.instance.seconds);
         TImerScript.instance.minutes = 0;
         TImerScript.instance.seconds = 1;
         Run("wait 1.5");
@@ -297,6 +297,18 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
+    public void SpeedingPastOneHundredTenTakesTheHigherFine()
+    {
+        ToLevel(0, "click VehicleUpdates.SpeedUP", "click VehicleUpdates.SpeedUP");
+        int gold = Play.Gold;
+        Run("click MapSelection.SelectPoint 0", "click PlayManager.PlayGame", "axis Vertical 1");
+        Play.PlayerRB.velocity = Play.playerIns.transform.forward * 33f;
+        Run("wait 0.05");
+        Assert.Equal(gold - 500, Play.Gold);
+        Assert.Contains("Total Fine = 500", Play.SpeedFineText.text);
+    }
+
+    [Fact]
     public void DeliveryPaysTheJobOnceMovesToTheDestinationAndBringsBackTheJobChoice()
     {
         PlayerPrefs.SetFloat("distanceTravelled", 50000f);
@@ -371,6 +383,22 @@ public class DrivingTests : GameTest
         Run("click UnityAdsExample.buttonIndexShow 9", "click UnityAdsExample.ShowRewardedAd");
         Assert.Equal(money + 3 * ride, LevelClassUsable.instance.GameMoney);
         Assert.False(Play.DoubleClaimFreeMode.interactable);
+        float distance = PlayerPrefs.GetFloat("FreemodeTotalDistance");
+        Run("click PlayManager.HomeCall", "wait 2");
+        Assert.Equal(distance, PlayerPrefs.GetFloat("FreemodeTotalDistance"));
+        Assert.Equal(money + 3 * ride, LevelClassUsable.instance.GameMoney);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void FreeModeFuelFillRunsToTheEnd()
+    {
+        Load(0);
+        Run("click PlayManager.freeModePlayCall", "wait 2", "click MapSelection.SelectPoint 0", "wait 2");
+        Run("click FuelSystem.FillFuel", "wait 1");
+        Assert.False(FuelSystem.instance.UseCoroutiene);
+        Assert.Equal("FUEL FILLED", FuelSystem.instance.TitleText.text);
+        Assert.Equal(FuelSystem.instance.MaxFuel, FuelSystem.instance.CurrentFuel);
         AssertNoExceptions();
     }
 

@@ -325,6 +325,10 @@ public class MainMenuTests : GameTest
         Assert.True(Play.ExitPanel.activeSelf);
         Run("click PlayManager.ExitToGame");
         Assert.True(Play.HomeGarage.activeSelf && !Play.ExitPanel.activeSelf);
+        Run("click UIAnimation.InfoActive");
+        Assert.True(Play.InfoPanel.activeSelf);
+        Run("click UIAnimation.InfoActive");
+        Assert.False(Play.InfoPanel.activeSelf);
         AssertNoExceptions();
     }
 
