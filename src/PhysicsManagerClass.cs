@@ -13,17 +13,12 @@ public class PhysicsManagerClass : MonoBehaviour {
 	public static PhysicsManagerClass instance;
     public bool useApplicationTargetFrameRate;
 
-    private float td;
-
     public int TargetframeRate = 60;
 
     public void Awake()
 	{
 		//Singleton
 		instance = this;
-
-        // Captured once here, td scales every centre-of-mass offset below.
-        td = Time.deltaTime;
 	}
 
     public void Start()
@@ -36,13 +31,13 @@ public class PhysicsManagerClass : MonoBehaviour {
 
     public void CenterOfMassCal(Rigidbody carRB, Transform com, float speed)
     {
-        carRB.centerOfMass = new Vector3((com.localPosition.x * carRB.transform.localScale.x) * td, (com.localPosition.y * carRB.transform.localScale.y) * td, (com.localPosition.z * carRB.transform.localScale.z) * td);
+        carRB.centerOfMass = new Vector3((com.localPosition.x * carRB.transform.localScale.x), (com.localPosition.y * carRB.transform.localScale.y), (com.localPosition.z * carRB.transform.localScale.z));
     }
 
     public void CenterOfMassCal(Rigidbody carRB, Transform com, Transform FrontLeftWheelCollider, float speed)
     {       
         // The height blends from the COM toward the wheel's height, reaching it at speed 120 or
         // more. At 60 it is halfway.
-        carRB.centerOfMass = new Vector3((com.localPosition.x * carRB.transform.localScale.x) * td, (Mathf.Lerp(com.localPosition.y, FrontLeftWheelCollider.transform.localPosition.y, speed / 120)) * td * carRB.transform.localScale.y, (com.localPosition.z * carRB.transform.localScale.z) * td);
+        carRB.centerOfMass = new Vector3((com.localPosition.x * carRB.transform.localScale.x), (Mathf.Lerp(com.localPosition.y, FrontLeftWheelCollider.transform.localPosition.y, speed / 120)) * carRB.transform.localScale.y, (com.localPosition.z * carRB.transform.localScale.z));
     }
 }

@@ -158,8 +158,8 @@ public class StandAloneTests : GameTest
             Assert.Equal(position, axle.rightWheelMesh.transform.position);
             Assert.Equal(rotation, axle.rightWheelMesh.transform.rotation);
         }
-        // The centre of mass: the COM marker's offset, scaled by the frame time PhysicsManagerClass woke with.
-        Assert.Equal(truck.COM.localPosition * (1f / 60f), truck.carRigidbody.centerOfMass);
+        // The centre of mass: the COM marker's offset (the truck stands still, so at the COM's height).
+        Assert.Equal(truck.COM.localPosition, truck.carRigidbody.centerOfMass);
         AssertNoExceptions();
     }
 
