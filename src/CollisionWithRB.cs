@@ -12,9 +12,9 @@ public class CollisionWithRB : MonoBehaviour
 
     void Start()
     {
+		objectRB = GetComponent<Rigidbody>();
 		if (UseRb)
 		{
-			objectRB = GetComponent<Rigidbody>();
 			// Kinematic, so physics never pushes this object, but it still reports collisions.
 			objectRB.isKinematic = true;
 			objectRB.detectCollisions = true;

@@ -212,18 +212,20 @@ public class StandAloneTests : GameTest
     }
 
     [Theory]
-    [InlineData(0f, true)]
-    [InlineData(-1f, false)]
-    public void CarReportsAHitOnlyWithinDetectDistanceAhead(float moved, bool hit)
+    [InlineData(0f, true, true)]
+    [InlineData(-1f, false, true)]
+    [InlineData(0f, true, false)]
+    public void CarReportsAHitOnlyWithinDetectDistanceAhead(float moved, bool hit, bool useRb)
     {
         Load(2);
         Assert.True(Find<Dot_Truck_Controller>().carRigidbody.isKinematic);
+        Find<PoolManager>().Player.GetComponent<CollisionWithRB>().UseRb = useRb;
         Run("click PoolManager.ObjectInit");
         GameObject car = Find<PoolManager>().list3[5];
         car.transform.position += new Vector3(0f, 0f, moved);
         Log.Clear();
         Run("wait 0.05");
-        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(useRb, car.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(hit, Log.Contains("Hit Something"));
         AssertNoExceptions();
     }
