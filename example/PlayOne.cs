@@ -99,6 +99,12 @@ namespace Example
             GetMeshArray spawner = Place<GetMeshArray>("GiftSpawner");
             spawner.SpawnPref = prefab.Gift;
             spawner.CPoints = giftPoints;
+            // Berlin's road mesh, up the road (UseRandomSpawn), and its ten defined gift places
+            // (UseCurrentCitySpawn).
+            spawner.MeshTringelTest = Point("BerlinRoadMesh", null, GameData.CityOrigin(0) + new Vector3(0f, 0f, 100f));
+            spawner.MeshFilterCity1 = spawner.MeshTringelTest.AddComponent<MeshFilter>();
+            spawner.MeshFilterCity1.mesh.vertices = new[] { new Vector3(15f, 0f, 0f), new Vector3(-15f, 0f, 30f), new Vector3(15f, 0f, 60f) };
+            spawner.PosCity1 = Enumerable.Range(0, 10).Select(i => GameData.CityOrigin(0) + new Vector3(i % 2 == 0 ? 15f : -15f, 0f, 140f + 10f * i)).ToArray();
             play.GiftSpawner = spawner;
             Place<PlayerEvent>("PlayerEvent");
 

@@ -111,7 +111,7 @@ public class GetMeshArray : MonoBehaviour
     }
     private void CheckPositionTest()
     {
-        rand = Random.Range(0, City1Vertices.Length - 1);
+        rand = Random.Range(0, City1Vertices.Length);
         NewPos = City1Vertices[rand];
         // Vertices are local, so x and z are shifted by MeshTringelTest's world position; y is
         // kept as it is.
@@ -124,8 +124,10 @@ public class GetMeshArray : MonoBehaviour
     {
         for (int i = 0; i <= SpawnSize; i++)
         {
-            rand = Random.Range(0, City1Vertices.Length - 1);
+            rand = Random.Range(0, City1Vertices.Length);
             NewPos = City1Vertices[rand];
+            NewPos.x += MeshTringelTest.transform.position.x;
+            NewPos.z += MeshTringelTest.transform.position.z;
             SpawnLocation.transform.position = NewPos;
             NewObject = Instantiate(SpawnPref, SpawnLocation.transform.position, Quaternion.identity);
             GiftList.Add(NewObject);
@@ -142,7 +144,7 @@ public class GetMeshArray : MonoBehaviour
         // spawn. Points may repeat because each is picked at random.
         for (int i = 0; i <= SpawnSize; i++)
         {
-            rand = Random.Range(0, CPoints.points.Count - 1);
+            rand = Random.Range(0, CPoints.points.Count);
             NewPos = CPoints.points[rand].transform.position;
             SpawnLocation.transform.position = NewPos;
             NewObject = Instantiate(SpawnPref, SpawnLocation.transform.position, Quaternion.identity);
@@ -198,7 +200,7 @@ public class GetMeshArray : MonoBehaviour
             // entries.
             if (UseRandomSpawn)
             {
-                rand = Random.Range(0, SpawnPoints.Length - 1);
+                rand = Random.Range(0, SpawnPoints.Length);
                 NewPos = SpawnPoints[rand];
                 NewPos.x += MeshTringelTest.transform.localPosition.x;
                 NewPos.z += MeshTringelTest.transform.localPosition.z;

@@ -1,6 +1,6 @@
 // Stand-alone components, each where the example's scenes put it: the pools, DataSaver, the traffic
-// truck's controller and ray, ShereMat, SoundManager, the frame rate, ExperiencePts, and the library
-// pieces FiniteStack and AdUtilityBridge.
+// truck's controller and ray, the gift spawner, ShereMat, SoundManager, the frame rate,
+// ExperiencePts, and the library pieces FiniteStack and AdUtilityBridge.
 using System;
 using System.IO;
 using System.Linq;
@@ -227,6 +227,27 @@ public class StandAloneTests : GameTest
         Run("wait 0.05");
         Assert.Equal(useRb, car.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(hit, Log.Contains("Hit Something"));
+        AssertNoExceptions();
+    }
+
+    // --- GetMeshArray, the gift spawner
+
+    [Fact]
+    public void GiftSpawnerPutsMeshGiftsOnTheRoadMeshAndCanPickEveryPoint()
+    {
+        Load(2);
+        GetMeshArray spawner = Find<GetMeshArray>();
+        Vector3 road = spawner.MeshTringelTest.transform.position;
+        Run("set GetMeshArray.UseSingleCityArray false", "set GetMeshArray.UseRandomSpawn true", "click GetMeshArray.GetCityMesh");
+        Assert.All(spawner.GiftList, g => Assert.Contains(g.transform.position - road, spawner.MeshFilterCity1.mesh.vertices));
+        // Later calls: random defined places (shifted as the road mesh lies) and container points.
+        Run("set GetMeshArray.UseCurrentCitySpawn true", "set GetMeshArray.UseSingleCityArray true");
+        for (int i = 0; i < 20; i++)
+        {
+            Run("click GetMeshArray.GetCityMesh");
+        }
+        Assert.Contains(spawner.GiftList, g => g.transform.position == spawner.PosCity1[9] + road);
+        Assert.Contains(spawner.GiftList, g => g.transform.position == spawner.CPoints.points[7].position);
         AssertNoExceptions();
     }
 
