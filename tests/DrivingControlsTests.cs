@@ -271,12 +271,15 @@ public class DrivingControlsTests : GameTest
     }
 
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void GalleryMusicIsPickedFromTheFileBrowserAndPlays(bool fileGone)
+    [InlineData(false, 0)]
+    [InlineData(true, 0)]
+    [InlineData(false, 80)]
+    public void GalleryMusicIsPickedFromTheFileBrowserAndPlays(bool fileGone, int tagLength)
     {
+        // DemoCaller reads the file as a length-prefixed string: 'I' reads as 73, so 80 more bytes
+        // make the read succeed.
         string folder = Directory.CreateTempSubdirectory("busmusic").FullName;
-        File.WriteAllText(Path.Combine(folder, "tune.mp3"), "ID3");
+        File.WriteAllText(Path.Combine(folder, "tune.mp3"), "ID3" + new string(' ', tagLength));
         Drive();
         DemoCaller caller = Find<DemoCaller>();
         caller.FileBrowserPrefab.GetComponent<FileBrowser>().DefaultPath = folder;
@@ -296,6 +299,7 @@ public class DrivingControlsTests : GameTest
         Assert.Equal(new[] { fileGone ? "" : tune, name, name }, new[] { PlayerPrefs.GetString("path"), PlayerPrefs.GetString("MusicName"), Find<MusicPlaySR>().pathtxt1.text });
         AudioSource music = UI.MusicAudioSource;
         Assert.True(fileGone ? music.clip.name != "tune" : music.isPlaying && music.clip.name == "tune");
+        Assert.Single(Log, l => l.StartsWith("path string::"));
 
         Run("click ResetBtn.m_YourFirstButton");
         Assert.True(caller.FileLoading.text == "Play Gallery Music" && UI.MusicFileBrowsButton.interactable);

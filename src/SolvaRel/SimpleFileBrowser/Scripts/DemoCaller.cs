@@ -119,7 +119,10 @@ namespace SolvaRel.SimpleFileBrowser.Scripts
 				    loadedsongObj.isfilecloseed = true;
 				    fileStream.Close();
 
-				    _loadedText.GetComponent<Text>().text = "Loaded data: \n" + loadedData;
+				    if (_loadedText)
+				    {
+					    _loadedText.GetComponent<Text>().text = "Loaded data: \n" + loadedData;
+				    }
 			    }
 			    else
 			    {
