@@ -107,7 +107,7 @@ namespace SolvaRel.SimpleFileBrowser.Scripts
 			    // An empty path is only logged; a null path throws and goes to the catch below.
 			    if(path.Length!=0)
 			    {
-				    FileStream fileStream = File.OpenRead(path);
+				    using FileStream fileStream = File.OpenRead(path);
 				    BinaryReader reader = new BinaryReader(fileStream);
 
 					// Must precede ChooseMusictoPlay, which reads the path from PlayerPrefs rather
