@@ -1,6 +1,6 @@
 // Stand-alone components, each where the example's scenes put it: the pools, DataSaver, the traffic
-// truck's controller and ray, ShereMat, SoundManager, the frame rate, ExperiencePts, and the library
-// pieces FiniteStack and AdUtilityBridge.
+// truck's controller and ray, the gift spawner, ShereMat, SoundManager, the frame rate,
+// ExperiencePts, and the library pieces FiniteStack and AdUtilityBridge.
 using System;
 using System.IO;
 using System.Linq;
@@ -158,8 +158,8 @@ public class StandAloneTests : GameTest
             Assert.Equal(position, axle.rightWheelMesh.transform.position);
             Assert.Equal(rotation, axle.rightWheelMesh.transform.rotation);
         }
-        // The centre of mass: the COM marker's offset, scaled by the frame time PhysicsManagerClass woke with.
-        Assert.Equal(truck.COM.localPosition * (1f / 60f), truck.carRigidbody.centerOfMass);
+        // The centre of mass: the COM marker's offset (the truck stands still, so at the COM's height).
+        Assert.Equal(truck.COM.localPosition, truck.carRigidbody.centerOfMass);
         AssertNoExceptions();
     }
 
@@ -212,19 +212,42 @@ public class StandAloneTests : GameTest
     }
 
     [Theory]
-    [InlineData(0f, true)]
-    [InlineData(-1f, false)]
-    public void CarReportsAHitOnlyWithinDetectDistanceAhead(float moved, bool hit)
+    [InlineData(0f, true, true)]
+    [InlineData(-1f, false, true)]
+    [InlineData(0f, true, false)]
+    public void CarReportsAHitOnlyWithinDetectDistanceAhead(float moved, bool hit, bool useRb)
     {
         Load(2);
         Assert.True(Find<Dot_Truck_Controller>().carRigidbody.isKinematic);
+        Find<PoolManager>().Player.GetComponent<CollisionWithRB>().UseRb = useRb;
         Run("click PoolManager.ObjectInit");
         GameObject car = Find<PoolManager>().list3[5];
         car.transform.position += new Vector3(0f, 0f, moved);
         Log.Clear();
         Run("wait 0.05");
-        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(useRb, car.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(hit, Log.Contains("Hit Something"));
+        AssertNoExceptions();
+    }
+
+    // --- GetMeshArray, the gift spawner
+
+    [Fact]
+    public void GiftSpawnerPutsMeshGiftsOnTheRoadMeshAndCanPickEveryPoint()
+    {
+        Load(2);
+        GetMeshArray spawner = Find<GetMeshArray>();
+        Vector3 road = spawner.MeshTringelTest.transform.position;
+        Run("set GetMeshArray.UseSingleCityArray false", "set GetMeshArray.UseRandomSpawn true", "click GetMeshArray.GetCityMesh");
+        Assert.All(spawner.GiftList, g => Assert.Contains(g.transform.position - road, spawner.MeshFilterCity1.mesh.vertices));
+        // Later calls: random defined places (shifted as the road mesh lies) and container points.
+        Run("set GetMeshArray.UseCurrentCitySpawn true", "set GetMeshArray.UseSingleCityArray true");
+        for (int i = 0; i < 20; i++)
+        {
+            Run("click GetMeshArray.GetCityMesh");
+        }
+        Assert.Contains(spawner.GiftList, g => g.transform.position == spawner.PosCity1[9] + road);
+        Assert.Contains(spawner.GiftList, g => g.transform.position == spawner.CPoints.points[7].position);
         AssertNoExceptions();
     }
 
