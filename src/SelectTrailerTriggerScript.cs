@@ -46,9 +46,9 @@ public class SelectTrailerTriggerScript : MonoBehaviour
         // PassangerCount must not exceed SpawnPoint length or the PassangerNum array size.
         for (PassCount = 0; PassCount < PassangerCount; PassCount++)
         {
-            // Random.Range with ints excludes the upper bound, so the last prefab in Passanger is
-            // never picked.
-            PlayManager.instance.PassangerNum[PassCount] = Instantiate(Passanger[Random.Range(0, Passanger.Length - 1)],SpawnPoint[PassCount].transform.position, SpawnPoint[PassCount].transform.rotation);
+            // Random.Range with ints excludes the upper bound, so any prefab in Passanger may be
+            // picked.
+            PlayManager.instance.PassangerNum[PassCount] = Instantiate(Passanger[Random.Range(0, Passanger.Length)],SpawnPoint[PassCount].transform.position, SpawnPoint[PassCount].transform.rotation);
         }
 
         foreach (SObjController model in FindObjectsOfType<SObjController>())

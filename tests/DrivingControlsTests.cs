@@ -118,6 +118,15 @@ public class DrivingControlsTests : GameTest
     }
 
     [Fact]
+    public void BusDoorWithFewerPassengersThanSeatsStaysForTheButton()
+    {
+        Drive();
+        Run("set SelectTrailerTriggerScript.PassangerCount 1", "axis Vertical 1", "wait 8");
+        Assert.True(Play.PassangerNum[0] && !Play.PassangerNum[4] && !Play.TruckManager.DoorOn);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void DepotDoorsSlideOpenWhileTheBusIsInsideAndCloseAfter()
     {
         Drive(false);
@@ -267,6 +276,13 @@ public class DrivingControlsTests : GameTest
         Assert.True(music.isPlaying && Name(UI.MusicPlayButtonImage.sprite) == "MusicPauseImage");
         Run("click UIAnimation.PlayPauseMusicCall", "wait 1.5");
         Assert.True(!music.isPlaying && Name(UI.MusicPlayButtonImage.sprite) == "MusicPlayImage");
+
+        // A song that ends while play is on starts again once, a second later.
+        music.clip.length = 1f;
+        Run("click UIAnimation.PlayPauseMusicCall", "wait 2.5");
+        Assert.True(music.isPlaying);
+        Run("wait 1");
+        Assert.False(music.isPlaying);
         AssertNoExceptions();
     }
 
