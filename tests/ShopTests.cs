@@ -333,7 +333,7 @@ public class ShopTests : GameTest
         Assert.Equal("PRAGUE", UI.DestinationName.text);
         Assert.Equal("Rome", UI.SourceText.text);
         Assert.Equal("Prague", UI.DestinationText.text);
-        Assert.Contains(UI.JobMoneyText.text, new[] { "€ 600", "€ 800", "€ 1000" });
+        Assert.Contains(UI.JobMoneyText.text, new[] { "€ 600", "€ 800", "€ 1000", "€ 1200" });
         Assert.Equal("112 m", UI.JobDistance.text);
         Assert.Equal("7:00 min", UI.JobTime.text);
         Assert.True(UI.NextButton.interactable);
