@@ -936,12 +936,12 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void MissionContinue()
     {
-        int getCompleted = 0;
+        int completedCount = 0;
         foreach (MissionButtonScript child in getAllMissionScript)
         {
             if (child.SelectImage.enabled)
             {
-                getCompleted++;
+                completedCount++;
             }
         }
         // The achievement is reported while route5 is missing or 0; the callback stores 1, which
@@ -950,7 +950,7 @@ public class PlayManager : MonoBehaviour
         {
             // The count is the number of mission buttons whose select image is on. Exactly five
             // triggers the route achievement.
-            if (getCompleted == 5)
+            if (completedCount == 5)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_03", 100f, (bool success) =>
                 {
@@ -1005,17 +1005,17 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void MissionContinue_levelcomp()
     {
-        int getCompleted = 0;
+        int completedCount = 0;
         foreach (MissionButtonScript child in getAllMissionScript)
         {
             if (child.SelectImage.enabled)
             {
-                getCompleted++;
+                completedCount++;
             }
         }
         if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") == 0)
         {
-            if (getCompleted == 5)
+            if (completedCount == 5)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_03", 100f, (bool success) =>
                 {
@@ -2036,14 +2036,14 @@ public class PlayManager : MonoBehaviour
         {
             Transform Car = playerIns.transform;
             Transform RoadPoint = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._dropPoint;
-            float Distance2 = Vector3.Distance(Car.position, RoadPoint.position);
-            NewDistace = Distance2;
+            float DropDistance = Vector3.Distance(Car.position, RoadPoint.position);
+            NewDistace = DropDistance;
 
-            if (Distance2 >= 250)
+            if (DropDistance >= 250)
             {
                 // Units at or beyond 250 are shown in km at 250 units per km. For example, 1000
                 // units shows "4 km". The (int) cast drops the fraction before dividing.
-                NewDistace = (int)Distance2 / 250f;
+                NewDistace = (int)DropDistance / 250f;
                 DistanceText.text = Mathf.Round(NewDistace) + " km";
             }
             else
@@ -2051,7 +2051,7 @@ public class PlayManager : MonoBehaviour
                 // Below 250 units, metres are shown at 4 units per metre. For example, 200 units
                 // shows "50 m" and 249 units shows "62 m". The switch to km at 250 units reads "1
                 // km".
-                NewDistace = (int)Distance2 / 4f;
+                NewDistace = (int)DropDistance / 4f;
                 DistanceText.text = Mathf.Round(NewDistace) + " m";
             }
             // Above 60, LevelClassUsable is told with CompleteSafe(0), once per frame while the
@@ -2532,11 +2532,11 @@ public class PlayManager : MonoBehaviour
     {
         // The position is read from playerIns before PlayerUpdate, so the selected truck is placed
         // where the player was.
-        GameObject Temp = playerIns;
+        GameObject PlayerObject = playerIns;
         PlayerUpdate();
         PlayerHolt();
-        playerTruck[CurrentTruck].transform.position = Temp.transform.position;
-        playerTruck[CurrentTruck].transform.rotation = Temp.transform.rotation;
+        playerTruck[CurrentTruck].transform.position = PlayerObject.transform.position;
+        playerTruck[CurrentTruck].transform.rotation = PlayerObject.transform.rotation;
         if (TutorialOn == 1)
         {
             TutorialSetting(4);
@@ -2552,10 +2552,10 @@ public class PlayManager : MonoBehaviour
 
     public void TrailerUnload()
     {
-        GameObject Temp = playerIns;
+        GameObject PlayerObject = playerIns;
         PlayerUpdate();
-        playerTruck[CurrentTruck].transform.position = Temp.transform.position;
-        playerTruck[CurrentTruck].transform.rotation = Temp.transform.rotation;
+        playerTruck[CurrentTruck].transform.position = PlayerObject.transform.position;
+        playerTruck[CurrentTruck].transform.rotation = PlayerObject.transform.rotation;
         if (!CoachBusActive)
         {
             // The trailer of the current city is hidden when the cargo is dropped.
@@ -2870,9 +2870,9 @@ public class PlayManager : MonoBehaviour
         int trailerIndex = NewGameManager.instance._gmMissionsLevels[CityNum]._missions[NewGameManager.instance._currMissionIndex]._trailerIndex;
         // One row is filled per courier label. The mission list of the city must have at least
         // that many entries, and the trailer and text arrays must be at least that long too.
-        for (int A = 0; A < CourierCompany.Length; A++)
+        for (int i = 0; i < CourierCompany.Length; i++)
         {
-            TrailerImage[A].sprite = TrailerSprite[NewGameManager.instance._gmMissionsLevels[CityNum]._missions[A]._trailerIndex];
+            TrailerImage[i].sprite = TrailerSprite[NewGameManager.instance._gmMissionsLevels[CityNum]._missions[i]._trailerIndex];
         }
         for (int i = 0; i < CourierCompany.Length; i++)
         {
