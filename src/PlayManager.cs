@@ -1201,9 +1201,9 @@ public class PlayManager : MonoBehaviour
         StartCoroutine(LoadLevelAfter(1f));
     }
 
-    IEnumerator LoadLevelAfter(float f)
+    IEnumerator LoadLevelAfter(float delay)
     {
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(delay);
         if (UseLoadProgress)
         {
             LoadSceneCall(0);
@@ -1213,9 +1213,9 @@ public class PlayManager : MonoBehaviour
             SceneManager.LoadSceneAsync(0);
         }
     }
-    IEnumerator LoadLevelOneAfter(float f)
+    IEnumerator LoadLevelOneAfter(float delay)
     {
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(delay);
         if (UseLoadProgress)
         {
             LoadSceneCall(1);
@@ -1649,7 +1649,7 @@ public class PlayManager : MonoBehaviour
         }
     }
 
-    public void TutorialSetting(int num)
+    public void TutorialSetting(int step)
     {
         // Every tutorial panel is hidden whatever step number is passed; the number is not used.
         TutorialPanel.SetActive(false);
@@ -1661,7 +1661,7 @@ public class PlayManager : MonoBehaviour
     }
 
     //Panel Settings
-    public void PanelSettings(int Num)
+    public void PanelSettings(int panelNum)
     {
         // Every panel is hidden first, then the case below turns on its own set. Unlisted numbers,
         // or cases with only a break, leave everything hidden except SettingBack.
@@ -1692,7 +1692,7 @@ public class PlayManager : MonoBehaviour
         // Clearing the pressed state stops a gas or steer button from staying held down when the
         // panel under the finger disappears.
         resetInput();
-        switch (Num)
+        switch (panelNum)
         {
             case 0:
                 HomeGarage.SetActive(true);
@@ -2603,9 +2603,9 @@ public class PlayManager : MonoBehaviour
         }
     }
 
-    public void TrailerSet(int Num)
+    public void TrailerSet(int trailerIndex)
     {
-        CurrentTrailer = Num;
+        CurrentTrailer = trailerIndex;
         if (!CoachBusActive)
         {
             TrailerM.TrailerOn();
@@ -2705,9 +2705,9 @@ public class PlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// done == 0 shows only the pick point for num. Any other value shows all pick points.
+    /// done == 0 shows only the pick point for pointIndex. Any other value shows all pick points.
     /// </summary>
-    public void PickPointActive(int num, int done)
+    public void PickPointActive(int pointIndex, int done)
     {
         if (done == 0)
         {
@@ -2721,24 +2721,24 @@ public class PlayManager : MonoBehaviour
             // Mission numbers 0 to 7 are folded onto four pick points, so 4 maps to 0, 5 to 1, and
             // so on. Any other value passes through unchanged and must be a valid PickPoints
             // index.
-            if (num == 0 || num == 4)
+            if (pointIndex == 0 || pointIndex == 4)
             {
-                num = 0;
+                pointIndex = 0;
             }
-            else if (num == 1 || num == 5)
+            else if (pointIndex == 1 || pointIndex == 5)
             {
-                num = 1;
+                pointIndex = 1;
             }
-            else if (num == 2 || num == 6)
+            else if (pointIndex == 2 || pointIndex == 6)
             {
-                num = 2;
+                pointIndex = 2;
             }
-            else if (num == 3 || num == 7)
+            else if (pointIndex == 3 || pointIndex == 7)
             {
-                num = 3;
+                pointIndex = 3;
             }
-            PickPoints[num].SetActive(true);
-            PickPoints[num].GetComponentInChildren<bl_MiniMapItem>().ShowItem();
+            PickPoints[pointIndex].SetActive(true);
+            PickPoints[pointIndex].GetComponentInChildren<bl_MiniMapItem>().ShowItem();
         }
         else
         {
@@ -3120,7 +3120,7 @@ public class PlayManager : MonoBehaviour
     /// <summary>
     /// Sends a game over either to the free-mode ending or to the staged GameOver.
     /// </summary>
-    public void GameOverMode(int num)
+    public void GameOverMode(int gameOverType)
     {
         // In free mode every game over ends the ride as a completed mission instead of a failure.
         if (IsFreeMode)
@@ -3132,23 +3132,23 @@ public class PlayManager : MonoBehaviour
         }
         else
         {
-            GameOver(num);
+            GameOver(gameOverType);
         }
     }
 
     /// <summary>
-    /// num 1 is goods destroyed, 2 is time out, 3 is fuel empty. Other values do nothing.
+    /// gameOverType 1 is goods destroyed, 2 is time out, 3 is fuel empty. Other values do nothing.
     /// </summary>
-    public void GameOver(int num)
+    public void GameOver(int gameOverType)
     {
         if (debugOn)
         {
-            Debug.Log("Game Over = " + num);
+            Debug.Log("Game Over = " + gameOverType);
         }
         // Each game-over type works in two stages. The first call pauses play and offers the ad
         // panel, marking the stage with item = 1. The next call resets item to 0 and shows the
         // final panel.
-        if (num == 1)
+        if (gameOverType == 1)
         {
             if (GoodPanel.item == 0)
             {
@@ -3181,7 +3181,7 @@ public class PlayManager : MonoBehaviour
                 }
             }
         }
-        else if (num == 2)
+        else if (gameOverType == 2)
         {
             if (TimePanel.item == 0)
             {
@@ -3210,7 +3210,7 @@ public class PlayManager : MonoBehaviour
 
             }
         }
-        else if (num == 3)
+        else if (gameOverType == 3)
         {
             if (FuelPanel.item == 0)
             {
@@ -3466,24 +3466,24 @@ public class PlayManager : MonoBehaviour
     /// <summary>
     /// With load progress on, the load runs through the coroutine that drives the loading bar.
     /// </summary>
-    void LoadSceneCall(int num)
+    void LoadSceneCall(int sceneIndex)
     {
-        scenenum = num;
+        scenenum = sceneIndex;
         if (UseLoadProgress)
         {
-            StartCoroutine(asyncSceneCall(num));
+            StartCoroutine(asyncSceneCall(sceneIndex));
         }
         else
         {
-            asyncOperation = SceneManager.LoadSceneAsync(num);
+            asyncOperation = SceneManager.LoadSceneAsync(sceneIndex);
         }
     }
-    private IEnumerator asyncSceneCall(int num)
+    private IEnumerator asyncSceneCall(int sceneIndex)
     {
         // Waiting one frame lets the loading screen, just activated, draw before loading starts.
         yield return null;
 
-        asyncOperation = SceneManager.LoadSceneAsync(num);
+        asyncOperation = SceneManager.LoadSceneAsync(sceneIndex);
         // With activation held back, Unity stops reported progress at 0.9. The check below is what
         // lets the scene switch.
         asyncOperation.allowSceneActivation = false;
@@ -3654,13 +3654,13 @@ public class PlayManager : MonoBehaviour
             GoogleAchivementCall(16);
         }
     }
-    public void GoogleAchivementCall(int num)
+    public void GoogleAchivementCall(int achievementIndex)
     {
         // Reports go out only when signed in. Otherwise nothing is queued, and the achievement
         // waits until the next check after sign-in.
         if (Social.localUser.authenticated)
         {
-            Social.ReportProgress(GoogleAchivementId[num], 100f, (bool success) =>
+            Social.ReportProgress(GoogleAchivementId[achievementIndex], 100f, (bool success) =>
             {
             });
         }
