@@ -320,7 +320,7 @@ public class PlayManager : MonoBehaviour
     private string JobDetail;
     private string cityInfo;
     private string Company;
-    private string Product;
+    private string PassangerInfo;
     private string Distance;
     private string Destination;
     private string Cash;
@@ -936,12 +936,12 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void MissionContinue()
     {
-        int getCompleted = 0;
+        int completedCount = 0;
         foreach (MissionButtonScript child in getAllMissionScript)
         {
             if (child.SelectImage.enabled)
             {
-                getCompleted++;
+                completedCount++;
             }
         }
         // The achievement is reported while route5 is missing or 0; the callback stores 1, which
@@ -950,7 +950,7 @@ public class PlayManager : MonoBehaviour
         {
             // The count is the number of mission buttons whose select image is on. Exactly five
             // triggers the route achievement.
-            if (getCompleted == 5)
+            if (completedCount == 5)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_03", 100f, (bool success) =>
                 {
@@ -1005,17 +1005,17 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void MissionContinue_levelcomp()
     {
-        int getCompleted = 0;
+        int completedCount = 0;
         foreach (MissionButtonScript child in getAllMissionScript)
         {
             if (child.SelectImage.enabled)
             {
-                getCompleted++;
+                completedCount++;
             }
         }
         if (!PlayerPrefs.HasKey("route5") || PlayerPrefs.GetInt("route5") == 0)
         {
-            if (getCompleted == 5)
+            if (completedCount == 5)
             {
                 Social.ReportProgress("ACHIEVEMENT_ID_03", 100f, (bool success) =>
                 {
@@ -1201,9 +1201,9 @@ public class PlayManager : MonoBehaviour
         StartCoroutine(LoadLevelAfter(1f));
     }
 
-    IEnumerator LoadLevelAfter(float f)
+    IEnumerator LoadLevelAfter(float delay)
     {
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(delay);
         if (UseLoadProgress)
         {
             LoadSceneCall(0);
@@ -1213,9 +1213,9 @@ public class PlayManager : MonoBehaviour
             SceneManager.LoadSceneAsync(0);
         }
     }
-    IEnumerator LoadLevelOneAfter(float f)
+    IEnumerator LoadLevelOneAfter(float delay)
     {
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(delay);
         if (UseLoadProgress)
         {
             LoadSceneCall(1);
@@ -1649,7 +1649,7 @@ public class PlayManager : MonoBehaviour
         }
     }
 
-    public void TutorialSetting(int num)
+    public void TutorialSetting(int step)
     {
         // Every tutorial panel is hidden whatever step number is passed; the number is not used.
         TutorialPanel.SetActive(false);
@@ -1661,7 +1661,7 @@ public class PlayManager : MonoBehaviour
     }
 
     //Panel Settings
-    public void PanelSettings(int Num)
+    public void PanelSettings(int panelNum)
     {
         // Every panel is hidden first, then the case below turns on its own set. Unlisted numbers,
         // or cases with only a break, leave everything hidden except SettingBack.
@@ -1692,7 +1692,7 @@ public class PlayManager : MonoBehaviour
         // Clearing the pressed state stops a gas or steer button from staying held down when the
         // panel under the finger disappears.
         resetInput();
-        switch (Num)
+        switch (panelNum)
         {
             case 0:
                 HomeGarage.SetActive(true);
@@ -2036,14 +2036,14 @@ public class PlayManager : MonoBehaviour
         {
             Transform Car = playerIns.transform;
             Transform RoadPoint = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._dropPoint;
-            float Distance2 = Vector3.Distance(Car.position, RoadPoint.position);
-            NewDistace = Distance2;
+            float DropDistance = Vector3.Distance(Car.position, RoadPoint.position);
+            NewDistace = DropDistance;
 
-            if (Distance2 >= 250)
+            if (DropDistance >= 250)
             {
                 // Units at or beyond 250 are shown in km at 250 units per km. For example, 1000
                 // units shows "4 km". The (int) cast drops the fraction before dividing.
-                NewDistace = (int)Distance2 / 250f;
+                NewDistace = (int)DropDistance / 250f;
                 DistanceText.text = Mathf.Round(NewDistace) + " km";
             }
             else
@@ -2051,7 +2051,7 @@ public class PlayManager : MonoBehaviour
                 // Below 250 units, metres are shown at 4 units per metre. For example, 200 units
                 // shows "50 m" and 249 units shows "62 m". The switch to km at 250 units reads "1
                 // km".
-                NewDistace = (int)Distance2 / 4f;
+                NewDistace = (int)DropDistance / 4f;
                 DistanceText.text = Mathf.Round(NewDistace) + " m";
             }
             // Above 60, LevelClassUsable is told with CompleteSafe(0), once per frame while the
@@ -2229,7 +2229,7 @@ public class PlayManager : MonoBehaviour
             if (MissionActive)
             {
                 Company = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCompany;
-                Product = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].PassangerNumber;
+                PassangerInfo = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].PassangerNumber;
                 Destination = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCity;
                 if (instance.IsCustomMode)
                 {
@@ -2245,13 +2245,13 @@ public class PlayManager : MonoBehaviour
                 Distance = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowDistance;
                 DesTime = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowTime;
                 cityInfo = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CityName;
-                JobDetail = "Distance = " + Distance + "\nTime = " + DesTime + "\n" + Product;
+                JobDetail = "Distance = " + Distance + "\nTime = " + DesTime + "\n" + PassangerInfo;
                 GoodsInfoText.text = JobDetail;
                 GoodsTitleText.text = cityInfo + "-" + Destination;
                 GoodsTitleText.text = GoodsTitleText.text.ToUpper();
                 GoodsInfoTimeText.text = DesTime;
                 GoodsInfoDistanceText.text = Distance;
-                GoodsInfoPassangerText.text = Product;
+                GoodsInfoPassangerText.text = PassangerInfo;
                 JobTitleString = cityInfo + " TO " + Destination;
                 JobTitleText.text = JobTitleString.ToUpper();
                 JobDistanceText.text = Distance;
@@ -2532,11 +2532,11 @@ public class PlayManager : MonoBehaviour
     {
         // The position is read from playerIns before PlayerUpdate, so the selected truck is placed
         // where the player was.
-        GameObject Temp = playerIns;
+        GameObject PlayerObject = playerIns;
         PlayerUpdate();
         PlayerHolt();
-        playerTruck[CurrentTruck].transform.position = Temp.transform.position;
-        playerTruck[CurrentTruck].transform.rotation = Temp.transform.rotation;
+        playerTruck[CurrentTruck].transform.position = PlayerObject.transform.position;
+        playerTruck[CurrentTruck].transform.rotation = PlayerObject.transform.rotation;
         if (TutorialOn == 1)
         {
             TutorialSetting(4);
@@ -2552,10 +2552,10 @@ public class PlayManager : MonoBehaviour
 
     public void TrailerUnload()
     {
-        GameObject Temp = playerIns;
+        GameObject PlayerObject = playerIns;
         PlayerUpdate();
-        playerTruck[CurrentTruck].transform.position = Temp.transform.position;
-        playerTruck[CurrentTruck].transform.rotation = Temp.transform.rotation;
+        playerTruck[CurrentTruck].transform.position = PlayerObject.transform.position;
+        playerTruck[CurrentTruck].transform.rotation = PlayerObject.transform.rotation;
         if (!CoachBusActive)
         {
             // The trailer of the current city is hidden when the cargo is dropped.
@@ -2603,9 +2603,9 @@ public class PlayManager : MonoBehaviour
         }
     }
 
-    public void TrailerSet(int Num)
+    public void TrailerSet(int trailerIndex)
     {
-        CurrentTrailer = Num;
+        CurrentTrailer = trailerIndex;
         if (!CoachBusActive)
         {
             TrailerM.TrailerOn();
@@ -2705,9 +2705,9 @@ public class PlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// done == 0 shows only the pick point for num. Any other value shows all pick points.
+    /// done == 0 shows only the pick point for pointIndex. Any other value shows all pick points.
     /// </summary>
-    public void PickPointActive(int num, int done)
+    public void PickPointActive(int pointIndex, int done)
     {
         if (done == 0)
         {
@@ -2721,24 +2721,24 @@ public class PlayManager : MonoBehaviour
             // Mission numbers 0 to 7 are folded onto four pick points, so 4 maps to 0, 5 to 1, and
             // so on. Any other value passes through unchanged and must be a valid PickPoints
             // index.
-            if (num == 0 || num == 4)
+            if (pointIndex == 0 || pointIndex == 4)
             {
-                num = 0;
+                pointIndex = 0;
             }
-            else if (num == 1 || num == 5)
+            else if (pointIndex == 1 || pointIndex == 5)
             {
-                num = 1;
+                pointIndex = 1;
             }
-            else if (num == 2 || num == 6)
+            else if (pointIndex == 2 || pointIndex == 6)
             {
-                num = 2;
+                pointIndex = 2;
             }
-            else if (num == 3 || num == 7)
+            else if (pointIndex == 3 || pointIndex == 7)
             {
-                num = 3;
+                pointIndex = 3;
             }
-            PickPoints[num].SetActive(true);
-            PickPoints[num].GetComponentInChildren<bl_MiniMapItem>().ShowItem();
+            PickPoints[pointIndex].SetActive(true);
+            PickPoints[pointIndex].GetComponentInChildren<bl_MiniMapItem>().ShowItem();
         }
         else
         {
@@ -2870,9 +2870,9 @@ public class PlayManager : MonoBehaviour
         int trailerIndex = NewGameManager.instance._gmMissionsLevels[CityNum]._missions[NewGameManager.instance._currMissionIndex]._trailerIndex;
         // One row is filled per courier label. The mission list of the city must have at least
         // that many entries, and the trailer and text arrays must be at least that long too.
-        for (int A = 0; A < CourierCompany.Length; A++)
+        for (int i = 0; i < CourierCompany.Length; i++)
         {
-            TrailerImage[A].sprite = TrailerSprite[NewGameManager.instance._gmMissionsLevels[CityNum]._missions[A]._trailerIndex];
+            TrailerImage[i].sprite = TrailerSprite[NewGameManager.instance._gmMissionsLevels[CityNum]._missions[i]._trailerIndex];
         }
         for (int i = 0; i < CourierCompany.Length; i++)
         {
@@ -3120,7 +3120,7 @@ public class PlayManager : MonoBehaviour
     /// <summary>
     /// Sends a game over either to the free-mode ending or to the staged GameOver.
     /// </summary>
-    public void GameOverMode(int num)
+    public void GameOverMode(int gameOverType)
     {
         // In free mode every game over ends the ride as a completed mission instead of a failure.
         if (IsFreeMode)
@@ -3132,23 +3132,23 @@ public class PlayManager : MonoBehaviour
         }
         else
         {
-            GameOver(num);
+            GameOver(gameOverType);
         }
     }
 
     /// <summary>
-    /// num 1 is goods destroyed, 2 is time out, 3 is fuel empty. Other values do nothing.
+    /// gameOverType 1 is goods destroyed, 2 is time out, 3 is fuel empty. Other values do nothing.
     /// </summary>
-    public void GameOver(int num)
+    public void GameOver(int gameOverType)
     {
         if (debugOn)
         {
-            Debug.Log("Game Over = " + num);
+            Debug.Log("Game Over = " + gameOverType);
         }
         // Each game-over type works in two stages. The first call pauses play and offers the ad
         // panel, marking the stage with item = 1. The next call resets item to 0 and shows the
         // final panel.
-        if (num == 1)
+        if (gameOverType == 1)
         {
             if (GoodPanel.item == 0)
             {
@@ -3181,7 +3181,7 @@ public class PlayManager : MonoBehaviour
                 }
             }
         }
-        else if (num == 2)
+        else if (gameOverType == 2)
         {
             if (TimePanel.item == 0)
             {
@@ -3210,7 +3210,7 @@ public class PlayManager : MonoBehaviour
 
             }
         }
-        else if (num == 3)
+        else if (gameOverType == 3)
         {
             if (FuelPanel.item == 0)
             {
@@ -3466,24 +3466,24 @@ public class PlayManager : MonoBehaviour
     /// <summary>
     /// With load progress on, the load runs through the coroutine that drives the loading bar.
     /// </summary>
-    void LoadSceneCall(int num)
+    void LoadSceneCall(int sceneIndex)
     {
-        scenenum = num;
+        scenenum = sceneIndex;
         if (UseLoadProgress)
         {
-            StartCoroutine(asyncSceneCall(num));
+            StartCoroutine(asyncSceneCall(sceneIndex));
         }
         else
         {
-            asyncOperation = SceneManager.LoadSceneAsync(num);
+            asyncOperation = SceneManager.LoadSceneAsync(sceneIndex);
         }
     }
-    private IEnumerator asyncSceneCall(int num)
+    private IEnumerator asyncSceneCall(int sceneIndex)
     {
         // Waiting one frame lets the loading screen, just activated, draw before loading starts.
         yield return null;
 
-        asyncOperation = SceneManager.LoadSceneAsync(num);
+        asyncOperation = SceneManager.LoadSceneAsync(sceneIndex);
         // With activation held back, Unity stops reported progress at 0.9. The check below is what
         // lets the scene switch.
         asyncOperation.allowSceneActivation = false;
@@ -3654,13 +3654,13 @@ public class PlayManager : MonoBehaviour
             GoogleAchivementCall(16);
         }
     }
-    public void GoogleAchivementCall(int num)
+    public void GoogleAchivementCall(int achievementIndex)
     {
         // Reports go out only when signed in. Otherwise nothing is queued, and the achievement
         // waits until the next check after sign-in.
         if (Social.localUser.authenticated)
         {
-            Social.ReportProgress(GoogleAchivementId[num], 100f, (bool success) =>
+            Social.ReportProgress(GoogleAchivementId[achievementIndex], 100f, (bool success) =>
             {
             });
         }
