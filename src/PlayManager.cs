@@ -320,7 +320,7 @@ public class PlayManager : MonoBehaviour
     private string JobDetail;
     private string cityInfo;
     private string Company;
-    private string PassangerInfo;
+    private string PassengerInfo;
     private string Distance;
     private string Destination;
     private string Cash;
@@ -2229,7 +2229,7 @@ public class PlayManager : MonoBehaviour
             if (MissionActive)
             {
                 Company = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCompany;
-                PassangerInfo = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].PassangerNumber;
+                PassengerInfo = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].PassangerNumber;
                 Destination = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCity;
                 if (instance.IsCustomMode)
                 {
@@ -2245,13 +2245,13 @@ public class PlayManager : MonoBehaviour
                 Distance = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowDistance;
                 DesTime = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowTime;
                 cityInfo = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CityName;
-                JobDetail = "Distance = " + Distance + "\nTime = " + DesTime + "\n" + PassangerInfo;
+                JobDetail = "Distance = " + Distance + "\nTime = " + DesTime + "\n" + PassengerInfo;
                 GoodsInfoText.text = JobDetail;
                 GoodsTitleText.text = cityInfo + "-" + Destination;
                 GoodsTitleText.text = GoodsTitleText.text.ToUpper();
                 GoodsInfoTimeText.text = DesTime;
                 GoodsInfoDistanceText.text = Distance;
-                GoodsInfoPassangerText.text = PassangerInfo;
+                GoodsInfoPassangerText.text = PassengerInfo;
                 JobTitleString = cityInfo + " TO " + Destination;
                 JobTitleText.text = JobTitleString.ToUpper();
                 JobDistanceText.text = Distance;
