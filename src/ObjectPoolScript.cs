@@ -15,7 +15,7 @@ public class ObjectPoolScript:MonoBehaviour
         pooledObjects=new List<GameObject>();
         for(int i=0;i<pooledAmount;i++)
         {
-            GameObject obj=(GameObject) Instantiate(pooledObject);
+            GameObject obj=Instantiate(pooledObject);
             obj.SetActive(false);
             pooledObjects.Add(obj);
         }
@@ -28,7 +28,7 @@ public class ObjectPoolScript:MonoBehaviour
             // fresh inactive instance.
             if(pooledObjects[i] == null)
             {
-                GameObject newObject=(GameObject) Instantiate(pooledObject);
+                GameObject newObject=Instantiate(pooledObject);
                 newObject.SetActive(false);
                 pooledObjects[i] = newObject;
                 return pooledObjects[i];
@@ -41,7 +41,7 @@ public class ObjectPoolScript:MonoBehaviour
         // When growing, the new instance is not deactivated, unlike the ones created in Start.
         if(willGrow)
         {
-            GameObject obj=(GameObject) Instantiate(pooledObject);
+            GameObject obj=Instantiate(pooledObject);
             pooledObjects.Add(obj);
             return obj;
         }
