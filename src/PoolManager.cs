@@ -47,7 +47,6 @@ public class PoolManager : MonoBehaviour
     }
     public void ObjectInit()
     {
-        GameObject o = Instantiate(Player) as GameObject;
-        list3.Add(o);
+        list3.Add(Instantiate(Player));
     }
 }
