@@ -15,9 +15,9 @@ public class ObjectPoolScript:MonoBehaviour
         pooledObjects=new List<GameObject>();
         for(int i=0;i<pooledAmount;i++)
         {
-            GameObject obj=Instantiate(pooledObject);
-            obj.SetActive(false);
-            pooledObjects.Add(obj);
+            GameObject newObject=Instantiate(pooledObject);
+            newObject.SetActive(false);
+            pooledObjects.Add(newObject);
         }
     }
     public GameObject GetPooledObject()
@@ -41,9 +41,9 @@ public class ObjectPoolScript:MonoBehaviour
         // When growing, the new instance is not deactivated, unlike the ones created in Start.
         if(willGrow)
         {
-            GameObject obj=Instantiate(pooledObject);
-            pooledObjects.Add(obj);
-            return obj;
+            GameObject newObject=Instantiate(pooledObject);
+            pooledObjects.Add(newObject);
+            return newObject;
         }
         return null;
     }
