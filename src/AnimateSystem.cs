@@ -13,8 +13,8 @@ public class AnimateSystem : MonoBehaviour
     public DOTweenPath[] CameraPath;
 
     /// <summary>
-    /// With UseBackParentChange, a backward move uses path num + 1, so num must be below
-    /// CameraPath.Length - 1.
+    /// With UseBackParentChange, a backward move uses path pathIndex + 1, so pathIndex must be
+    /// below CameraPath.Length - 1.
     /// </summary>
     public bool isBackWork, isBackWorkALL, UseBackParentChange;
 
@@ -22,9 +22,9 @@ public class AnimateSystem : MonoBehaviour
 
     public bool[] IsforwardActive;
 
-    public void SwitchPath(int num)
+    public void SwitchPath(int pathIndex)
     {
-       PathDirection(num, true);
+       PathDirection(pathIndex, true);
     }
 
     public void SwitchPath()
@@ -37,7 +37,7 @@ public class AnimateSystem : MonoBehaviour
         PathDirection(VehicleNum, Isforward);
     }
 
-    public  void PathDirection(int num, bool Isforward)
+    public  void PathDirection(int pathIndex, bool Isforward)
     {
 
         //when need to bring reverse throw parent switch
@@ -45,19 +45,19 @@ public class AnimateSystem : MonoBehaviour
         {
             if (!Isforward)
             {
-                AnimateCameraObject.transform.parent = CameraPath[num + 1].gameObject.transform;
-                AnimateCameraObject.transform.position = CameraPathObject[num + 1].gameObject.transform.position;
+                AnimateCameraObject.transform.parent = CameraPath[pathIndex + 1].gameObject.transform;
+                AnimateCameraObject.transform.position = CameraPathObject[pathIndex + 1].gameObject.transform.position;
             }
             else
             {
-                AnimateCameraObject.transform.parent = CameraPathObject[num].gameObject.transform;
-                AnimateCameraObject.transform.position = CameraPathObject[num].gameObject.transform.position;
+                AnimateCameraObject.transform.parent = CameraPathObject[pathIndex].gameObject.transform;
+                AnimateCameraObject.transform.position = CameraPathObject[pathIndex].gameObject.transform.position;
             }
         }
         else
         {
-            AnimateCameraObject.transform.parent = CameraPathObject[num].gameObject.transform;
-            AnimateCameraObject.transform.position = CameraPathObject[num].gameObject.transform.position;
+            AnimateCameraObject.transform.parent = CameraPathObject[pathIndex].gameObject.transform;
+            AnimateCameraObject.transform.position = CameraPathObject[pathIndex].gameObject.transform.position;
         }
         
        
@@ -69,13 +69,13 @@ public class AnimateSystem : MonoBehaviour
             // The flag is flipped so that the next call to SwitchPath() with no arguments plays
             // the opposite direction.
             IsforwardActive[VehicleNum] = false;
-            CameraPath[num].DORestart();
-            CameraPath[num].DOPlayForward();
+            CameraPath[pathIndex].DORestart();
+            CameraPath[pathIndex].DOPlayForward();
         }
         else
         {
             IsforwardActive[VehicleNum] = true;
-            CameraPath[num+1].DOPlayBackwards(); 
+            CameraPath[pathIndex+1].DOPlayBackwards(); 
         }
 
 
@@ -83,7 +83,7 @@ public class AnimateSystem : MonoBehaviour
         //when all path functionality is required
         if (Isforward)
         {
-            // Playing forward always restarts every path as well, not only path num.
+            // Playing forward always restarts every path as well, not only path pathIndex.
             for (int i = 0; i < CameraPath.Length; i++)
             {
                 CameraPath[i].DORestart();
