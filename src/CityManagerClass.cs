@@ -36,26 +36,26 @@ public class CityManagerClass : MonoBehaviour
 
 	}
 
-	public void TargetCity(int num)
+	public void TargetCity(int cityIndex)
 	{
-		SwitchCity (num);
+		SwitchCity (cityIndex);
 	}
 
 	/// <summary>
 	/// Unlike the overload with no argument, this turns on one text without hiding its partner.
 	/// </summary>
-	public void ActiveCity(int num)
+	public void ActiveCity(int cityIndex)
 	{
-		City3dText [num].SetActive (true);
+		City3dText [cityIndex].SetActive (true);
 	}
 
 	/// <summary>
 	/// Only the partner text of the chosen city is hidden. Texts of other pairs stay as they were,
 	/// and numbers outside 0-7 change nothing.
 	/// </summary>
-	public void SwitchCity(int num)
+	public void SwitchCity(int cityIndex)
 	{
-		switch (num) 
+		switch (cityIndex) 
 		{
 		case 0:
 			City3dText [0].SetActive (true);
@@ -93,9 +93,9 @@ public class CityManagerClass : MonoBehaviour
 		}
 	}
 
-	void ActiveObject(GameObject[] obj)
+	void ActiveObject(GameObject[] objects)
 	{
-		foreach (GameObject item in obj) 
+		foreach (GameObject item in objects) 
 		{
 			item.SetActive (false);
 		}
