@@ -45,9 +45,9 @@ public class ColorChangeSystem : MonoBehaviour
 		}
 	}
 
-	public void ChangeColor(int num)
+	public void ChangeColor(int colorIndex)
 	{
-		ColorMaretial [PlayManager.instance.CurrentTruck].color = NewColor [num];
+		ColorMaretial [PlayManager.instance.CurrentTruck].color = NewColor [colorIndex];
 		PlayManager.instance.GoogleAchivementCall (17);
 	}
 
