@@ -16,27 +16,27 @@ public class DataSaver : MonoBehaviour
         pathtext = "Assets/Resources/save.text";
         Debug.Log("Path = " + pathtext);
 
-        using (StreamWriter fp = new StreamWriter(pathtext, true))
+        using (StreamWriter writer = new StreamWriter(pathtext, true))
         {
             for (int i = 0; i < SaveText.Length; i++)
             {
-                fp.Write(SaveText[i]);
-                fp.Write(",");
+                writer.Write(SaveText[i]);
+                writer.Write(",");
             }
-            fp.Write(fp.NewLine);
-            fp.Close();
+            writer.Write(writer.NewLine);
+            writer.Close();
         }
     }
     public void Load()
     {
         pathtext = "Assets/Resources/save.text";
-        using (StreamReader fpr = new StreamReader(pathtext))
+        using (StreamReader reader = new StreamReader(pathtext))
         {
             for (int i = 0; i < LoadText.Length; i++)
             {
                 // The first slot gets the whole file. Later slots get nothing more because the
                 // reader is already at the end.
-                LoadText[i] = fpr.ReadToEnd();
+                LoadText[i] = reader.ReadToEnd();
             }
         }
     }
