@@ -102,11 +102,10 @@ public class Dot_Truck_Controller : MonoBehaviour
 		{
 			if (axleInfo.steering) 
 			{
-                WheelCollider wheelCollider = axleInfo.leftWheel;
                 // reverseTurn axles steer opposite to the input.
-                float A = (axleInfo.reverseTurn ? -1 : 1) * steering;
-                axleInfo.rightWheel.steerAngle = A;
-                wheelCollider.steerAngle = A;
+                float steerAngle = (axleInfo.reverseTurn ? -1 : 1) * steering;
+                axleInfo.rightWheel.steerAngle = steerAngle;
+                axleInfo.leftWheel.steerAngle = steerAngle;
             }
 			if (axleInfo.motor) 
 			{
