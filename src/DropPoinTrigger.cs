@@ -159,23 +159,23 @@ public class DropPoinTrigger : MonoBehaviour {
     //Messages
     void DropPassangerCall()
     {
-        Object[] singles = FindObjectsOfType(typeof(SObjController));
+        Object[] passengers = FindObjectsOfType(typeof(SObjController));
 
-        foreach (SObjController single in singles)
+        foreach (SObjController passenger in passengers)
         {
-            single.transform.parent = null;
+            passenger.transform.parent = null;
         }
         PlayManager.instance.TruckManager.Follow.SetActive(false);
         PlayManager.instance.TruckManager.FollowDrop.SetActive(true);
         PlayManager.instance.TruckManager.FollowDrop1.SetActive(true);
 
-        Object[] singles1 = FindObjectsOfType(typeof(SObjController));
-        foreach (SObjController single in singles1)
+        Object[] droppedPassengers = FindObjectsOfType(typeof(SObjController));
+        foreach (SObjController passenger in droppedPassengers)
         {
-            single.transform.parent = null;
+            passenger.transform.parent = null;
 
-            single.FollowOnDrop = true;
-            single.StartPassage();
+            passenger.FollowOnDrop = true;
+            passenger.StartPassage();
         }
         for (int i = 0; i < PlayManager.instance.PassangerNum.Length; i++)
         {
