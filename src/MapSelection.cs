@@ -75,9 +75,10 @@ public class MapSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// In Home, Num is a city index. In PlayOne, Num is a mission index within the current city.
+    /// In Home, PointIndex is a city index. In PlayOne, PointIndex is a mission index within the
+    /// current city.
     /// </summary>
-    public void SelectPoint(int Num)
+    public void SelectPoint(int PointIndex)
     {
         if (SceneManager.GetActiveScene().name == "Home")
         {
@@ -87,18 +88,18 @@ public class MapSelection : MonoBehaviour
                 if (UIAnimation.instance.SelectSource)
                 {
                     ResetMapPoint();
-                    SourcePoint = Num;
+                    SourcePoint = PointIndex;
                     SelectedMapPoint(SourcePoint);
                 }
                 // Re-highlights the source after the reset so both endpoints stay marked.
                 if (UIAnimation.instance.SelectDestination)
                 {
                     ResetMapPoint();
-                    DestinationPoint = Num;
+                    DestinationPoint = PointIndex;
                     SelectedMapPoint(SourcePoint);
                     SelectedMapPoint(DestinationPoint);
                 }
-                UIAnimation.instance.SelectJob(Num);
+                UIAnimation.instance.SelectJob(PointIndex);
                 
             }
             else
@@ -107,8 +108,8 @@ public class MapSelection : MonoBehaviour
                 // Normal mode stores the city. If IsSelectMapPlay is set, it also moves to the
                 // next scene.
                 ResetMapPoint();
-                SelectedMapPoint(Num);
-                LevelClassUsable.instance.CityNum = Num;
+                SelectedMapPoint(PointIndex);
+                LevelClassUsable.instance.CityNum = PointIndex;
                 if (IsSelectMapPlay)
                 {
                     PlayManager.instance.PanelSettings(26);
@@ -121,14 +122,14 @@ public class MapSelection : MonoBehaviour
         {
             // RoadNumber and the mission indices must be set before ActiveRoute and AcceptMission,
             // which read them.
-            LevelClassUsable.instance.RoadNumber = Num;
-            LevelClassUsable.instance.DestinationCity = NewGameManager.instance._gmMissionsLevels[LevelClassUsable.instance.CityNum]._missions[Num].DesCityNum;
+            LevelClassUsable.instance.RoadNumber = PointIndex;
+            LevelClassUsable.instance.DestinationCity = NewGameManager.instance._gmMissionsLevels[LevelClassUsable.instance.CityNum]._missions[PointIndex].DesCityNum;
             NewGameManager.instance._currentCityNo = LevelClassUsable.instance.CityNum;
-            NewGameManager.instance._currMissionIndex = Num;
+            NewGameManager.instance._currMissionIndex = PointIndex;
             PlayManager.instance.ActiveRoute(LevelClassUsable.instance.CityNum, LevelClassUsable.instance.RoadNumber, true);
 
             // Spawns the drop point at the chosen mission's drop position.
-            Instantiate(NewGameManager.instance._dropPoint, NewGameManager.instance._gmMissionsLevels[LevelClassUsable.instance.CityNum]._missions[Num]._dropPoint.position, Quaternion.identity);
+            Instantiate(NewGameManager.instance._dropPoint, NewGameManager.instance._gmMissionsLevels[LevelClassUsable.instance.CityNum]._missions[PointIndex]._dropPoint.position, Quaternion.identity);
 
             if (JobSelectionActive)
             {
@@ -137,7 +138,7 @@ public class MapSelection : MonoBehaviour
                     MapPoint[i].sprite = UnSelected;
 
                 }
-                MapPoint[Num].sprite = Selected;
+                MapPoint[PointIndex].sprite = Selected;
             }
 
             
@@ -166,19 +167,19 @@ public class MapSelection : MonoBehaviour
 
     }
 
-    void SelectedMapPoint(int Num)
+    void SelectedMapPoint(int PointIndex)
     {
-        MapPoint[Num].sprite = Selected;
-        MapPointText[Num].color = SelectedColor;
+        MapPoint[PointIndex].sprite = Selected;
+        MapPointText[PointIndex].color = SelectedColor;
     }
     /// <summary>
     /// The source is re-highlighted afterwards, so unselecting the source itself leaves it marked.
     /// </summary>
-    public void UnSelectMapPoint(int Num)
+    public void UnSelectMapPoint(int PointIndex)
     {
         
-        MapPoint[Num].sprite = UnSelected;
-        MapPointText[Num].color = UnSelectedColor;
+        MapPoint[PointIndex].sprite = UnSelected;
+        MapPointText[PointIndex].color = UnSelectedColor;
         SelectedMapPoint(SourcePoint);
     }
 
