@@ -36,9 +36,9 @@ public class TrailerManager : MonoBehaviour
         Trailer.SetActive(false);
     }
 
-    public void GetTrailer(int num)
+    public void GetTrailer(int trailerIndex)
     {
-        CurrentTrailer = num;
+        CurrentTrailer = trailerIndex;
         TrailerActive();
     }
 
