@@ -121,8 +121,8 @@ public class UnityAdsExample : MonoBehaviour
                     // reward is added once more to Gold.
                     PlayManager.instance.DoubleClaim.interactable = false;
                     PlayManager.instance.DoubleClaimPanel.SetActive(true);
-                    int sc = int.Parse(NewDropPoint.instance._toRb._rewards.ToString());
-                    PlayManager.instance.Gold = PlayManager.instance.Gold + sc;
+                    int reward = int.Parse(NewDropPoint.instance._toRb._rewards.ToString());
+                    PlayManager.instance.Gold = PlayManager.instance.Gold + reward;
                     // The reward value is doubled after being paid out, so a reward of 150 adds
                     // 150 and then reads 300.
                     NewDropPoint.instance._toRb._rewards = NewDropPoint.instance._toRb._rewards * 2;
