@@ -23,8 +23,7 @@ public class PointContainer : MonoBehaviour
             Gizmos.matrix = points[i].transform.localToWorldMatrix;
             Gizmos.color = new Color(1f, 0, 0, 0.25f);
 
-            Vector3 s = points[i].transform.localScale;
-            Gizmos.DrawCube(Vector3.zero, s);
+            Gizmos.DrawCube(Vector3.zero, points[i].transform.localScale);
         }
     }
     
