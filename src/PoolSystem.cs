@@ -25,9 +25,7 @@ public class PoolSystem : MonoBehaviour
 		for (int j = 0; j<size; j++)
 
 		{
-			GameObject obj = GameObject.Instantiate(prefab); 
-
-			list.Add(obj); 
+			list.Add(GameObject.Instantiate(prefab));
 		}
 	}
 
