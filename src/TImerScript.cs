@@ -106,19 +106,19 @@ public class TImerScript : MonoBehaviour {
 	/// Sets the countdown start, e.g. 125.4 gives 2 minutes 5 seconds, and clears the time taken.
 	/// </summary>
 	public void ConvertSecondsToMinutes (float _totalSeconds){
-		int _seconds = (int)_totalSeconds;
+		int _wholeSeconds = (int)_totalSeconds;
         ms = (int)(_totalSeconds * 1000f) % (1000);
-        seconds = (_seconds % 60);
-		minutes = (_seconds / 60);
+        seconds = (_wholeSeconds % 60);
+		minutes = (_wholeSeconds / 60);
         _thetimetaken = 0;
 	}
 
     void TimeIncreament(float TotalSeconds)
     {
-        int _seconds = (int)TotalSeconds;
+        int _wholeSeconds = (int)TotalSeconds;
 
-        seconds = (_seconds % 60);
-        minutes = (_seconds / 60);
+        seconds = (_wholeSeconds % 60);
+        minutes = (_wholeSeconds / 60);
         // Below one minute of elapsed time, minutes is held at 0.
         if (_thetimetaken < 60)
         {
