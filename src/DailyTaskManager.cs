@@ -56,9 +56,9 @@ public class DailyTaskManager : MonoBehaviour {
     public Button[] AdButton;
     public int adcount;
 
-    private string StringTemp;
-    private float FloatTemp;
-    private float FreeFloatTemp;
+    private string TaskKey;
+    private float DistanceTravelled;
+    private float FreeModeDistance;
     private bool DailyTaskButtonOnce;
 
     protected void Awake()
@@ -178,14 +178,14 @@ public class DailyTaskManager : MonoBehaviour {
     {
 
         ProgressText[0].text = TaskProgress(taskComplete[0], 1);
-        // FloatTemp is rounded to a whole number first: 499.6 prints as 500.
-        ProgressText[1].text = TaskProgress(int.Parse(FloatTemp.ToString("f0")), 500);
+        // DistanceTravelled is rounded to a whole number first: 499.6 prints as 500.
+        ProgressText[1].text = TaskProgress(int.Parse(DistanceTravelled.ToString("f0")), 500);
         ProgressText[2].text = TaskProgress(LevelClassUsable.instance.ForJobAchievement(6), 2);
         ProgressText[3].text = TaskProgress(LevelClassUsable.instance.ForJobAchievement(5), 3);
         ProgressText[4].text = TaskProgress(taskComplete[4], 1);
         ProgressText[5].text = TaskProgress(LevelClassUsable.instance.IsfullUpgrade(), 1);
          
-        ProgressText[6].text = TaskProgress(int.Parse(FreeFloatTemp.ToString("f0")), 1000);
+        ProgressText[6].text = TaskProgress(int.Parse(FreeModeDistance.ToString("f0")), 1000);
         ProgressText[7].text = TaskProgress(taskComplete[7], 2);
         ProgressText[8].text = TaskProgress(taskComplete[8], 1);
         ProgressText[9].text = TaskProgress(LevelClassUsable.instance.UpgradeSpendCoin(), 1000);
@@ -214,27 +214,26 @@ public class DailyTaskManager : MonoBehaviour {
         {
             complete = total;
         }
-        StringTemp = "(" + complete + "/" + total + ")";
-        return StringTemp;
+        return "(" + complete + "/" + total + ")";
     }
 
     private void CheckForDistanceTravelled()
     {
         // Stored distance is divided by MeterDivision before it is compared with the 500 and 1000
         // goals.
-        FloatTemp = PlayerPrefs.GetFloat("distanceTravelled");
-        FloatTemp = FloatTemp / PlayManager.instance.MeterDivision;
+        DistanceTravelled = PlayerPrefs.GetFloat("distanceTravelled");
+        DistanceTravelled = DistanceTravelled / PlayManager.instance.MeterDivision;
         
         // The zero check stops a claimed task (state 2) from being reset to 1.
-        if(taskComplete[1]==0 && FloatTemp >= 500)
+        if(taskComplete[1]==0 && DistanceTravelled >= 500)
         {
             UIAnimation.instance.SaveTaskData(1);
         }
 
-        FreeFloatTemp = PlayerPrefs.GetFloat("FreemodeTotalDistance");
-        FreeFloatTemp = FreeFloatTemp / PlayManager.instance.MeterDivision;
+        FreeModeDistance = PlayerPrefs.GetFloat("FreemodeTotalDistance");
+        FreeModeDistance = FreeModeDistance / PlayManager.instance.MeterDivision;
 
-        if(taskComplete[6]==0 && FreeFloatTemp >= 1000)
+        if(taskComplete[6]==0 && FreeModeDistance >= 1000)
         {
             UIAnimation.instance.SaveTaskData(6);
         }
@@ -382,14 +381,14 @@ public class DailyTaskManager : MonoBehaviour {
     public void TaskSelectClaim()
     {
 
-       StringTemp = "taskComplete"+ SelectedTask.ToString();
+       TaskKey = "taskComplete"+ SelectedTask.ToString();
 
 
        // Only a stored state of 1 is moved to 2 and paid. Any other value, or none, returns, so
        // an unfinished or claimed task pays nothing.
-          if(PlayerPrefs.GetInt(StringTemp) == 1)
+          if(PlayerPrefs.GetInt(TaskKey) == 1)
           {
-              PlayerPrefs.SetInt(StringTemp, 2);
+              PlayerPrefs.SetInt(TaskKey, 2);
           }
           else
           {
@@ -552,9 +551,9 @@ public class DailyTaskManager : MonoBehaviour {
     {
         for (int i = 0; i < taskComplete.Length; i++)
         {
-            StringTemp = "taskComplete" + i.ToString();
+            TaskKey = "taskComplete" + i.ToString();
             // A missing key reads as 0, meaning not done.
-            taskComplete[i] = PlayerPrefs.GetInt(StringTemp);
+            taskComplete[i] = PlayerPrefs.GetInt(TaskKey);
         }
     }
 
@@ -574,8 +573,8 @@ public class DailyTaskManager : MonoBehaviour {
 
     public void SaveTaskData(int TaskNum, int num)
     {
-        StringTemp = "taskComplete" + TaskNum.ToString();
-        PlayerPrefs.SetInt(StringTemp, num);
+        TaskKey = "taskComplete" + TaskNum.ToString();
+        PlayerPrefs.SetInt(TaskKey, num);
     }
 
     #endregion
