@@ -101,9 +101,9 @@ public class DailyTaskManager : MonoBehaviour {
     #region SelectTask
     /// <summary>
     /// Resets every row to its unselected look before highlighting one. The order matters because
-    /// the highlight overwrites the reset for row num only.
+    /// the highlight overwrites the reset for row taskIndex only.
     /// </summary>
-    public void SelectTask(int num)
+    public void SelectTask(int taskIndex)
     {
         foreach (Image image in TaskImage)
         {
@@ -144,16 +144,16 @@ public class DailyTaskManager : MonoBehaviour {
             CompletedTask(i);
         }
 
-        TaskImage[num].sprite = selectedImage;
-        TaskText[num].color = selectedColor;
-        ProgressText[num].color = selectedColor;
-        CompleteText[num].color = selectedColor;
+        TaskImage[taskIndex].sprite = selectedImage;
+        TaskText[taskIndex].color = selectedColor;
+        ProgressText[taskIndex].color = selectedColor;
+        CompleteText[taskIndex].color = selectedColor;
 
 
-        SelectedTask=num;
+        SelectedTask=taskIndex;
         PlayerPrefs.SetInt("SelectedTask", SelectedTask);
 
-        SelectTaskAnimation(num);
+        SelectTaskAnimation(taskIndex);
         // Achievement and distance checks run before TaskProgress so the progress text reads fresh
         // values.
         LevelClassUsable.instance.LevelCompleteAchivements();
@@ -168,7 +168,7 @@ public class DailyTaskManager : MonoBehaviour {
         SwitchRewardPanel(SelectedTask);
      
         // Task 10 is met by watching ads, so it never gets a Go button.
-        if(num == 10)
+        if(taskIndex == 10)
         {
             GoButtonObject.SetActive(false);
         }
@@ -254,13 +254,13 @@ public class DailyTaskManager : MonoBehaviour {
         }
     }
 
-    private void SelectTaskAnimation(int num)
+    private void SelectTaskAnimation(int taskIndex)
     {
         // Only the selected row plays forward. Every other row rewinds, so exactly one stays
         // expanded.
         for(int i = 0; i < TaskGameObject.Length;i++)
         {
-            if(i != num)
+            if(i != taskIndex)
             {
                 TaskGameObject[i].DOPlayBackwards();
                
@@ -478,20 +478,20 @@ public class DailyTaskManager : MonoBehaviour {
 
     }
 
-    private void CompletedTask(int number)
+    private void CompletedTask(int taskIndex)
     {
         // States 1 and 2 both show the completion marker. Only 0 hides it.
-        if (taskComplete[number] == 1)
+        if (taskComplete[taskIndex] == 1)
         {
-            CompleteObject[number].SetActive(true);
+            CompleteObject[taskIndex].SetActive(true);
         }
-        else if (taskComplete[number] == 0)
+        else if (taskComplete[taskIndex] == 0)
         {
-            CompleteObject[number].SetActive(false);
+            CompleteObject[taskIndex].SetActive(false);
         }
         else
         {
-            CompleteObject[number].SetActive(true);
+            CompleteObject[taskIndex].SetActive(true);
         }
 
     }
@@ -571,31 +571,31 @@ public class DailyTaskManager : MonoBehaviour {
         LoadTaskData();
     }
 
-    public void SaveTaskData(int TaskNum, int num)
+    public void SaveTaskData(int TaskNum, int state)
     {
         TaskKey = "taskComplete" + TaskNum.ToString();
-        PlayerPrefs.SetInt(TaskKey, num);
+        PlayerPrefs.SetInt(TaskKey, state);
     }
 
     #endregion
 
     #region Reward
-    public void SelectedReward(int num)
+    public void SelectedReward(int taskIndex)
     {
-        RewardText.text = RewardCoinString[num] + " Coins";
+        RewardText.text = RewardCoinString[taskIndex] + " Coins";
     }
     #endregion
 
     #region RewardPanel
 
-    private void SwitchRewardPanel(int num)
+    private void SwitchRewardPanel(int taskIndex)
     {
         foreach(GameObject panel in RewardPanel)
         {
           panel.SetActive(false);
         }
         // RewardPanelNum maps a task index to an index into RewardPanel.
-        RewardPanel[RewardPanelNum[num]].SetActive(true);
+        RewardPanel[RewardPanelNum[taskIndex]].SetActive(true);
     }
     #endregion
 
