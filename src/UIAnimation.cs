@@ -36,7 +36,7 @@ public class UIAnimation : MonoBehaviour
     [Header("UI Component")]
     public int screenNum;
     private bool ExitActive;
-    private int rang;
+    private int bgImageNumber;
     public GameObject BgImg1, BgImg2, BgImg3;
     public GameObject CareerPanel;
     public GameObject DTaskPanel;
@@ -152,7 +152,7 @@ public class UIAnimation : MonoBehaviour
     public Button MusicFileBrowsButton;
     public bool musicactivereuse;
     private bool musicresumewaiting;
-    private String temp;
+    private String taskKey;
 
     [Header("Gift Animation And Value -----")]
     public GameObject GiftPanel;
@@ -358,23 +358,23 @@ public class UIAnimation : MonoBehaviour
 
         // Random.Range(1, 4) yields 1, 2 or 3 because the int overload excludes the upper bound,
         // so exactly one of the three backgrounds is shown.
-        rang = UnityEngine.Random.Range(1, 4);
-        print("rang" + rang);
-        if (rang == 1)
+        bgImageNumber = UnityEngine.Random.Range(1, 4);
+        print("rang" + bgImageNumber);
+        if (bgImageNumber == 1)
         {
 
             BgImg1.SetActive(true);
             BgImg2.SetActive(false);
             BgImg3.SetActive(false);
         }
-        if (rang == 2)
+        if (bgImageNumber == 2)
         {
 
             BgImg2.SetActive(true);
             BgImg1.SetActive(false);
             BgImg3.SetActive(false);
         }
-        if (rang == 3)
+        if (bgImageNumber == 3)
         {
             BgImg3.SetActive(true);
             BgImg1.SetActive(false);
@@ -1006,9 +1006,9 @@ public class UIAnimation : MonoBehaviour
         }
     }
     //save and update value of task name and reward
-    private void SaveTaskData(int Task,int num){
-			temp="taskComplete"+Task.ToString();
-		PlayerPrefs.SetInt(temp, num);
+    private void SaveTaskData(int Task,int state){
+			taskKey="taskComplete"+Task.ToString();
+		PlayerPrefs.SetInt(taskKey, state);
 		
 
 	}
