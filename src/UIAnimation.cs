@@ -329,11 +329,11 @@ public class UIAnimation : MonoBehaviour
                 {
 				DoReset ();
 				PlayManager.instance.ExitPanel.SetActive (true); 
-				foreach (DOTweenAnimation Home in ExitMenu) {
-					if (!Home.gameObject.activeInHierarchy) {
-						Home.gameObject.SetActive (true);
+				foreach (DOTweenAnimation tween in ExitMenu) {
+					if (!tween.gameObject.activeInHierarchy) {
+						tween.gameObject.SetActive (true);
 					}
-					Home.DOPlayForward ();
+					tween.DOPlayForward ();
 				}
 			}
 		}
@@ -403,11 +403,11 @@ public class UIAnimation : MonoBehaviour
 		
 		FadeSettingPanel.gameObject.SetActive (true);
 		FadeSettingPanel.DOPlayForward ();
-		foreach (DOTweenAnimation Home in ExitMenu) {
-			if(!Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive(true);
+		foreach (DOTweenAnimation tween in ExitMenu) {
+			if(!tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive(true);
 			}
-			Home.DOPlayForward ();
+			tween.DOPlayForward ();
 		}
 
 		if (FadeSettingPanel.hasOnComplete) {
@@ -428,34 +428,34 @@ public class UIAnimation : MonoBehaviour
         
         // PanelSettings(25) is called before any page is moved back.
         PlayManager.instance.PanelSettings (25);
-		foreach (DOTweenAnimation Home in HomePage) {
-			Home.DORestart (false);
+		foreach (DOTweenAnimation tween in HomePage) {
+			tween.DORestart (false);
 		}
-		foreach (DOTweenAnimation Home1 in Store) {
-			Home1.DORestart (false);
+		foreach (DOTweenAnimation tween in Store) {
+			tween.DORestart (false);
 		}
-		foreach (DOTweenAnimation Home2 in SettingsPage) {
-			Home2.DORestart (false);
+		foreach (DOTweenAnimation tween in SettingsPage) {
+			tween.DORestart (false);
 		}
-		foreach (DOTweenAnimation Home3 in CityMap) {
-			Home3.DORestart (false);
+		foreach (DOTweenAnimation tween in CityMap) {
+			tween.DORestart (false);
 		}
-		foreach (DOTweenAnimation Home4 in JobPage) {
-			Home4.DORestart (false);
+		foreach (DOTweenAnimation tween in JobPage) {
+			tween.DORestart (false);
 		}
-		foreach (DOTweenAnimation Home5 in JobCompletePage) {
-			Home5.DORestart (false);
+		foreach (DOTweenAnimation tween in JobCompletePage) {
+			tween.DORestart (false);
 		}
 		if (SceneManager.GetActiveScene ().name == "garage") {
 			
-			foreach (DOTweenAnimation Home in CareerPage) {
-				Home.DOPlayBackwards ();
+			foreach (DOTweenAnimation tween in CareerPage) {
+				tween.DOPlayBackwards ();
 			}
 			CareerPanel.SetActive (false);
 			
 			
-			foreach (DOTweenAnimation Home1 in TaskPage) {
-				Home1.DORestart (false);
+			foreach (DOTweenAnimation tween in TaskPage) {
+				tween.DORestart (false);
 			}
 			DTaskPanel.SetActive(false);
 		}
@@ -467,16 +467,16 @@ public class UIAnimation : MonoBehaviour
     {
         DoReset();
         PlayManager.instance.PanelSettings(25);
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
             if (SceneManager.GetActiveScene().name == "garage")
             {
-                Home.DOPlayBackwards();
+                tween.DOPlayBackwards();
             }
 
             if (SceneManager.GetActiveScene().name == "Home")
             {
-                Home.DOPlayBackwards();
+                tween.DOPlayBackwards();
             }
         }
 
@@ -512,23 +512,23 @@ public class UIAnimation : MonoBehaviour
     {
         DoReset();
         PlayManager.instance.PanelSettings(25);
-        foreach (DOTweenAnimation Home in Store)
+        foreach (DOTweenAnimation tween in Store)
         {
             if (SceneManager.GetActiveScene().name == "garage")
             {
-                Home.DOPlayForward();
+                tween.DOPlayForward();
             }
 
             if (SceneManager.GetActiveScene().name == "Home")
             {
-                Home.DOPlayForward();
+                tween.DOPlayForward();
             }
 
 
 
             if (SceneManager.GetActiveScene().name == "PlayOne")
             {
-                Home.DOPlayForward();
+                tween.DOPlayForward();
             }
         }
 
@@ -557,13 +557,13 @@ public class UIAnimation : MonoBehaviour
         }
 
 
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
-            if (!Home.gameObject.activeInHierarchy)
+            if (!tween.gameObject.activeInHierarchy)
             {
-                Home.gameObject.SetActive(true);
+                tween.gameObject.SetActive(true);
             }
-            Home.DOPlayForward();
+            tween.DOPlayForward();
         }
         screenNum = 0;
     }
@@ -575,23 +575,23 @@ public class UIAnimation : MonoBehaviour
     public void HomeToPage()
     {
         screenNum = 0;
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
-            Home.DORestart(false);
+            tween.DORestart(false);
             if (SceneManager.GetActiveScene().name == "garage")
             {
-                Home.gameObject.SetActive(true);
-                Home.DOPlayForward();
+                tween.gameObject.SetActive(true);
+                tween.DOPlayForward();
             }
 
             if (SceneManager.GetActiveScene().name == "Home")
             {
-                Home.DOPlayForward();
+                tween.DOPlayForward();
             }
 
             if (SceneManager.GetActiveScene().name == "PlayOne")
             {
-                Home.DOPlayForward();
+                tween.DOPlayForward();
             }
         }
     }
@@ -599,11 +599,11 @@ public class UIAnimation : MonoBehaviour
 	public void PageToHome(){
 		
 		DoReset ();
-		foreach (DOTweenAnimation Home in HomePage) {
-			if (!Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive (true);
+		foreach (DOTweenAnimation tween in HomePage) {
+			if (!tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive (true);
 			}
-			Home.DOPlayBackwards ();
+			tween.DOPlayBackwards ();
 		}
 
 		FadePanel.gameObject.SetActive (true);
@@ -639,11 +639,11 @@ public class UIAnimation : MonoBehaviour
 	public void GarageToSettings(){
 		DoReset ();
 		PlayManager.instance.PauseGame = true;
-		foreach (DOTweenAnimation Home in HomePage) {
-			if (Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive (false);
+		foreach (DOTweenAnimation tween in HomePage) {
+			if (tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive (false);
 			}
-			Home.DOPlayBackwards ();
+			tween.DOPlayBackwards ();
 		}
 		FadeSettingPanel.gameObject.SetActive (true);
 		FadeSettingPanel.DOPlayForward ();
@@ -657,13 +657,13 @@ public class UIAnimation : MonoBehaviour
 		}
 
 
-		foreach (DOTweenAnimation Home in SettingsPage) {
-			Home.DOPlayForward ();
-			if (!Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive (true);
+		foreach (DOTweenAnimation tween in SettingsPage) {
+			tween.DOPlayForward ();
+			if (!tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive (true);
 			}
 			if (SceneManager.GetActiveScene ().name == "PlayOne"){
-				if (Home.hasOnComplete) {
+				if (tween.hasOnComplete) {
 					Debug.Log ("Done Pause");
 					Time.timeScale = 0;
 					PlayManager.instance.MiniMap.SetActive (false);
@@ -689,8 +689,8 @@ public class UIAnimation : MonoBehaviour
 	public void SettingsToGarage(){
 		PlayManager.instance.PauseGame = false;
 		Time.timeScale = 1;
-		foreach (DOTweenAnimation Home in SettingsPage) {
-			Home.DOPlayBackwards ();
+		foreach (DOTweenAnimation tween in SettingsPage) {
+			tween.DOPlayBackwards ();
 		}
 
 		FadeSettingPanel.DOPlayBackwards ();
@@ -707,11 +707,11 @@ public class UIAnimation : MonoBehaviour
 			}
 		}
 
-		foreach (DOTweenAnimation Home in HomePage) {
-			if (!Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive (true);
+		foreach (DOTweenAnimation tween in HomePage) {
+			if (!tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive (true);
 			}
-			Home.DOPlayForward ();
+			tween.DOPlayForward ();
 		}
 		screenNum = 0;
 	}
@@ -734,8 +734,8 @@ public class UIAnimation : MonoBehaviour
             PlayManager.instance.CityMapPanelCareer.SetActive(true);
         }
 
-		foreach (DOTweenAnimation Home in HomePage) {
-			Home.DOPlayBackwards ();
+		foreach (DOTweenAnimation tween in HomePage) {
+			tween.DOPlayBackwards ();
 		}
 
 		FadePanel.gameObject.SetActive (true);
@@ -744,11 +744,11 @@ public class UIAnimation : MonoBehaviour
 			FadePanel.gameObject.SetActive (false);
 		}
 
-		foreach (DOTweenAnimation Home in CityMap) {
-			if (!Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive (true);
+		foreach (DOTweenAnimation tween in CityMap) {
+			if (!tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive (true);
 			}
-			Home.DOPlayForward ();
+			tween.DOPlayForward ();
 		}
 
 		screenNum = 3;
@@ -779,8 +779,8 @@ public class UIAnimation : MonoBehaviour
 	}
 
 	public void MapToGarage(){
-		foreach (DOTweenAnimation Home in CityMap) {
-			Home.DOPlayBackwards ();
+		foreach (DOTweenAnimation tween in CityMap) {
+			tween.DOPlayBackwards ();
 		}
 		FadePanel.gameObject.SetActive (true);
 		FadePanel.DOPlayForward ();
@@ -790,15 +790,15 @@ public class UIAnimation : MonoBehaviour
 			PlayManager.instance.CityMapPanelCareer.SetActive (false);
 		}
 
-		foreach (DOTweenAnimation Home in Store) {
+		foreach (DOTweenAnimation tween in Store) {
 
-			Home.DOPlayForward ();
+			tween.DOPlayForward ();
 		}
 	}
 
 	public void CityMapToGarage(){
-		foreach (DOTweenAnimation Home in CityMap) {
-			Home.DOPlayBackwards ();
+		foreach (DOTweenAnimation tween in CityMap) {
+			tween.DOPlayBackwards ();
 		}
 		FadePanel.gameObject.SetActive (true);
 		FadePanel.DOPlayForward ();
@@ -808,11 +808,11 @@ public class UIAnimation : MonoBehaviour
 			PlayManager.instance.CityMapPanelCareer.SetActive (false);
 		}
 
-		foreach (DOTweenAnimation Home in HomePage) {
-			if (!Home.gameObject.activeInHierarchy) {
-				Home.gameObject.SetActive (true);
+		foreach (DOTweenAnimation tween in HomePage) {
+			if (!tween.gameObject.activeInHierarchy) {
+				tween.gameObject.SetActive (true);
 			}
-			Home.DOPlayForward ();
+			tween.DOPlayForward ();
 		}
 		screenNum = 0;
 	}
@@ -824,12 +824,12 @@ public class UIAnimation : MonoBehaviour
 	public void GameToJobPage(){
         // Mission lock state is refreshed before the job list is shown.
         LevelClassUsable.instance.IsMissionLock();
-		foreach (DOTweenAnimation Home in HomePage) {
-			Home.DOPlayBackwards ();
+		foreach (DOTweenAnimation tween in HomePage) {
+			tween.DOPlayBackwards ();
 		}
 		PlayManager.instance.JobPanel.SetActive (true);
-		foreach (DOTweenAnimation Home in JobPage) {
-			Home.DOPlayForward ();
+		foreach (DOTweenAnimation tween in JobPage) {
+			tween.DOPlayForward ();
 		}
 
 		// Only the first job page tween is checked for an on-complete callback.
@@ -846,14 +846,14 @@ public class UIAnimation : MonoBehaviour
 		{
 			PlayManager.instance.SteeringGet = true;
 		}	
-		foreach (DOTweenAnimation Home in JobPage) {
-            Home.DOPlayBackwards();
+		foreach (DOTweenAnimation tween in JobPage) {
+            tween.DOPlayBackwards();
 		}
 		PlayManager.instance.JobPanel.SetActive (false);
 		PlayManager.instance.PlayPanel.SetActive (true);
 		PlayManager.instance.MinMapObj.SetActive (true);
-		foreach (DOTweenAnimation Home in HomePage) {
-            Home.DOPlayForward();
+		foreach (DOTweenAnimation tween in HomePage) {
+            tween.DOPlayForward();
 		}
 
 		screenNum = 0;
@@ -864,13 +864,13 @@ public class UIAnimation : MonoBehaviour
 
         PlayManager.instance.SteeringGet = false;
         PlayManager.instance.CompletePanel.SetActive(true);
-        foreach (DOTweenAnimation Home in JobCompletePage)
+        foreach (DOTweenAnimation tween in JobCompletePage)
         {
-            Home.DOPlayForward();
+            tween.DOPlayForward();
         }
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
-            Home.DOPlayBackwards();
+            tween.DOPlayBackwards();
         }
         screenNum = 5;
 
@@ -888,20 +888,20 @@ public class UIAnimation : MonoBehaviour
         PlayManager.instance.PanelSettings(99);
         CareerPanel.SetActive(true);
         PlayManager.instance.ProfileTopPanel.SetActive(true);
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
-            Home.DOPlayBackwards();
+            tween.DOPlayBackwards();
         }
 
-        foreach (DOTweenAnimation Home in TaskPage)
+        foreach (DOTweenAnimation tween in TaskPage)
         {
-            Home.DOPlayBackwards();
+            tween.DOPlayBackwards();
         }
         DTaskPanel.SetActive(false);
 
-        foreach (DOTweenAnimation Home in CareerPage)
+        foreach (DOTweenAnimation tween in CareerPage)
         {
-            Home.DOPlayForward();
+            tween.DOPlayForward();
         }
     }
     public void TaskPanelM()
@@ -909,17 +909,17 @@ public class UIAnimation : MonoBehaviour
         PlayManager.instance.PanelSettings(99);
         DTaskPanel.SetActive(true);
         PlayManager.instance.ProfileTopPanel.SetActive(true);
-        foreach (DOTweenAnimation Home in CareerPage)
+        foreach (DOTweenAnimation tween in CareerPage)
         {
-            Home.DOPlayBackwards();
+            tween.DOPlayBackwards();
         }
-        foreach (DOTweenAnimation Home in TaskPage)
+        foreach (DOTweenAnimation tween in TaskPage)
         {
-            Home.DORestart(false);
+            tween.DORestart(false);
         }
-        foreach (DOTweenAnimation Home in TaskPage)
+        foreach (DOTweenAnimation tween in TaskPage)
         {
-            Home.DOPlayForward();
+            tween.DOPlayForward();
         }
     }
     public void CompleteToGame()
@@ -929,15 +929,15 @@ public class UIAnimation : MonoBehaviour
 			PlayManager.instance.SteeringGet = true;
 		}	
         PlayManager.instance.CompletePanel.SetActive(false);
-        foreach (DOTweenAnimation Home in JobCompletePage) {
-            Home.DOPlayBackwards();
+        foreach (DOTweenAnimation tween in JobCompletePage) {
+            tween.DOPlayBackwards();
         }
         PlayManager.instance.PlayPanel.SetActive(true);
         PlayManager.instance.MinMapObj.SetActive(true);
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
-            Home.gameObject.SetActive(true);
-            Home.DOPlayForward();
+            tween.gameObject.SetActive(true);
+            tween.DOPlayForward();
         }
         screenNum = 0;
     }
@@ -978,17 +978,17 @@ public class UIAnimation : MonoBehaviour
             BuyDemoPageActive = true;
             PlayManager.instance.BuyVehicleDemoPanel.SetActive(true);
             PlayManager.instance.BuyVehicleDemoBottomPanel.SetActive(false);
-            foreach (DOTweenAnimation Home in BuyDemoPage)
+            foreach (DOTweenAnimation tween in BuyDemoPage)
             {
-                Home.DOPlayForward();
+                tween.DOPlayForward();
             }
         }
         else
         {
             BuyDemoPageActive = false;
-            foreach (DOTweenAnimation Home in BuyDemoPage)
+            foreach (DOTweenAnimation tween in BuyDemoPage)
             {
-                Home.DOPlayBackwards();
+                tween.DOPlayBackwards();
             }
             PlayManager.instance.BuyVehicleDemoPanel.SetActive(false);
             PlayManager.instance.BuyVehicleDemoBottomPanel.SetActive(true);
@@ -1022,19 +1022,19 @@ public class UIAnimation : MonoBehaviour
 	private void HideCustomModeObjects(){
 		if (IsCustomModeActive) {
 			instance.SelectText.text = "Select Source";
-			foreach(GameObject rs in CustomObject){
-				rs.SetActive (true);
+			foreach(GameObject modeObject in CustomObject){
+				modeObject.SetActive (true);
 			}
-			foreach(GameObject rs in ModeObjecct){
-				rs.SetActive (false);
+			foreach(GameObject modeObject in ModeObjecct){
+				modeObject.SetActive (false);
 			}
 		} else {
 			instance.SelectText.text = "Select City";
-			foreach(GameObject rs in CustomObject){
-				rs.SetActive (false);
+			foreach(GameObject modeObject in CustomObject){
+				modeObject.SetActive (false);
 			}
-			foreach(GameObject rs in ModeObjecct){
-				rs.SetActive (true);
+			foreach(GameObject modeObject in ModeObjecct){
+				modeObject.SetActive (true);
 			}
 		}
 	}
@@ -1309,17 +1309,17 @@ public class UIAnimation : MonoBehaviour
         MissionCompletePanel.SetActive(true);
 			PlayManager.instance.SaveTravelDistance ();
         DistanceValueText.text = PlayManager.instance.TotalTravel+"km";
-        foreach (DOTweenAnimation Home in MissionCompletePage)
+        foreach (DOTweenAnimation tween in MissionCompletePage)
         {
-            Home.DORestart(false);
+            tween.DORestart(false);
         }
-        foreach (DOTweenAnimation Home in MissionCompletePage)
+        foreach (DOTweenAnimation tween in MissionCompletePage)
         {
-            Home.DOPlayForward();
+            tween.DOPlayForward();
         }
-        foreach (DOTweenAnimation Home in HomePage)
+        foreach (DOTweenAnimation tween in HomePage)
         {
-            Home.DOPlayBackwards();
+            tween.DOPlayBackwards();
         }
         Time.timeScale = 0;
     }
@@ -1585,10 +1585,10 @@ public class UIAnimation : MonoBehaviour
     {
         if (active)
         {
-            foreach (DOTweenAnimation Home in AnimateObject)
+            foreach (DOTweenAnimation tween in AnimateObject)
             {
-                Home.DORestart(false);
-                Home.DOPlayForward();
+                tween.DORestart(false);
+                tween.DOPlayForward();
             }
         }
     }
@@ -1678,9 +1678,9 @@ public class UIAnimation : MonoBehaviour
         PlayManager.instance.GetMoreGold(GiftCoin[GiftNumber]);
         if (UseGiftImage)
         {
-            foreach(Image rs in GiftImage)
+            foreach(Image giftImage in GiftImage)
             {
-                rs.enabled = false;
+                giftImage.enabled = false;
             }
             GiftImage[GiftNumber].enabled = true;
         }
