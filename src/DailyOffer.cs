@@ -249,9 +249,9 @@ public class DailyOffer : MonoBehaviour
         RewardDay = 0;
         PlayerPrefs.SetInt("RewardDay_Pref", 0);
         PlayerPrefs.SetInt("Reward_AVAIL", 0);
-        for (int t = 0; t < maxDaysReward; t++)
+        for (int day = 0; day < maxDaysReward; day++)
         {
-            RewardSave = "RewardPref" + t;
+            RewardSave = "RewardPref" + day;
             PlayerPrefs.SetInt(RewardSave, 0);
         }
     }
@@ -354,9 +354,9 @@ public class DailyOffer : MonoBehaviour
     /// </summary>
     public void ActiveDay(int day)
     {
-        foreach (Button list in DayButton)
+        foreach (Button button in DayButton)
         {
-            list.interactable = false;
+            button.interactable = false;
         }
         if (day < DayButton.Length)
         {
