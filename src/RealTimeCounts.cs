@@ -75,23 +75,23 @@ public class RealTimeCounts : MonoBehaviour {
 			int hours = offerDurationHours - offerHours - 1;
 			string hText = string.Empty, mText = string.Empty, sText = string.Empty;
 
-			int difference1 = 59 - timeDifference.Minutes;
-			int difference2 = 59 - timeDifference.Seconds;
+			int minutes = 59 - timeDifference.Minutes;
+			int seconds = 59 - timeDifference.Seconds;
 
 			if (hours >= 10) {
 				hText = hours.ToString();
 			}else {
 				hText = "0"+hours.ToString();
 			}
-			if (difference1 >= 10) {
-				mText = difference1.ToString();
+			if (minutes >= 10) {
+				mText = minutes.ToString();
 			}else {
-				mText = "0"+difference1.ToString();
+				mText = "0"+minutes.ToString();
 			}
-			if (difference2 >= 10) {
-				sText = difference2.ToString();
+			if (seconds >= 10) {
+				sText = seconds.ToString();
 			}else {
-				sText = "0"+difference2.ToString();
+				sText = "0"+seconds.ToString();
 			}
 			offerTimeLeftText.text = hText+":"+mText+":"+sText;
 		}
@@ -131,8 +131,7 @@ public class RealTimeCounts : MonoBehaviour {
 	private void CheckForLastOffer(){
 		Debug.Log("Found an old offer!");
 		offerDurationHours = PlayerPrefs.GetInt ("OFFER_DUR");
-		string tempData = PlayerPrefs.GetString ("OFFER_START");
-		offerStartTime = Convert.ToDateTime(tempData);
+		offerStartTime = Convert.ToDateTime(PlayerPrefs.GetString ("OFFER_START"));
 
 		// check for time difference
 		System.DateTime currentTime = System.DateTime.Now;
@@ -153,7 +152,7 @@ public class RealTimeCounts : MonoBehaviour {
 	}
 
 
-	public void SetOfferWindowOn(bool flag){
-        specialOfferWindow.SetActive(flag);
+	public void SetOfferWindowOn(bool active){
+        specialOfferWindow.SetActive(active);
 	}
 }
