@@ -14,7 +14,7 @@ public class StartPromp : MonoBehaviour
 
     public static bool startup;
     public GameObject splashScreen;
-    private int tempNum;
+    private int popupCount;
     float timer = 10;
 
     public bool UseFreeCoinPrompt = true;
@@ -114,9 +114,9 @@ public class StartPromp : MonoBehaviour
             }
             else
             {
-                tempNum = PlayerPrefs.GetInt("2ndstartpopup");
-                tempNum = tempNum + 1;
-                PlayerPrefs.SetInt("2ndstartpopup", tempNum);
+                popupCount = PlayerPrefs.GetInt("2ndstartpopup");
+                popupCount = popupCount + 1;
+                PlayerPrefs.SetInt("2ndstartpopup", popupCount);
                 if (PlayerPrefs.GetInt("2ndstartpopup") > 2)
                 {
                     PlayerPrefs.SetInt("2ndstartpopup", 0);
@@ -147,9 +147,9 @@ public class StartPromp : MonoBehaviour
                 }
                 else
                 {
-                    tempNum = PlayerPrefs.GetInt("2ndstartpopup");
-                    tempNum = tempNum + 1;
-                    PlayerPrefs.SetInt("2ndstartpopup", tempNum);
+                    popupCount = PlayerPrefs.GetInt("2ndstartpopup");
+                    popupCount = popupCount + 1;
+                    PlayerPrefs.SetInt("2ndstartpopup", popupCount);
                     if (PlayerPrefs.GetInt("2ndstartpopup") > 2)
                     {
                         PlayerPrefs.SetInt("2ndstartpopup", 0);
