@@ -9,7 +9,7 @@ using UnityEngine.Events;
 public class Admob_Consent : MonoBehaviour
 {
     private string consent;
-    private int value;
+    private int storedConsent;
 
     public enum GDPRConsent
     {
@@ -45,7 +45,7 @@ public class Admob_Consent : MonoBehaviour
 
         // GetInt returns 0 for a missing key, so an unset choice and a stored 0 both reopen the
         // prompt.
-        value = PlayerPrefs.GetInt("myconcent");
+        storedConsent = PlayerPrefs.GetInt("myconcent");
 
         if (!PlayerPrefs.HasKey("myconcent"))
         {
@@ -58,7 +58,7 @@ public class Admob_Consent : MonoBehaviour
                 concentPromptObj.SetActive(true);
             }
         }
-        if (value == 0 || value == 1)
+        if (storedConsent == 0 || storedConsent == 1)
         {
             consent = "0";
             Advertisements.Instance.SetUserConsent(true);
