@@ -56,9 +56,9 @@ public class DailyTaskManager : MonoBehaviour {
     public Button[] AdButton;
     public int adcount;
 
-    private string StringTemp;
-    private float FloatTemp;
-    private float FreeFloatTemp;
+    private string TaskKey;
+    private float DistanceTravelled;
+    private float FreeModeDistance;
     private bool DailyTaskButtonOnce;
 
     protected void Awake()
@@ -101,9 +101,9 @@ public class DailyTaskManager : MonoBehaviour {
     #region SelectTask
     /// <summary>
     /// Resets every row to its unselected look before highlighting one. The order matters because
-    /// the highlight overwrites the reset for row num only.
+    /// the highlight overwrites the reset for row taskIndex only.
     /// </summary>
-    public void SelectTask(int num)
+    public void SelectTask(int taskIndex)
     {
         foreach (Image image in TaskImage)
         {
@@ -144,16 +144,16 @@ public class DailyTaskManager : MonoBehaviour {
             CompletedTask(i);
         }
 
-        TaskImage[num].sprite = selectedImage;
-        TaskText[num].color = selectedColor;
-        ProgressText[num].color = selectedColor;
-        CompleteText[num].color = selectedColor;
+        TaskImage[taskIndex].sprite = selectedImage;
+        TaskText[taskIndex].color = selectedColor;
+        ProgressText[taskIndex].color = selectedColor;
+        CompleteText[taskIndex].color = selectedColor;
 
 
-        SelectedTask=num;
+        SelectedTask=taskIndex;
         PlayerPrefs.SetInt("SelectedTask", SelectedTask);
 
-        SelectTaskAnimation(num);
+        SelectTaskAnimation(taskIndex);
         // Achievement and distance checks run before TaskProgress so the progress text reads fresh
         // values.
         LevelClassUsable.instance.LevelCompleteAchivements();
@@ -168,7 +168,7 @@ public class DailyTaskManager : MonoBehaviour {
         SwitchRewardPanel(SelectedTask);
      
         // Task 10 is met by watching ads, so it never gets a Go button.
-        if(num == 10)
+        if(taskIndex == 10)
         {
             GoButtonObject.SetActive(false);
         }
@@ -178,14 +178,14 @@ public class DailyTaskManager : MonoBehaviour {
     {
 
         ProgressText[0].text = TaskProgress(taskComplete[0], 1);
-        // FloatTemp is rounded to a whole number first: 499.6 prints as 500.
-        ProgressText[1].text = TaskProgress(int.Parse(FloatTemp.ToString("f0")), 500);
+        // DistanceTravelled is rounded to a whole number first: 499.6 prints as 500.
+        ProgressText[1].text = TaskProgress(int.Parse(DistanceTravelled.ToString("f0")), 500);
         ProgressText[2].text = TaskProgress(LevelClassUsable.instance.ForJobAchievement(6), 2);
         ProgressText[3].text = TaskProgress(LevelClassUsable.instance.ForJobAchievement(5), 3);
         ProgressText[4].text = TaskProgress(taskComplete[4], 1);
         ProgressText[5].text = TaskProgress(LevelClassUsable.instance.IsfullUpgrade(), 1);
          
-        ProgressText[6].text = TaskProgress(int.Parse(FreeFloatTemp.ToString("f0")), 1000);
+        ProgressText[6].text = TaskProgress(int.Parse(FreeModeDistance.ToString("f0")), 1000);
         ProgressText[7].text = TaskProgress(taskComplete[7], 2);
         ProgressText[8].text = TaskProgress(taskComplete[8], 1);
         ProgressText[9].text = TaskProgress(LevelClassUsable.instance.UpgradeSpendCoin(), 1000);
@@ -214,27 +214,26 @@ public class DailyTaskManager : MonoBehaviour {
         {
             complete = total;
         }
-        StringTemp = "(" + complete + "/" + total + ")";
-        return StringTemp;
+        return "(" + complete + "/" + total + ")";
     }
 
     private void CheckForDistanceTravelled()
     {
         // Stored distance is divided by MeterDivision before it is compared with the 500 and 1000
         // goals.
-        FloatTemp = PlayerPrefs.GetFloat("distanceTravelled");
-        FloatTemp = FloatTemp / PlayManager.instance.MeterDivision;
+        DistanceTravelled = PlayerPrefs.GetFloat("distanceTravelled");
+        DistanceTravelled = DistanceTravelled / PlayManager.instance.MeterDivision;
         
         // The zero check stops a claimed task (state 2) from being reset to 1.
-        if(taskComplete[1]==0 && FloatTemp >= 500)
+        if(taskComplete[1]==0 && DistanceTravelled >= 500)
         {
             UIAnimation.instance.SaveTaskData(1);
         }
 
-        FreeFloatTemp = PlayerPrefs.GetFloat("FreemodeTotalDistance");
-        FreeFloatTemp = FreeFloatTemp / PlayManager.instance.MeterDivision;
+        FreeModeDistance = PlayerPrefs.GetFloat("FreemodeTotalDistance");
+        FreeModeDistance = FreeModeDistance / PlayManager.instance.MeterDivision;
 
-        if(taskComplete[6]==0 && FreeFloatTemp >= 1000)
+        if(taskComplete[6]==0 && FreeModeDistance >= 1000)
         {
             UIAnimation.instance.SaveTaskData(6);
         }
@@ -255,13 +254,13 @@ public class DailyTaskManager : MonoBehaviour {
         }
     }
 
-    private void SelectTaskAnimation(int num)
+    private void SelectTaskAnimation(int taskIndex)
     {
         // Only the selected row plays forward. Every other row rewinds, so exactly one stays
         // expanded.
         for(int i = 0; i < TaskGameObject.Length;i++)
         {
-            if(i != num)
+            if(i != taskIndex)
             {
                 TaskGameObject[i].DOPlayBackwards();
                
@@ -382,14 +381,14 @@ public class DailyTaskManager : MonoBehaviour {
     public void TaskSelectClaim()
     {
 
-       StringTemp = "taskComplete"+ SelectedTask.ToString();
+       TaskKey = "taskComplete"+ SelectedTask.ToString();
 
 
        // Only a stored state of 1 is moved to 2 and paid. Any other value, or none, returns, so
        // an unfinished or claimed task pays nothing.
-          if(PlayerPrefs.GetInt(StringTemp) == 1)
+          if(PlayerPrefs.GetInt(TaskKey) == 1)
           {
-              PlayerPrefs.SetInt(StringTemp, 2);
+              PlayerPrefs.SetInt(TaskKey, 2);
           }
           else
           {
@@ -479,20 +478,20 @@ public class DailyTaskManager : MonoBehaviour {
 
     }
 
-    private void CompletedTask(int number)
+    private void CompletedTask(int taskIndex)
     {
         // States 1 and 2 both show the completion marker. Only 0 hides it.
-        if (taskComplete[number] == 1)
+        if (taskComplete[taskIndex] == 1)
         {
-            CompleteObject[number].SetActive(true);
+            CompleteObject[taskIndex].SetActive(true);
         }
-        else if (taskComplete[number] == 0)
+        else if (taskComplete[taskIndex] == 0)
         {
-            CompleteObject[number].SetActive(false);
+            CompleteObject[taskIndex].SetActive(false);
         }
         else
         {
-            CompleteObject[number].SetActive(true);
+            CompleteObject[taskIndex].SetActive(true);
         }
 
     }
@@ -552,9 +551,9 @@ public class DailyTaskManager : MonoBehaviour {
     {
         for (int i = 0; i < taskComplete.Length; i++)
         {
-            StringTemp = "taskComplete" + i.ToString();
+            TaskKey = "taskComplete" + i.ToString();
             // A missing key reads as 0, meaning not done.
-            taskComplete[i] = PlayerPrefs.GetInt(StringTemp);
+            taskComplete[i] = PlayerPrefs.GetInt(TaskKey);
         }
     }
 
@@ -572,31 +571,31 @@ public class DailyTaskManager : MonoBehaviour {
         LoadTaskData();
     }
 
-    public void SaveTaskData(int TaskNum, int num)
+    public void SaveTaskData(int TaskNum, int state)
     {
-        StringTemp = "taskComplete" + TaskNum.ToString();
-        PlayerPrefs.SetInt(StringTemp, num);
+        TaskKey = "taskComplete" + TaskNum.ToString();
+        PlayerPrefs.SetInt(TaskKey, state);
     }
 
     #endregion
 
     #region Reward
-    public void SelectedReward(int num)
+    public void SelectedReward(int taskIndex)
     {
-        RewardText.text = RewardCoinString[num] + " Coins";
+        RewardText.text = RewardCoinString[taskIndex] + " Coins";
     }
     #endregion
 
     #region RewardPanel
 
-    private void SwitchRewardPanel(int num)
+    private void SwitchRewardPanel(int taskIndex)
     {
         foreach(GameObject panel in RewardPanel)
         {
           panel.SetActive(false);
         }
         // RewardPanelNum maps a task index to an index into RewardPanel.
-        RewardPanel[RewardPanelNum[num]].SetActive(true);
+        RewardPanel[RewardPanelNum[taskIndex]].SetActive(true);
     }
     #endregion
 
