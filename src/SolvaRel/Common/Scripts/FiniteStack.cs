@@ -29,12 +29,12 @@ namespace SolvaRel.Common.Scripts
         /// </summary>
         public T Pop()
         {
-            LinkedListNode<T> obj = Last;
+            LinkedListNode<T> lastNode = Last;
 
-            if (obj != null)
+            if (lastNode != null)
             {
                 RemoveLast();
-                return obj.Value;
+                return lastNode.Value;
             }
             // An empty stack gives default(T), which looks the same as a stored null or zero.
             return default(T);
@@ -46,9 +46,9 @@ namespace SolvaRel.Common.Scripts
         public void Push(T value) // We want to push an item onto the stack
         {
             // Create a new object which returns an instance of the Node class
-            LinkedListNode<T> tempObject = new LinkedListNode<T>(value);
+            LinkedListNode<T> node = new LinkedListNode<T>(value);
             // Add the newly created stack node object to the last value of the linked list
-            AddLast(tempObject);
+            AddLast(node);
             // If our stack is larger than 10, throw away the bottom of the stack
             if (Count > Size)
             {
