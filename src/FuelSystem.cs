@@ -385,9 +385,9 @@ public class FuelSystem : MonoBehaviour
 		ObjectActive(PatrolPumpNotifi, active);
 	}
 
-	private void ObjectActive(GameObject obj, bool active)
+	private void ObjectActive(GameObject panel, bool active)
 	{
-		obj.SetActive(active);
+		panel.SetActive(active);
 	}
 
 	public void FillFuel(float fuel)
