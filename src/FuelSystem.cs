@@ -421,8 +421,8 @@ public class FuelSystem : MonoBehaviour
 			{
 				CurrentFuel -= 1f * Time.deltaTime;
 			}
-			// The Unity bool cast skips a missing or destroyed Image.
-			if ((bool)FuelImage)
+			// The Unity bool conversion skips a missing or destroyed Image.
+			if (FuelImage)
 			{
 				FuelImage.fillAmount = FuelPercent / 100f;
 			}
