@@ -35,7 +35,7 @@ public class LevelClassUsable : MonoBehaviour
 	int currentCityCurrentMission;
 	int totalCity;
 	int totalCurrentCityMission;
-	int temp1;
+	int nextJob;
 
 
 	[Header ("Jobs Data")]
@@ -133,13 +133,13 @@ public class LevelClassUsable : MonoBehaviour
 	/// </summary>
 	public void SwitchCityUpdate()
 	{
-		temp1 = RoadNumber + 1;
+		nextJob = RoadNumber + 1;
 
 		// The last road of a city has no next job, so the bounds check skips the unlock instead of
 		// throwing.
-		if (temp1 < Citys [CityNum].mission.Count) 
+		if (nextJob < Citys [CityNum].mission.Count) 
 		{
-			Citys [CityNum].mission [temp1] = 1; 
+			Citys [CityNum].mission [nextJob] = 1; 
 		}
 
 		// Jobs are saved before CityNum changes, because SaveJobs keys on CityNum and would
@@ -318,14 +318,14 @@ public class LevelClassUsable : MonoBehaviour
 		}
 	}
 
-	int temp;
+	int vehiclePrice;
 	public void BuyVehicle()
 	{
 		
-		temp = Vehicle[PlayerNumber.item].item;
+		vehiclePrice = Vehicle[PlayerNumber.item].item;
 
 		// A price equal to the balance is accepted and leaves the balance at 0.
-		if(temp <= GameMoney)
+		if(vehiclePrice <= GameMoney)
 		{
 			GameMoney = GameMoney - Vehicle[PlayerNumber.item].item;
 			BuyVehicleCall ();
@@ -377,9 +377,9 @@ public class LevelClassUsable : MonoBehaviour
 
 	public void LockedVehicle()
 	{
-		temp = Vehicle[PlayerNumber.item].item;
+		vehiclePrice = Vehicle[PlayerNumber.item].item;
 
-		if(temp == 0)
+		if(vehiclePrice == 0)
 		{
 			PlayManager.instance.BuyVehiclePanelCheck ();
 
@@ -569,38 +569,38 @@ public class LevelClassUsable : MonoBehaviour
 	}
 
 
-	int jobTemp;
+	int unlockedJobs;
 	/// <summary>
 	/// Counts unlocked jobs in a city, then removes the defaults. With DefaultUnlockJob = 1 and 5
 	/// jobs unlocked the result is 5 - 1 - 1 = 3, and it can be negative.
 	/// </summary>
 	public int ForJobAchievement(int city)
 	{
-		jobTemp = 0;
+		unlockedJobs = 0;
 		for (int m = 0; m < Citys[city].mission.Count; m++) 
 		{
 			if (Citys [city].mission [m] == 1) 
 			{
-				jobTemp += 1;
+				unlockedJobs += 1;
 			}
 
 		}
 
 		if (debugOn) 
 		{
-			Debug.Log ("Jobs Unlock = " + jobTemp);
+			Debug.Log ("Jobs Unlock = " + unlockedJobs);
 		}
 
 		if (DefaultUnlockJob == 0)
 		{
-			jobTemp = jobTemp - 1;
+			unlockedJobs = unlockedJobs - 1;
 		} 
 		else
 		{
-			jobTemp = jobTemp - DefaultUnlockJob - 1;
+			unlockedJobs = unlockedJobs - DefaultUnlockJob - 1;
 		}
 
-		return jobTemp;
+		return unlockedJobs;
 
 	}
 
