@@ -257,8 +257,7 @@ public class LevelClassUsable : MonoBehaviour
 
 	public int LevelDataGet(LevelClass city,int mission, int val)
 	{
-		val = city.mission [mission];
-		return val;
+		return city.mission [mission];
 	}
 
 	public void LevelDataSet(int city,int mission, int val)
@@ -272,8 +271,7 @@ public class LevelClassUsable : MonoBehaviour
 		{
 			Debug.Log ("list val " + val);
 		}
-		val = CityData [city].mission [mission];
-		return val;
+		return CityData [city].mission [mission];
 	}
 
 	/// <summary>
