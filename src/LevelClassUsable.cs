@@ -714,9 +714,9 @@ public class LevelClassUsable : MonoBehaviour
 		}
 	}
 
-	public void CompleteSafe(int num)
+	public void CompleteSafe(int safeFlag)
 	{
-		PlayerPrefs.SetInt("Complete60",num);
+		PlayerPrefs.SetInt("Complete60",safeFlag);
 	}
 
 }
