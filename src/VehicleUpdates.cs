@@ -42,7 +42,7 @@ public class VehicleUpdates : MonoBehaviour
     public int DefaultSteer = 8;
     public int DefaultEngine = 5000, DefaultSpeed = 100, DefaultBrake = 6500;
 
-    private int CurrentVehicle, steer1, speed1, engine1, brake1;
+    private int CurrentVehicle, steerPercent, speedPercent, enginePercent, brakePercent;
 
     /// <summary>
     /// Shared scratch field: it holds an upgrade level in the purchase paths, and FillImage
@@ -467,73 +467,73 @@ public class VehicleUpdates : MonoBehaviour
     void FillImage()
     {
         TNum = LevelClassUsable.instance.PlayerNumber.item;
-        steer1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Steer;
+        steerPercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Steer;
         // Levels outside 0 to 3 match no case and leave the raw level as the shown value.
-        switch (steer1)
+        switch (steerPercent)
         {
             case 0:
-                steer1 = VehiclePercent[TNum].Steer;
+                steerPercent = VehiclePercent[TNum].Steer;
                 break;
             case 1:
-                steer1 = VehiclePercent[TNum].Steer + 10;
+                steerPercent = VehiclePercent[TNum].Steer + 10;
                 break;
             case 2:
-                steer1 = VehiclePercent[TNum].Steer + 15;
+                steerPercent = VehiclePercent[TNum].Steer + 15;
                 break;
             case 3:
-                steer1 = VehiclePercent[TNum].Steer + 18;
+                steerPercent = VehiclePercent[TNum].Steer + 18;
                 break;
         }
-        speed1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Speed;
-        switch (speed1)
+        speedPercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Speed;
+        switch (speedPercent)
         {
             case 0:
-                speed1 = VehiclePercent[TNum].Speed;
+                speedPercent = VehiclePercent[TNum].Speed;
                 break;
             case 1:
-                speed1 = VehiclePercent[TNum].Speed + 10;
+                speedPercent = VehiclePercent[TNum].Speed + 10;
                 break;
             case 2:
-                speed1 = VehiclePercent[TNum].Speed + 15;
+                speedPercent = VehiclePercent[TNum].Speed + 15;
                 break;
             case 3:
-                speed1 = VehiclePercent[TNum].Speed + 18;
+                speedPercent = VehiclePercent[TNum].Speed + 18;
                 break;
         }
-        engine1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Enigne;
-        switch (engine1)
+        enginePercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Enigne;
+        switch (enginePercent)
         {
             case 0:
-                engine1 = VehiclePercent[TNum].Enigne;
+                enginePercent = VehiclePercent[TNum].Enigne;
                 break;
             case 1:
-                engine1 = VehiclePercent[TNum].Enigne + 10;
+                enginePercent = VehiclePercent[TNum].Enigne + 10;
                 break;
             case 2:
-                engine1 = VehiclePercent[TNum].Enigne + 15;
+                enginePercent = VehiclePercent[TNum].Enigne + 15;
                 break;
             case 3:
-                engine1 = VehiclePercent[TNum].Enigne + 18;
+                enginePercent = VehiclePercent[TNum].Enigne + 18;
                 break;
         }
-        brake1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Brake;
-        switch (brake1)
+        brakePercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Brake;
+        switch (brakePercent)
         {
             case 0:
-                brake1 = VehiclePercent[TNum].Brake;
+                brakePercent = VehiclePercent[TNum].Brake;
                 break;
             case 1:
-                brake1 = VehiclePercent[TNum].Brake + 10;
+                brakePercent = VehiclePercent[TNum].Brake + 10;
                 break;
             case 2:
-                brake1 = VehiclePercent[TNum].Brake + 15;
+                brakePercent = VehiclePercent[TNum].Brake + 15;
                 break;
             case 3:
-                brake1 = VehiclePercent[TNum].Brake + 18;
+                brakePercent = VehiclePercent[TNum].Brake + 18;
                 break;
         }
 
-        FillImage(steer1, speed1, engine1, brake1);
+        FillImage(steerPercent, speedPercent, enginePercent, brakePercent);
         SaveDataUpdates();
     }
     void FillImage(int steer,int speed,int enigne, int brake)
