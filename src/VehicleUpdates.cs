@@ -564,13 +564,13 @@ public class VehicleUpdates : MonoBehaviour
 
     /// <summary>
     /// Reapplies the tuned value for each saved level, shows the next price, and disables each
-    /// button already at level 3. tempCounter counts the maxed stats.
+    /// button already at level 3. maxedStats counts the maxed stats.
     /// </summary>
     public void GetInfo()
     {
         if(SceneManager.GetActiveScene().name == "Home")
         {
-            int tempCounter = 0;
+            int maxedStats = 0;
             TNum = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Steer;
             SteerUP(TNum);
             SteerMoneyText.text = caseMoney[TNum].ToString();
@@ -578,7 +578,7 @@ public class VehicleUpdates : MonoBehaviour
             if (TNum == 3)
             {
                 SteerButton.interactable = false;
-                tempCounter++;
+                maxedStats++;
             }
             else
             {
@@ -590,7 +590,7 @@ public class VehicleUpdates : MonoBehaviour
             EngineMoneyText.text = caseMoney[TNum].ToString();
             if (TNum == 3)
             {
-                tempCounter++;
+                maxedStats++;
                 EngineButton.interactable = false;
             }
             else
@@ -604,7 +604,7 @@ public class VehicleUpdates : MonoBehaviour
             
             if (TNum == 3)
             {
-                tempCounter++;
+                maxedStats++;
                 SpeedButton.interactable = false;
             }
             else
@@ -617,7 +617,7 @@ public class VehicleUpdates : MonoBehaviour
             BrakeMoneyText.text = caseMoney[TNum].ToString();
             if (TNum == 3)
             {
-                tempCounter++;
+                maxedStats++;
                 BrakeButton.interactable = false;
             }
             else
@@ -632,7 +632,7 @@ public class VehicleUpdates : MonoBehaviour
                 BrakeButton.interactable = false;
             }
 
-            if(tempCounter==4)
+            if(maxedStats==4)
             {
                 // The "FullUpgrade" mark is raised to 4, created here when missing.
                 if (PlayerPrefs.GetInt("FullUpgrade") < 4)
@@ -641,7 +641,7 @@ public class VehicleUpdates : MonoBehaviour
                 }
                 if (debugOn)
                 {
-                    Debug.Log("Full Update Done " + tempCounter);
+                    Debug.Log("Full Update Done " + maxedStats);
                 }
             }
 
