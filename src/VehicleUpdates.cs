@@ -136,36 +136,36 @@ public class VehicleUpdates : MonoBehaviour
     /// </summary>
     public void VehicleReset()
     {
-        foreach(ItemClass d in Steer)
+        foreach(ItemClass entry in Steer)
         {
-            d.item = DefaultSteer;
+            entry.item = DefaultSteer;
         }
 
-        foreach (ItemClass d in Engine)
+        foreach (ItemClass entry in Engine)
         {
             
-            d.item = DefaultEngine;
+            entry.item = DefaultEngine;
         }
 
-        foreach (ItemClass d in Brake)
+        foreach (ItemClass entry in Brake)
         {
 
-            d.item = DefaultBrake;
+            entry.item = DefaultBrake;
         }
 
-        foreach (ItemClass d in Speed)
+        foreach (ItemClass entry in Speed)
         {
 
-            d.item = DefaultSpeed;
+            entry.item = DefaultSpeed;
         }
 
-        foreach (EnigneClass d in Vehicle)
+        foreach (EnigneClass vehicle in Vehicle)
         {
 
-            d.Enigne = 0;
-            d.Brake = 0;
-            d.Speed = 0;
-            d.Steer = 0;
+            vehicle.Enigne = 0;
+            vehicle.Brake = 0;
+            vehicle.Speed = 0;
+            vehicle.Steer = 0;
         }
     }
 
@@ -837,12 +837,12 @@ public class VehicleUpdates : MonoBehaviour
         using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file123))
         {
             writer.Write(Vehicle.Length);
-            foreach (EnigneClass v in Vehicle)
+            foreach (EnigneClass vehicle in Vehicle)
             {
-                writer.Write(v.Steer);
-                writer.Write(v.Speed);
-                writer.Write(v.Enigne);
-                writer.Write(v.Brake);
+                writer.Write(vehicle.Steer);
+                writer.Write(vehicle.Speed);
+                writer.Write(vehicle.Enigne);
+                writer.Write(vehicle.Brake);
             }
         }
     }
