@@ -323,9 +323,9 @@ public class VehicleUpdates : MonoBehaviour
     /// Maps an upgrade level to a tuned value. Levels outside 0 to 3 fall through the switch and
     /// leave the current value unchanged.
     /// </summary>
-    public void EngineUP(int num)
+    public void EngineUP(int level)
     {
-        switch (num)
+        switch (level)
         {
 
             case 0:
@@ -342,9 +342,9 @@ public class VehicleUpdates : MonoBehaviour
                 break;
         }
     }
-    public void BrakeUP(int num)
+    public void BrakeUP(int level)
     {
-        switch (num)
+        switch (level)
         {
 
             case 0:
@@ -361,9 +361,9 @@ public class VehicleUpdates : MonoBehaviour
                 break;
         }
     }
-    public void SteerUP(int num)
+    public void SteerUP(int level)
     {
-        switch (num)
+        switch (level)
         {
 
             case 0:    
@@ -380,9 +380,9 @@ public class VehicleUpdates : MonoBehaviour
                 break;
         }
     }
-    public void SpeedUP(int num)
+    public void SpeedUP(int level)
     {
-        switch (num)
+        switch (level)
         {
             case 0:
                 SetSpeed(100);
@@ -399,34 +399,34 @@ public class VehicleUpdates : MonoBehaviour
         }
     }
 
-    void SetEngine(int num)
+    void SetEngine(int value)
     {
-        SetConfig(Engine, num);
+        SetConfig(Engine, value);
     }
 
-    void SetBrake(int num)
+    void SetBrake(int value)
     {
-        SetConfig(Brake, num);
+        SetConfig(Brake, value);
     }
 
-    void SetSpeed(int num)
+    void SetSpeed(int value)
     {
-        SetConfig(Speed, num);
+        SetConfig(Speed, value);
     }
-    void SetSteer(int num)
+    void SetSteer(int value)
     {
-        SetConfig(Steer, num);
+        SetConfig(Steer, value);
     }
 
     /// <summary>
     /// Writes the value into the entry for the current car only.
     /// </summary>
-    void SetConfig(ItemClass[] item, int num)
+    void SetConfig(ItemClass[] item, int value)
     {
-        item[LevelClassUsable.instance.PlayerNumber.item].item = num;
+        item[LevelClassUsable.instance.PlayerNumber.item].item = value;
         if(debugOn)
         {
-            Debug.Log("Player item" + item[LevelClassUsable.instance.PlayerNumber.item].name + " value = " + num);
+            Debug.Log("Player item" + item[LevelClassUsable.instance.PlayerNumber.item].name + " value = " + value);
         }
     }
 
