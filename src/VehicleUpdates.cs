@@ -833,8 +833,8 @@ public class VehicleUpdates : MonoBehaviour
 
         // File layout: the car count, then four ints per car in the order steer, speed, engine,
         // brake.
-        using (System.IO.FileStream file123 = System.IO.File.Create("Saves/Save.binary"))
-        using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file123))
+        using (System.IO.FileStream file = System.IO.File.Create("Saves/Save.binary"))
+        using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file))
         {
             writer.Write(Vehicle.Length);
             foreach (EnigneClass vehicle in Vehicle)
@@ -851,22 +851,22 @@ public class VehicleUpdates : MonoBehaviour
     {
         if (System.IO.File.Exists("Saves/Save.binary"))
         {
-            using (System.IO.FileStream file321 = System.IO.File.Open("Saves/Save.binary", System.IO.FileMode.Open))
-            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file321))
+            using (System.IO.FileStream file = System.IO.File.Open("Saves/Save.binary", System.IO.FileMode.Open))
+            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file))
             {
-                List<int> data11 = new List<int>();
+                List<int> levels = new List<int>();
                 int count = reader.ReadInt32();
                 // Reads count × 4 ints in the order SaveData1 wrote them.
                 for (int i = 0; i < count * 4; i++)
                 {
-                    data11.Add(reader.ReadInt32());
+                    levels.Add(reader.ReadInt32());
                 }
                 for (int i = 0; i < count; i++)
                 {
-                    Vehicle[i].Steer = data11[i * 4];
-                    Vehicle[i].Speed = data11[i * 4 + 1];
-                    Vehicle[i].Enigne = data11[i * 4 + 2];
-                    Vehicle[i].Brake = data11[i * 4 + 3];
+                    Vehicle[i].Steer = levels[i * 4];
+                    Vehicle[i].Speed = levels[i * 4 + 1];
+                    Vehicle[i].Enigne = levels[i * 4 + 2];
+                    Vehicle[i].Brake = levels[i * 4 + 3];
                 }
             }
         }
