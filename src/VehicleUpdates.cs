@@ -188,7 +188,7 @@ public class VehicleUpdates : MonoBehaviour
         brake
     }
 
-    public void Tune(VehicleUpdates.EType t)
+    public void Tune(VehicleUpdates.EType type)
     {
 
     }
