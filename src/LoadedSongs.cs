@@ -247,21 +247,21 @@ public class LoadedSongs: MonoBehaviour
 	}
 
 	/// <summary>
-	/// Marks only button num as playing and shows the shared play/pause control.
+	/// Marks only button songIndex as playing and shows the shared play/pause control.
 	/// </summary>
-	public void SetPlayImage(bool active,int num)
+	public void SetPlayImage(bool active,int songIndex)
 	{
-		PlayButton [num].sprite = PauseImage;
-		PlaySelectImage [num].sprite = PlaySelectSprite;
+		PlayButton [songIndex].sprite = PauseImage;
+		PlaySelectImage [songIndex].sprite = PlaySelectSprite;
 		UIAnimation.instance.musicactivereuse = true;
 		UIAnimation.instance.PlayPauseButton.SetActive(true);
 	}
 	/// <summary>
-	/// Sets any icon on button num and always shows its frame deselected.
+	/// Sets any icon on button songIndex and always shows its frame deselected.
 	/// </summary>
-	public void SetPlayImage(Sprite SetImage,int num)
+	public void SetPlayImage(Sprite SetImage,int songIndex)
 	{
-		PlayButton [num].sprite = SetImage;
-		PlaySelectImage [num].sprite = PlayDeselectSprite;
+		PlayButton [songIndex].sprite = SetImage;
+		PlaySelectImage [songIndex].sprite = PlayDeselectSprite;
 	}
 }
