@@ -53,8 +53,8 @@ public class MusicPlaySR : MonoBehaviour {
 		string path = string.Empty;
 		try
 		{
-			AndroidJavaClass jc = new AndroidJavaClass("android.os.Environment");
-			path = jc.CallStatic<AndroidJavaObject>("getExternalStorageDirectory").Call<string>("getAbsolutePath");
+			AndroidJavaClass environment = new AndroidJavaClass("android.os.Environment");
+			path = environment.CallStatic<AndroidJavaObject>("getExternalStorageDirectory").Call<string>("getAbsolutePath");
 			return path;
 		}
 		catch (Exception e)
