@@ -385,9 +385,9 @@ public class FuelSystem : MonoBehaviour
 		ObjectActive(PatrolPumpNotifi, active);
 	}
 
-	private void ObjectActive(GameObject obj, bool active)
+	private void ObjectActive(GameObject panel, bool active)
 	{
-		obj.SetActive(active);
+		panel.SetActive(active);
 	}
 
 	public void FillFuel(float fuel)
@@ -421,8 +421,8 @@ public class FuelSystem : MonoBehaviour
 			{
 				CurrentFuel -= 1f * Time.deltaTime;
 			}
-			// The Unity bool cast skips a missing or destroyed Image.
-			if ((bool)FuelImage)
+			// The Unity bool conversion skips a missing or destroyed Image.
+			if (FuelImage)
 			{
 				FuelImage.fillAmount = FuelPercent / 100f;
 			}

@@ -42,7 +42,7 @@ public class VehicleUpdates : MonoBehaviour
     public int DefaultSteer = 8;
     public int DefaultEngine = 5000, DefaultSpeed = 100, DefaultBrake = 6500;
 
-    private int CurrentVehicle, steer1, speed1, engine1, brake1;
+    private int CurrentVehicle, steerPercent, speedPercent, enginePercent, brakePercent;
 
     /// <summary>
     /// Shared scratch field: it holds an upgrade level in the purchase paths, and FillImage
@@ -136,36 +136,36 @@ public class VehicleUpdates : MonoBehaviour
     /// </summary>
     public void VehicleReset()
     {
-        foreach(ItemClass d in Steer)
+        foreach(ItemClass entry in Steer)
         {
-            d.item = DefaultSteer;
+            entry.item = DefaultSteer;
         }
 
-        foreach (ItemClass d in Engine)
+        foreach (ItemClass entry in Engine)
         {
             
-            d.item = DefaultEngine;
+            entry.item = DefaultEngine;
         }
 
-        foreach (ItemClass d in Brake)
+        foreach (ItemClass entry in Brake)
         {
 
-            d.item = DefaultBrake;
+            entry.item = DefaultBrake;
         }
 
-        foreach (ItemClass d in Speed)
+        foreach (ItemClass entry in Speed)
         {
 
-            d.item = DefaultSpeed;
+            entry.item = DefaultSpeed;
         }
 
-        foreach (EnigneClass d in Vehicle)
+        foreach (EnigneClass vehicle in Vehicle)
         {
 
-            d.Enigne = 0;
-            d.Brake = 0;
-            d.Speed = 0;
-            d.Steer = 0;
+            vehicle.Enigne = 0;
+            vehicle.Brake = 0;
+            vehicle.Speed = 0;
+            vehicle.Steer = 0;
         }
     }
 
@@ -188,7 +188,7 @@ public class VehicleUpdates : MonoBehaviour
         brake
     }
 
-    public void Tune(VehicleUpdates.EType t)
+    public void Tune(VehicleUpdates.EType type)
     {
 
     }
@@ -323,9 +323,9 @@ public class VehicleUpdates : MonoBehaviour
     /// Maps an upgrade level to a tuned value. Levels outside 0 to 3 fall through the switch and
     /// leave the current value unchanged.
     /// </summary>
-    public void EngineUP(int num)
+    public void EngineUP(int level)
     {
-        switch (num)
+        switch (level)
         {
 
             case 0:
@@ -342,9 +342,9 @@ public class VehicleUpdates : MonoBehaviour
                 break;
         }
     }
-    public void BrakeUP(int num)
+    public void BrakeUP(int level)
     {
-        switch (num)
+        switch (level)
         {
 
             case 0:
@@ -361,9 +361,9 @@ public class VehicleUpdates : MonoBehaviour
                 break;
         }
     }
-    public void SteerUP(int num)
+    public void SteerUP(int level)
     {
-        switch (num)
+        switch (level)
         {
 
             case 0:    
@@ -380,9 +380,9 @@ public class VehicleUpdates : MonoBehaviour
                 break;
         }
     }
-    public void SpeedUP(int num)
+    public void SpeedUP(int level)
     {
-        switch (num)
+        switch (level)
         {
             case 0:
                 SetSpeed(100);
@@ -399,34 +399,34 @@ public class VehicleUpdates : MonoBehaviour
         }
     }
 
-    void SetEngine(int num)
+    void SetEngine(int value)
     {
-        SetConfig(Engine, num);
+        SetConfig(Engine, value);
     }
 
-    void SetBrake(int num)
+    void SetBrake(int value)
     {
-        SetConfig(Brake, num);
+        SetConfig(Brake, value);
     }
 
-    void SetSpeed(int num)
+    void SetSpeed(int value)
     {
-        SetConfig(Speed, num);
+        SetConfig(Speed, value);
     }
-    void SetSteer(int num)
+    void SetSteer(int value)
     {
-        SetConfig(Steer, num);
+        SetConfig(Steer, value);
     }
 
     /// <summary>
     /// Writes the value into the entry for the current car only.
     /// </summary>
-    void SetConfig(ItemClass[] item, int num)
+    void SetConfig(ItemClass[] item, int value)
     {
-        item[LevelClassUsable.instance.PlayerNumber.item].item = num;
+        item[LevelClassUsable.instance.PlayerNumber.item].item = value;
         if(debugOn)
         {
-            Debug.Log("Player item" + item[LevelClassUsable.instance.PlayerNumber.item].name + " value = " + num);
+            Debug.Log("Player item" + item[LevelClassUsable.instance.PlayerNumber.item].name + " value = " + value);
         }
     }
 
@@ -467,73 +467,73 @@ public class VehicleUpdates : MonoBehaviour
     void FillImage()
     {
         TNum = LevelClassUsable.instance.PlayerNumber.item;
-        steer1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Steer;
+        steerPercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Steer;
         // Levels outside 0 to 3 match no case and leave the raw level as the shown value.
-        switch (steer1)
+        switch (steerPercent)
         {
             case 0:
-                steer1 = VehiclePercent[TNum].Steer;
+                steerPercent = VehiclePercent[TNum].Steer;
                 break;
             case 1:
-                steer1 = VehiclePercent[TNum].Steer + 10;
+                steerPercent = VehiclePercent[TNum].Steer + 10;
                 break;
             case 2:
-                steer1 = VehiclePercent[TNum].Steer + 15;
+                steerPercent = VehiclePercent[TNum].Steer + 15;
                 break;
             case 3:
-                steer1 = VehiclePercent[TNum].Steer + 18;
+                steerPercent = VehiclePercent[TNum].Steer + 18;
                 break;
         }
-        speed1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Speed;
-        switch (speed1)
+        speedPercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Speed;
+        switch (speedPercent)
         {
             case 0:
-                speed1 = VehiclePercent[TNum].Speed;
+                speedPercent = VehiclePercent[TNum].Speed;
                 break;
             case 1:
-                speed1 = VehiclePercent[TNum].Speed + 10;
+                speedPercent = VehiclePercent[TNum].Speed + 10;
                 break;
             case 2:
-                speed1 = VehiclePercent[TNum].Speed + 15;
+                speedPercent = VehiclePercent[TNum].Speed + 15;
                 break;
             case 3:
-                speed1 = VehiclePercent[TNum].Speed + 18;
+                speedPercent = VehiclePercent[TNum].Speed + 18;
                 break;
         }
-        engine1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Enigne;
-        switch (engine1)
+        enginePercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Enigne;
+        switch (enginePercent)
         {
             case 0:
-                engine1 = VehiclePercent[TNum].Enigne;
+                enginePercent = VehiclePercent[TNum].Enigne;
                 break;
             case 1:
-                engine1 = VehiclePercent[TNum].Enigne + 10;
+                enginePercent = VehiclePercent[TNum].Enigne + 10;
                 break;
             case 2:
-                engine1 = VehiclePercent[TNum].Enigne + 15;
+                enginePercent = VehiclePercent[TNum].Enigne + 15;
                 break;
             case 3:
-                engine1 = VehiclePercent[TNum].Enigne + 18;
+                enginePercent = VehiclePercent[TNum].Enigne + 18;
                 break;
         }
-        brake1 = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Brake;
-        switch (brake1)
+        brakePercent = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Brake;
+        switch (brakePercent)
         {
             case 0:
-                brake1 = VehiclePercent[TNum].Brake;
+                brakePercent = VehiclePercent[TNum].Brake;
                 break;
             case 1:
-                brake1 = VehiclePercent[TNum].Brake + 10;
+                brakePercent = VehiclePercent[TNum].Brake + 10;
                 break;
             case 2:
-                brake1 = VehiclePercent[TNum].Brake + 15;
+                brakePercent = VehiclePercent[TNum].Brake + 15;
                 break;
             case 3:
-                brake1 = VehiclePercent[TNum].Brake + 18;
+                brakePercent = VehiclePercent[TNum].Brake + 18;
                 break;
         }
 
-        FillImage(steer1, speed1, engine1, brake1);
+        FillImage(steerPercent, speedPercent, enginePercent, brakePercent);
         SaveDataUpdates();
     }
     void FillImage(int steer,int speed,int enigne, int brake)
@@ -564,13 +564,13 @@ public class VehicleUpdates : MonoBehaviour
 
     /// <summary>
     /// Reapplies the tuned value for each saved level, shows the next price, and disables each
-    /// button already at level 3. tempCounter counts the maxed stats.
+    /// button already at level 3. maxedStats counts the maxed stats.
     /// </summary>
     public void GetInfo()
     {
         if(SceneManager.GetActiveScene().name == "Home")
         {
-            int tempCounter = 0;
+            int maxedStats = 0;
             TNum = Vehicle[LevelClassUsable.instance.PlayerNumber.item].Steer;
             SteerUP(TNum);
             SteerMoneyText.text = caseMoney[TNum].ToString();
@@ -578,7 +578,7 @@ public class VehicleUpdates : MonoBehaviour
             if (TNum == 3)
             {
                 SteerButton.interactable = false;
-                tempCounter++;
+                maxedStats++;
             }
             else
             {
@@ -590,7 +590,7 @@ public class VehicleUpdates : MonoBehaviour
             EngineMoneyText.text = caseMoney[TNum].ToString();
             if (TNum == 3)
             {
-                tempCounter++;
+                maxedStats++;
                 EngineButton.interactable = false;
             }
             else
@@ -604,7 +604,7 @@ public class VehicleUpdates : MonoBehaviour
             
             if (TNum == 3)
             {
-                tempCounter++;
+                maxedStats++;
                 SpeedButton.interactable = false;
             }
             else
@@ -617,7 +617,7 @@ public class VehicleUpdates : MonoBehaviour
             BrakeMoneyText.text = caseMoney[TNum].ToString();
             if (TNum == 3)
             {
-                tempCounter++;
+                maxedStats++;
                 BrakeButton.interactable = false;
             }
             else
@@ -632,7 +632,7 @@ public class VehicleUpdates : MonoBehaviour
                 BrakeButton.interactable = false;
             }
 
-            if(tempCounter==4)
+            if(maxedStats==4)
             {
                 // The "FullUpgrade" mark is raised to 4, created here when missing.
                 if (PlayerPrefs.GetInt("FullUpgrade") < 4)
@@ -641,7 +641,7 @@ public class VehicleUpdates : MonoBehaviour
                 }
                 if (debugOn)
                 {
-                    Debug.Log("Full Update Done " + tempCounter);
+                    Debug.Log("Full Update Done " + maxedStats);
                 }
             }
 
@@ -833,16 +833,16 @@ public class VehicleUpdates : MonoBehaviour
 
         // File layout: the car count, then four ints per car in the order steer, speed, engine,
         // brake.
-        using (System.IO.FileStream file123 = System.IO.File.Create("Saves/Save.binary"))
-        using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file123))
+        using (System.IO.FileStream file = System.IO.File.Create("Saves/Save.binary"))
+        using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file))
         {
             writer.Write(Vehicle.Length);
-            foreach (EnigneClass v in Vehicle)
+            foreach (EnigneClass vehicle in Vehicle)
             {
-                writer.Write(v.Steer);
-                writer.Write(v.Speed);
-                writer.Write(v.Enigne);
-                writer.Write(v.Brake);
+                writer.Write(vehicle.Steer);
+                writer.Write(vehicle.Speed);
+                writer.Write(vehicle.Enigne);
+                writer.Write(vehicle.Brake);
             }
         }
     }
@@ -851,22 +851,22 @@ public class VehicleUpdates : MonoBehaviour
     {
         if (System.IO.File.Exists("Saves/Save.binary"))
         {
-            using (System.IO.FileStream file321 = System.IO.File.Open("Saves/Save.binary", System.IO.FileMode.Open))
-            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file321))
+            using (System.IO.FileStream file = System.IO.File.Open("Saves/Save.binary", System.IO.FileMode.Open))
+            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file))
             {
-                List<int> data11 = new List<int>();
+                List<int> levels = new List<int>();
                 int count = reader.ReadInt32();
                 // Reads count × 4 ints in the order SaveData1 wrote them.
                 for (int i = 0; i < count * 4; i++)
                 {
-                    data11.Add(reader.ReadInt32());
+                    levels.Add(reader.ReadInt32());
                 }
                 for (int i = 0; i < count; i++)
                 {
-                    Vehicle[i].Steer = data11[i * 4];
-                    Vehicle[i].Speed = data11[i * 4 + 1];
-                    Vehicle[i].Enigne = data11[i * 4 + 2];
-                    Vehicle[i].Brake = data11[i * 4 + 3];
+                    Vehicle[i].Steer = levels[i * 4];
+                    Vehicle[i].Speed = levels[i * 4 + 1];
+                    Vehicle[i].Enigne = levels[i * 4 + 2];
+                    Vehicle[i].Brake = levels[i * 4 + 3];
                 }
             }
         }
